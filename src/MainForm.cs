@@ -3,17 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
-using Lotus.NotesMigrator;
-using TOAD.NotesLibrary;
-using DEBMAPI;
 using System.Security.AccessControl;
 using Microsoft.Win32;
 using System.Security.Principal;
-using DotnetHowTo;
 using System.Data.SqlClient;
 using log4net;
 using QUARENOR.MailMigration;
-using KeyboardHook;
 using System.Diagnostics;
 
 namespace QUARENOR.MailMigration
@@ -177,7 +172,7 @@ namespace QUARENOR.MailMigration
 
         private void aboutUsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            SysTools.Gadgets.Util.ShowAboutUs(MessageClass.strCompnyName, MessageClass.strAppTitle, MessageClass.strAppVersion, MessageClass.strAppUrl);
+            new AboutUsForm().ShowDialog(this);
         }
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {

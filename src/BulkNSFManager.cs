@@ -1,0 +1,35 @@
+using System;
+
+namespace QUARENOR.MailMigration
+{
+    /// !
+    /// Class		:   BulkNSFManager
+    /// 
+    /// Description	:   This class hands each selected NSF file to the converter.
+    ///
+    public class BulkNSFManager
+    {
+        #region User defined variables
+        public Domino.NotesSession _lotesNotesSession = null;
+        #endregion
+
+        #region Public methods
+        public void ConvertToPST(string p_strNsfPath, string p_strNsfPwd, string p_strExportDir, ExportFilterOptions p_objFilterOptions, StatusReport p_objStatusReport,
+                                 string p_strNotesVer, bool p_bIsUnicode, OptionsUsrCntrlDetails p_objOptionUsrCntrlDtls)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void convertToExchangeServer(string p_strNsfPath, string p_strNsfPwd, ExportFilterOptions p_objFilterOptions, StatusReport p_objStatusReport, string p_strDomainName,
+                                            string p_strServerName, string p_strMailboxName, string p_strNotesVer, string p_strExchUser, string p_strExchPwd, string p_strOUPath)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void createUserInExchangeServer(ExchangeInfoClass p_objExchInfo, string p_strAccountName)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
+    }
+}
