@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+// The program keeps its working files beside the exe (Application.StartupPath, this test
+// output folder), so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace QUARENOR.MailMigration.Tests
+{
+    /// <summary>
+    /// Answers the program's message boxes, from any thread, as a user would, and keeps their
+    /// texts in the order they were shown.
+    /// </summary>
+    public sealed class Alerts : IDisposable
+    {
+        public readonly List<string> Texts = new List<string>();
+        private readonly System.Threading.Timer m_objTimer;
+        private static readonly FieldInfo s_objTextField = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)
+            .GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        public Alerts(DialogResult p_eAnswer)
+        {
+            m_objTimer = new System.Threading.Timer(delegate
+            {
+                Form[] arrForms;
+                lock (Texts)
+                {
+                    arrForms = new Form[Application.OpenForms.Count];
+                    Application.OpenForms.CopyTo(arrForms, 0);
+                    foreach (Form objForm in arrForms)
+                    {
+                        if (objForm.GetType().DeclaringType != typeof(MessageBox) || objForm.Tag != null)
+                            continue;
+                        objForm.Tag = p_eAnswer;
+                        Texts.Add((string)s_objTextField.GetValue(objForm));
+                        objForm.BeginInvoke((MethodInvoker)delegate { objForm.DialogResult = p_eAnswer; });
+                    }
+                }
+            }, null, 100, 100);
+        }
+
+        public void Dispose()
+        {
+            m_objTimer.Dispose();
+        }
+    }
+
+    public static class Ui
+    {
+        /// <summary>
+        /// Lets the UI thread handle its messages until the condition holds; false after the
+        /// timeout.
+        /// </summary>
+        public static bool WaitFor(Func<bool> p_objCondition, int p_iSeconds = 60)
+        {
+            DateTime dtEnd = DateTime.Now.AddSeconds(p_iSeconds);
+            while (!p_objCondition())
+            {
+                if (DateTime.Now > dtEnd)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Removes the working files the program keeps beside the exe, so each test starts as a
+        /// new installation does.
+        /// </summary>
+        public static void CleanStartupFolder()
+        {
+            foreach (string strFile in Directory.GetFiles(Application.StartupPath))
+            {
+                string strName = Path.GetFileName(strFile);
+                if (strName.StartsWith("Migration") || strName.EndsWith(".lnf") || strName == "CurrMigrationReport.xml" || strName == "RetainDates.xml")
+                    File.Delete(strFile);
+            }
+        }
+    }
+}
