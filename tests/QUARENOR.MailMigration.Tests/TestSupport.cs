@@ -27,11 +27,11 @@ namespace QUARENOR.MailMigration.Tests
         {
             m_objTimer = new System.Threading.Timer(delegate
             {
-                Form[] arrForms;
                 lock (Texts)
                 {
-                    arrForms = new Form[Application.OpenForms.Count];
-                    Application.OpenForms.CopyTo(arrForms, 0);
+                    List<Form> arrForms = new List<Form>();
+                    foreach (Form objForm in Application.OpenForms)
+                        arrForms.Add(objForm);
                     foreach (Form objForm in arrForms)
                     {
                         if (objForm.GetType().DeclaringType != typeof(MessageBox) || objForm.Tag != null)
