@@ -90,6 +90,7 @@ namespace QUARENOR.MailMigration
             InitializeComponent();
             m_objMainForm = p_objMainForm;
             m_bIsRestart = p_bIsRestart; 
+            m_objOptionUsrCntrlDtls = new OptionsUsrCntrlDetails();
         }
         #endregion
         
@@ -205,7 +206,7 @@ namespace QUARENOR.MailMigration
                 string strFinalReportPath = System.IO.Path.Combine(Application.StartupPath, "MigrationReport.xml");
                 if (!File.Exists(strFinalReportPath))
                 {
-                    File.Create(strFinalReportPath);
+                    File.Create(strFinalReportPath).Close();
                 }
                 
                 
@@ -867,7 +868,7 @@ namespace QUARENOR.MailMigration
                     // in different folders. Two copies of the same name made within the same
                     // second would still collide, and File.Copy would then throw.
                     strSourceFile = System.IO.Path.GetFileNameWithoutExtension(strLocalTempPath) + "_" + getNextSequence() + ".nsf";                   
-                    strcopiedPath = strDestTempPath + @"\" + strSourceFile;                    
+                    strcopiedPath = System.IO.Path.Combine(strDestTempPath, strSourceFile);                    
                     File.Copy(strLocalTempPath, strcopiedPath);
                     // The original path is the key, so a path listed twice throws here and ends
                     // the copy loop.
@@ -962,7 +963,7 @@ namespace QUARENOR.MailMigration
             try
             {
                 Application.DoEvents();
-                m_objCreateUserStatus.dgviewCreateUser.Rows.Add(p_strNsfName, System.Drawing.Image.FromFile(Application.StartupPath + @"\Images\Processing_bar.gif"));
+                m_objCreateUserStatus.dgviewCreateUser.Rows.Add(p_strNsfName, System.Drawing.Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "Images", "Processing_bar.gif")));
                 Application.DoEvents();
             }
             catch (Exception ex)
@@ -979,7 +980,7 @@ namespace QUARENOR.MailMigration
                     Application.DoEvents();
                     if (objDgviewRow.Cells[0].Value.ToString() == p_strNsfName)
                     {
-                        objDgviewRow.Cells[1].Value = System.Drawing.Image.FromFile(Application.StartupPath + @"\Images\Complete.gif");
+                        objDgviewRow.Cells[1].Value = System.Drawing.Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "Images", "Complete.gif"));
                     }
                     Application.DoEvents();
                 }
@@ -1021,9 +1022,9 @@ namespace QUARENOR.MailMigration
             try
             {
                 Application.DoEvents();
-                m_objStatusReport.grdvwCurrent.Rows.Add(strMailBoxName, System.Drawing.Image.FromFile(Application.StartupPath + @"\Images\pending.gif"), System.Drawing.Image.FromFile(Application.StartupPath + @"\Images\pending.gif"),
-                                              System.Drawing.Image.FromFile(Application.StartupPath + @"\Images\pending.gif"), System.Drawing.Image.FromFile(Application.StartupPath + @"\Images\pending.gif"),
-                                              System.Drawing.Image.FromFile(Application.StartupPath + @"\Images\pending.gif"));
+                m_objStatusReport.grdvwCurrent.Rows.Add(strMailBoxName, System.Drawing.Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "Images", "pending.gif")), System.Drawing.Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "Images", "pending.gif")),
+                                              System.Drawing.Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "Images", "pending.gif")), System.Drawing.Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "Images", "pending.gif")),
+                                              System.Drawing.Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "Images", "pending.gif")));
                 Application.DoEvents();
                 Application.DoEvents();
                 foreach (DataGridViewRow objDataRow in m_objStatusReport.grdvwPending.Rows)
@@ -1108,8 +1109,8 @@ namespace QUARENOR.MailMigration
                     m_objStatusReport.grdvwComplete.Rows.Add(row.Cells[0].Value.ToString(), "Error", "Error", "Error", "Error", "Error");
 
                     // The report row has nine cells and the visible grid has six. Every listed
-                    // item is recorded as Error in each category.
-                    m_objStatusReport.m_objReportDataTable.Rows.Add(row.Cells[0].Value.ToString(), "Error", "Error", "Error", "Error", "Error", "Error", "Error", "Error");
+                    // item is recorded as Error in each category, with no size or duration.
+                    m_objStatusReport.m_objReportDataTable.Rows.Add(row.Cells[0].Value.ToString(), "Error", "Error", "Error", "Error", "Error", null, null, "Error");
                     // The below 1 line of code is used to update the Migration XML File....
                     if (m_strOptionSelected == "DominoToPst" || m_strOptionSelected == "DominoToExchange")
                     {
@@ -1309,6 +1310,7 @@ namespace QUARENOR.MailMigration
                     }
                     m_objMainForm.pnlMainBody.Controls.Clear();
                     BulkMigrationUsrCntrl objBulkUsrCntrl = new BulkMigrationUsrCntrl(m_objMainForm, m_strOptionSelected);
+                    objBulkUsrCntrl.m_objOptionUsrCntrlDtls = m_objOptionUsrCntrlDtls;
                     objBulkUsrCntrl.Dock = DockStyle.Fill;
                     m_objMainForm.pnlMainBody.Controls.Add(objBulkUsrCntrl);
                 }

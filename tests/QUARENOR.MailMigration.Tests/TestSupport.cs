@@ -14,14 +14,17 @@ namespace QUARENOR.MailMigration.Tests
 {
     /// <summary>
     /// Answers the program's message boxes, from any thread, as a user would, and keeps their
-    /// texts in the order they were shown.
+    /// texts in the order they were shown; folder dialogs get the next folder of Folders.
     /// </summary>
     public sealed class Alerts : IDisposable
     {
         public readonly List<string> Texts = new List<string>();
+        public readonly Queue<string> Folders = new Queue<string>();
         private readonly System.Threading.Timer m_objTimer;
         private static readonly FieldInfo s_objTextField = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)
             .GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+        private static readonly FieldInfo s_objOwnerField = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic)
+            .GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
 
         public Alerts(DialogResult p_eAnswer)
         {
@@ -34,7 +37,16 @@ namespace QUARENOR.MailMigration.Tests
                         arrForms.Add(objForm);
                     foreach (Form objForm in arrForms)
                     {
-                        if (objForm.GetType().DeclaringType != typeof(MessageBox) || objForm.Tag != null)
+                        if (objForm.Tag != null)
+                            continue;
+                        FolderBrowserDialog objFolderDialog = objForm.GetType().DeclaringType == typeof(CommonDialog)
+                            ? s_objOwnerField.GetValue(objForm) as FolderBrowserDialog : null;
+                        if (objFolderDialog != null && Folders.Count > 0)
+                        {
+                            objForm.Tag = objFolderDialog.SelectedPath = Folders.Dequeue();
+                            objForm.BeginInvoke((MethodInvoker)delegate { objForm.DialogResult = DialogResult.OK; objForm.Tag = null; });
+                        }
+                        if (objForm.GetType().DeclaringType != typeof(MessageBox))
                             continue;
                         objForm.Tag = p_eAnswer;
                         Texts.Add((string)s_objTextField.GetValue(objForm));
