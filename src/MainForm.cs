@@ -341,9 +341,16 @@ namespace QUARENOR.MailMigration
         {
             // Starting a URL relies on the default Process.Start behaviour on .NET Framework,
             // where UseShellExecute is true, so the shell opens it in the default browser.
+            try
+            {
             ProcessStartInfo pro = new  ProcessStartInfo();
             pro.FileName = "http://www.vendor.example/";
             Process.Start(pro);
+            }
+            catch (Exception exp)
+            {
+                m_objLogFile.Error("MainForm Class -> toolStrpSupportBtn_Click_1() :: " + exp.Message);
+            }
         }
         #endregion
     }
