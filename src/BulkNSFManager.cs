@@ -1,4 +1,6 @@
 using System;
+using System.DirectoryServices;
+using log4net;
 
 namespace QUARENOR.MailMigration
 {
@@ -28,7 +30,42 @@ namespace QUARENOR.MailMigration
 
         public void createUserInExchangeServer(ExchangeInfoClass p_objExchInfo, string p_strAccountName)
         {
-            throw new NotImplementedException();
+            try
+            {
+                DirectoryEntry objOUEntry = new DirectoryEntry("LDAP://" + p_objExchInfo.m_strDomainName + "/" + p_objExchInfo.m_strUserOUPath,
+                                                               p_objExchInfo.m_strUserName, p_objExchInfo.m_strPassword);
+                // The DC= parts of the OU path give the domain's DNS name for the logon name and mail.
+                string strDnsDomain = "";
+                foreach (string strPart in p_objExchInfo.m_strUserOUPath.Split(','))
+                    if (strPart.Trim().StartsWith("DC=", StringComparison.OrdinalIgnoreCase))
+                        strDnsDomain += (strDnsDomain == "" ? "" : ".") + strPart.Trim().Substring(3);
+                // The home server's name is "/o=Org/ou=Group/cn=Configuration/cn=Servers/cn=Server": the
+                // mailbox's legacyExchangeDN is "/o=Org/ou=Group/cn=Recipients/cn=<account>".
+                string strLegacyExchangeDN = p_objExchInfo.m_strExchHomeServerName;
+                int iPos = strLegacyExchangeDN.IndexOf("/cn=Configuration", StringComparison.OrdinalIgnoreCase);
+                if (iPos >= 0)
+                    strLegacyExchangeDN = strLegacyExchangeDN.Substring(0, iPos);
+                DirectoryEntry objUser = objOUEntry.Children.Add("CN=" + p_strAccountName, "user");
+                // Set explicitly: Mono's Children.Add does not give the new entry its class.
+                objUser.Properties["objectClass"].Value = "user";
+                objUser.Properties["sn"].Value = p_strAccountName;
+                objUser.Properties["displayName"].Value = p_strAccountName;
+                objUser.Properties["sAMAccountName"].Value = p_strAccountName;
+                objUser.Properties["userPrincipalName"].Value = p_strAccountName + "@" + strDnsDomain;
+                objUser.Properties["mail"].Value = p_strAccountName + "@" + strDnsDomain;
+                objUser.Properties["mailNickname"].Value = p_strAccountName;
+                objUser.Properties["legacyExchangeDN"].Value = strLegacyExchangeDN + "/cn=Recipients/cn=" + p_strAccountName;
+                objUser.Properties["homeMDB"].Value = p_objExchInfo.m_strHomeMDBPath;
+                objUser.Properties["homeMTA"].Value = p_objExchInfo.m_strHomeMTAPath;
+                objUser.Properties["msExchHomeServerName"].Value = p_objExchInfo.m_strExchHomeServerName;
+                objUser.CommitChanges();
+                objOUEntry.Close();
+            }
+            catch (Exception ex)
+            {
+                // An account that already exists ends up here too; the run goes on with it.
+                LogManager.GetLogger("BulkNSFManager class").Error("BulkNSFManager class -> createUserInExchangeServer() : " + ex.Message);
+            }
         }
         #endregion
     }
