@@ -36,8 +36,8 @@ namespace SysTools.Gadgets
         }
 
         /// <summary>
-        /// Hands the URL to the desktop (xdg-open on Linux); a desktop that cannot open it is told
-        /// to the user instead of stopping the program.
+        /// Hands the URL to the desktop (xdg-open on Linux); where nothing opens it, that is written
+        /// to the standard error instead of stopping the program.
         /// </summary>
         public static void RedirectToQuarenorHomepage(string p_strUrl)
         {
@@ -47,7 +47,7 @@ namespace SysTools.Gadgets
             }
             catch (Exception ex)
             {
-                MessageBox.Show("Unable to open " + p_strUrl + " : " + ex.Message, p_strUrl, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                Console.Error.WriteLine("Unable to open " + p_strUrl + " : " + ex.Message);
             }
         }
 
