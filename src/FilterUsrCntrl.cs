@@ -65,7 +65,7 @@ namespace QUARENOR.MailMigration
         public delegate void AddPendingRowsToFinalReport();
         public delegate void AddRowToCreateUserForm(string strNsfName);
         public delegate void UpdateRowToCreateUserForm(string strNsfName);
-        OptionsUsrCntrlDetails m_objOptionUsrCntrlDtls = null;
+        public OptionsUsrCntrlDetails m_objOptionUsrCntrlDtls = null;
         
         #region Variables
         static ManualResetEvent[] resetEvents;
@@ -242,6 +242,8 @@ namespace QUARENOR.MailMigration
                 if (m_strOptionSelected == "DominoToExchange")
                 {
                     convertXmlToArrayList();
+                    m_strLotusNotesVer = readRegistry();
+                    loadDominoAssembly();
                     string strMailBox = null;
                     ExchangeDtlsForm form1 = new ExchangeDtlsForm();
                     form1.ShowDialog();
@@ -259,6 +261,9 @@ namespace QUARENOR.MailMigration
                     m_objExchInfo.m_strHomeMDBPath =form1.m_strHomeMDBPath ;
                     m_objExchInfo.m_strHomeMTAPath = form1.m_strHomeMTAPath;
                     m_objExchInfo.m_strExchHomeServerName = form1.m_strExchHomeServerName;
+                    m_objExchInfo.m_strUserName = form1.m_strUserName;
+                    m_objExchInfo.m_strPassword = form1.m_strPwd;
+                    m_objExchInfo.m_strUserOUPath = form1.m_strOUPath;
                     m_objCreateUserStatus = new CreateUserStatusForm();
                     m_objCreateUserStatus.Show();
                     this.Enabled = false;
@@ -269,8 +274,9 @@ namespace QUARENOR.MailMigration
                         for (i = 0; i < m_arrMailBoxes.Count; i++)
                         {
                             strMailBox = m_arrMailBoxes[i].ToString();
-                            strMailBox = strMailBox.Replace(".nsf", "");
+                            strMailBox = Path.GetFileNameWithoutExtension(strMailBox);
                             addRowToCreateUserForm(strMailBox);
+                            new BulkNSFManager().createUserInExchangeServer(m_objExchInfo, strMailBox);
                             updateCreateUserStatus(strMailBox);
                         }
                     }
@@ -291,6 +297,8 @@ namespace QUARENOR.MailMigration
                 else if (m_strOptionSelected == "DominoToPst")
                 {
                     convertXmlToArrayList();
+                    m_strLotusNotesVer = readRegistry();
+                    loadDominoAssembly();
                     m_objStatusReport = new StatusReport(this.m_objMainForm);
                     m_objStatusReport.Show();
                     this.Enabled = false;
@@ -657,8 +665,11 @@ namespace QUARENOR.MailMigration
             {
                 PSTThreadData thData = (PSTThreadData) threadData;
                 string strMailboxName = thData.strMailboxName;
-                m_objStatusReport.Invoke(new AddInitialRowDelegate(addInitialRow), strMailboxName, null);
+                m_objStatusReport.Invoke(new AddInitialRowDelegate(addInitialRow), Path.GetFileNameWithoutExtension(strMailboxName), null);
                 updateDominoMigrationXML(strMailboxName, "Inprogress");
+                BulkNSFManager objBulkManager = new BulkNSFManager();
+                objBulkManager._lotesNotesSession = _lotesNotesSession;
+                objBulkManager.ConvertToPST(m_strDominoServerName + "!!" + strMailboxName, m_strDominoPwd, m_strPathToSave, m_objFilterOptions, m_objStatusReport, m_strLotusNotesVer, m_bIsUnicode, m_objOptionUsrCntrlDtls);
                 resetEvents[thData.ThreadIndex].Set();
                 updateDominoMigrationXML(strMailboxName, "Done");
 
@@ -830,8 +841,11 @@ namespace QUARENOR.MailMigration
             {
                 ExchangeThreadData objExchMigration = (ExchangeThreadData)p_objExchThreadData;
                 mailFileName = objExchMigration.strMailboxName;
-                m_objStatusReport.Invoke(new AddInitialRowDelegate(addInitialRow), mailFileName, null);
-                
+                m_objStatusReport.Invoke(new AddInitialRowDelegate(addInitialRow), Path.GetFileNameWithoutExtension(mailFileName), null);
+                BulkNSFManager objBulkManager = new BulkNSFManager();
+                objBulkManager._lotesNotesSession = _lotesNotesSession;
+                objBulkManager.convertToExchangeServer(m_strDominoServerName + "!!" + mailFileName, m_strDominoPwd, m_objFilterOptions, m_objStatusReport, m_objExchInfo.m_strDomainName, m_objExchInfo.m_strServerName,
+                                                       Path.GetFileNameWithoutExtension(mailFileName), m_strLotusNotesVer, m_objExchInfo.m_strUserName, m_objExchInfo.m_strPassword, m_objExchInfo.m_strUserOUPath);
                 resetEvents[objExchMigration.ThreadIndex].Set();
                 updateDominoMigrationXML(mailFileName, "Done");
 
@@ -1318,6 +1332,7 @@ namespace QUARENOR.MailMigration
                 {
                     m_objMainForm.pnlMainBody.Controls.Clear();
                     LogonUserControl objLogonCntrl = new LogonUserControl(this.m_objMainForm, m_strOptionSelected, this.m_bIsDemoVersion);
+                    objLogonCntrl.m_objOptionUsrCntrlDtls = m_objOptionUsrCntrlDtls;
                     objLogonCntrl.Dock = DockStyle.Fill;
                     m_objMainForm.pnlMainBody.Controls.Add(objLogonCntrl);
 
@@ -1635,8 +1650,9 @@ namespace QUARENOR.MailMigration
         }
         /// <summary>
         /// Loads the Domino interop that matches the Notes version. Any version string not listed
-        /// falls back to the Default folder. The session is then created and initialized with a
-        /// null password, and it is shared by every export and decryption worker.
+        /// falls back to the Default folder. The session is then created and initialized with the
+        /// Domino logon password (none in the NSF modes), and it is shared by every export and
+        /// decryption worker.
         /// </summary>
         private void loadDominoAssembly()
         {
@@ -1665,7 +1681,7 @@ namespace QUARENOR.MailMigration
 
                 Type[] oTypes = oAssembly.GetTypes();
                 Type oClassType = null;
-                string oPassword = null;
+                string oPassword = m_strDominoPwd;
 
                 foreach (Type oType in oTypes)
                 {

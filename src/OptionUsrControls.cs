@@ -55,7 +55,9 @@ namespace QUARENOR.MailMigration
                 }
                 else
                 {
-                    objStep = new LogonUserControl(m_objMainForm, strMode, m_bIsDemoVersion);
+                    LogonUserControl objLogonCntrl = new LogonUserControl(m_objMainForm, strMode, m_bIsDemoVersion);
+                    objLogonCntrl.m_objOptionUsrCntrlDtls = objDetails;
+                    objStep = objLogonCntrl;
                 }
                 objStep.Dock = DockStyle.Fill;
                 m_objMainForm.pnlMainBody.Controls.Clear();
