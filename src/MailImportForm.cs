@@ -635,7 +635,7 @@ namespace QUARENOR.MailMigration
                                         case 1: // STGTY_STORAGE:
                                             IStorage objIStorage;
                                             objStorage.OpenStorage(lSTATSTG.pwcsName, null, 0x00000010, IntPtr.Zero, 0, out objIStorage);
-                                            Marshal.ReleaseComObject(objIStorage);
+                                            ComObject.ReleaseComObject(objIStorage);
                                             break;
                                         case 2: //STGTY_STREAM:
                                             System.Runtime.InteropServices.ComTypes.IStream objIStream;
@@ -664,7 +664,7 @@ namespace QUARENOR.MailMigration
                                                     m_strBodyValue = System.Text.Encoding.ASCII.GetString(strBuffer);
                                                     break;
                                             }
-                                            Marshal.ReleaseComObject(objIStream);
+                                            ComObject.ReleaseComObject(objIStream);
 
                                             break;
                                     }
@@ -678,9 +678,9 @@ namespace QUARENOR.MailMigration
                                 }
                             }
                         }
-                        Marshal.ReleaseComObject(lEnumSTATSTG);
+                        ComObject.ReleaseComObject(lEnumSTATSTG);
                     }
-                    Marshal.ReleaseComObject(objStorage);
+                    ComObject.ReleaseComObject(objStorage);
                 }
             }
             catch (Exception ex)
