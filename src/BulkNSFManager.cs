@@ -1,4 +1,5 @@
 using System;
+using log4net;
 
 namespace QUARENOR.MailMigration
 {
@@ -14,10 +15,15 @@ namespace QUARENOR.MailMigration
         #endregion
 
         #region Public methods
+        /// <summary>
+        /// Converts one NSF file into a PST file in p_strExportDir, through the Notes session
+        /// FilterUsrCntrl opened; the status row named after the file shows the progress.
+        /// </summary>
         public void ConvertToPST(string p_strNsfPath, string p_strNsfPwd, string p_strExportDir, ExportFilterOptions p_objFilterOptions, StatusReport p_objStatusReport,
                                  string p_strNotesVer, bool p_bIsUnicode, OptionsUsrCntrlDetails p_objOptionUsrCntrlDtls)
         {
-            throw new NotImplementedException();
+            NsfToPstConversion.m_objLogFile = LogManager.GetLogger("NsfToPstConversion class");
+            new NsfToPstConversion(p_objFilterOptions).convertNsfToPst(_lotesNotesSession, p_strNsfPath, p_strExportDir, p_objStatusReport, p_bIsUnicode, p_objOptionUsrCntrlDtls);
         }
 
         public void convertToExchangeServer(string p_strNsfPath, string p_strNsfPwd, ExportFilterOptions p_objFilterOptions, StatusReport p_objStatusReport, string p_strDomainName,
@@ -31,5 +37,14 @@ namespace QUARENOR.MailMigration
             throw new NotImplementedException();
         }
         #endregion
+    }
+
+    /// !
+    /// Class		:   BulkNSFClass
+    /// 
+    /// Description	:   The type of the converter's unused m_objNSFClass field.
+    ///
+    public class BulkNSFClass
+    {
     }
 }

@@ -15,7 +15,7 @@ using log4net;
 
 namespace QUARENOR.MailMigration
 {
-    partial class NsfToExchangeConversion
+    partial class NsfToPstConversion
     {
         #region "Mail Conversion"
         
@@ -284,18 +284,15 @@ namespace QUARENOR.MailMigration
 
                 DateTime postedDate = DateTime.MinValue;                  
                     
-                    // The PostedDate value is written into deliveredDate, not postedDate.
-                    // postedDate therefore always reaches createMailItem as MinValue, and a
-                    // PostedDate that is present replaces the DeliveredDate read above.
                     if (!(CurDocInbox.GetItemValue("PostedDate") as object[])[0].Equals(DBNull.Value))      ////New Code: TO Removed Exception of not null able
                     {                    
                         if (!string.IsNullOrEmpty((CurDocInbox.GetItemValue("PostedDate") as object[])[0].ToString()))      ////New Code: TO Removed Exception of not null able
                         {
-                            deliveredDate = (DateTime)(CurDocInbox.GetItemValue("PostedDate") as object[])[0];
+                            postedDate = (DateTime)(CurDocInbox.GetItemValue("PostedDate") as object[])[0];
                         }
                         else
                         {
-                            deliveredDate = DateTime.MinValue;
+                            postedDate = DateTime.MinValue;
                         }
                     }
                 DateTime forwardedDate = DateTime.MinValue;
@@ -542,7 +539,7 @@ namespace QUARENOR.MailMigration
                 // Releases the COM wrapper even when processing fails, so the Notes handle does
                 // not stay alive until garbage collection.
                 if (CurDocInbox != null)
-                    Marshal.ReleaseComObject(CurDocInbox);
+                    ComObject.ReleaseComObject(CurDocInbox);
                 CurDocInbox = null;
             }
         }
@@ -830,7 +827,7 @@ namespace QUARENOR.MailMigration
                                 // Releases each attachment COM object right away, since one
                                 // document can hold many of them.
                                 if (embeddedObj != null)
-                                    Marshal.ReleaseComObject(embeddedObj);
+                                    ComObject.ReleaseComObject(embeddedObj);
                                 embeddedObj = null;
                             } /*foreach (object val in (object[])itm.Values)*/
 

@@ -26,7 +26,7 @@ using System.Net.NetworkInformation;
 
 namespace QUARENOR.MailMigration
 {
-    internal partial class NsfToExchangeConversion
+    internal partial class NsfToPstConversion
     {
         #region "Attachment"
 
@@ -147,7 +147,7 @@ namespace QUARENOR.MailMigration
                                 // Each embedded object is released inside the loop, so a message
                                 // with many attachments does not hold all of them as live COM
                                 // references at once.
-                                if (ff != null) { Marshal.ReleaseComObject(ff); }
+                                if (ff != null) { ComObject.ReleaseComObject(ff); }
                                 ff = null;
 
                             }
@@ -243,7 +243,7 @@ namespace QUARENOR.MailMigration
                                     // When the view runs out early, the loop exits here, and the
                                     // last document is released after the loop.
                                     if (_JournalDoc == null) { break; }
-                                    Marshal.ReleaseComObject(tmpObj);
+                                    ComObject.ReleaseComObject(tmpObj);
                                     iStartLoop++;
                                 }
                             
@@ -254,7 +254,7 @@ namespace QUARENOR.MailMigration
                                 m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
 
                             }
-                            if (_JournalDoc != null) { Marshal.ReleaseComObject(_JournalDoc); } _JournalDoc = null;
+                            if (_JournalDoc != null) { ComObject.ReleaseComObject(_JournalDoc); } _JournalDoc = null;
 
                             try
                             {
@@ -272,7 +272,7 @@ namespace QUARENOR.MailMigration
 
                                     iStart += 1;
 
-                                    if (_JournalDoc != null) { Marshal.ReleaseComObject(_JournalDoc); }
+                                    if (_JournalDoc != null) { ComObject.ReleaseComObject(_JournalDoc); }
                                     _JournalDoc = null;
 
                                 
@@ -300,8 +300,8 @@ namespace QUARENOR.MailMigration
 
             // Runs whether or not an exception was caught, so the view and any open document are
             // released on every path.
-            if (_JournalDoc != null) { Marshal.ReleaseComObject(_JournalDoc); } _JournalDoc = null;
-            if (_JournalView != null) { Marshal.ReleaseComObject(_JournalView); } _JournalView = null;
+            if (_JournalDoc != null) { ComObject.ReleaseComObject(_JournalDoc); } _JournalDoc = null;
+            if (_JournalView != null) { ComObject.ReleaseComObject(_JournalView); } _JournalView = null;
 
           
         }
@@ -342,7 +342,7 @@ namespace QUARENOR.MailMigration
 
                 // The configured folder is created only when the mailbox has no default Contacts
                 // folder. Otherwise the default folder stays as the destination.
-                m_objDestFolder = m_objExchMailBox.GetDefaultFolder(rdoDefaultFolders.olFolderContacts);
+                m_objDestFolder = m_objDestPstStore.GetDefaultFolder(rdoDefaultFolders.olFolderContacts);
                 if (m_objDestFolder == null)
                 {
                     createContactTypeFolders(preVal, strFolderName, strNewFolderName);
@@ -372,7 +372,7 @@ namespace QUARENOR.MailMigration
                                     NotesDocument tmpObj = _ContactsDoc;
                                     _ContactsDoc = _ContactsView.GetNextDocument(_ContactsDoc);
                                     if (_ContactsDoc == null) { break; }
-                                    Marshal.ReleaseComObject(tmpObj);
+                                    ComObject.ReleaseComObject(tmpObj);
                                     iStartLoop++;
                                 }
 
@@ -383,7 +383,7 @@ namespace QUARENOR.MailMigration
                                 m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
 
                             }
-                            if (_ContactsDoc != null) { Marshal.ReleaseComObject(_ContactsDoc); } _ContactsDoc = null;
+                            if (_ContactsDoc != null) { ComObject.ReleaseComObject(_ContactsDoc); } _ContactsDoc = null;
 
                             try
                             {
@@ -396,7 +396,7 @@ namespace QUARENOR.MailMigration
 
                                     iStart += 1;
 
-                                    if (_ContactsDoc != null) { Marshal.ReleaseComObject(_ContactsDoc); }
+                                    if (_ContactsDoc != null) { ComObject.ReleaseComObject(_ContactsDoc); }
                                     _ContactsDoc = null;
 
                                 }
@@ -423,8 +423,8 @@ namespace QUARENOR.MailMigration
             }
 
             // Releases the contact view and document whatever the outcome of the try block.
-            if (_ContactsDoc != null) { Marshal.ReleaseComObject(_ContactsDoc); } _ContactsDoc = null;
-            if (_ContactsView != null) { Marshal.ReleaseComObject(_ContactsView); } _ContactsView = null;
+            if (_ContactsDoc != null) { ComObject.ReleaseComObject(_ContactsDoc); } _ContactsDoc = null;
+            if (_ContactsView != null) { ComObject.ReleaseComObject(_ContactsView); } _ContactsView = null;
 
 
         }

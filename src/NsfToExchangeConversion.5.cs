@@ -9,7 +9,7 @@ using log4net;
 
 namespace QUARENOR.MailMigration
 {
-    partial class NsfToExchangeConversion
+    partial class NsfToPstConversion
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void createCalenderItem(DataRow p_objDataRow)
@@ -491,78 +491,12 @@ namespace QUARENOR.MailMigration
             {
                 // Releases the COM objects on every path, including after a logged failure.
                 if (objAppt != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(objAppt);
+                    ComObject.ReleaseComObject(objAppt);
                 objAppt = null;
                 if (objRDOItems != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(objRDOItems);
+                    ComObject.ReleaseComObject(objRDOItems);
                 objRDOItems = null;
 
-            }
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void calculateTimeDuration(DateTime StartDate, DateTime EndDate, out Int32 Duration)
-        {
-
-            Duration = 0;
-            try
-            {
-
-                // The gap is measured as EndDate minus StartDate.
-                TimeSpan objTimeSpan = EndDate.Subtract(StartDate);
-
-                // Convert.ToInt32 rounds the minute count to the nearest whole number. A gap of
-                // 89.6 minutes becomes 90.
-                Duration = Convert.ToInt32(objTimeSpan.TotalMinutes);
-
-                // A negative gap means the end time of day comes before the start time, so the
-                // occurrence is taken to run past midnight and is wrapped into one day. A 23:00
-                // start with a 08:00 end gives -900, then 1440 - 900 = 540 minutes.
-                if (Duration < 0)
-                {
-                    Duration = Math.Abs(Duration);
-                    Duration = 1440 - Duration;
-                }
-            }
-            catch (Exception oException)
-            {
-                // On failure Duration stays 0, and callers still assign it to the pattern.
-                m_objLogFile.Error("NsfToExchangeConversion class -> calculateTimeDuration() : " + oException.Message);
-                m_objLogFile.Error(" Stack Strace : " + oException.StackTrace);
-            }
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void createContactTypeFolders(Int32 p_iParentId, String p_strFolderName, String p_strFolderPath)
-        {
-            try
-            {
-                string strFolderPath = p_strFolderName;
-                // First looks the folder up by its name under the root.
-                m_objDestFolder = createFolders(m_objExchMailBox.IPMRootFolder, strFolderPath, Convert.ToInt32(rdoDefaultFolders.olFolderContacts));
-                // A negative parent id does nothing, so m_objDestFolder stays null.
-                if (m_objDestFolder == null)
-                {
-                    // A parent id of 0 means a top-level folder, which is added directly under the
-                    // root.
-                    if (p_iParentId == 0)
-                    {
-                        m_objDestFolder = m_objExchMailBox.IPMRootFolder.Folders.Add(strFolderPath, Convert.ToInt32(rdoDefaultFolders.olFolderContacts));
-                    }
-                    else if (p_iParentId > 0)
-                    {
-                        string strTemppath = null;
-                        // The parent folder reference is cleared before the lookup by full path.
-                        this.m_objParentFolder = null;
-                        strTemppath = p_strFolderPath;
-                        m_objDestFolder = createFolders(m_objExchMailBox.IPMRootFolder, strTemppath, Convert.ToInt32(rdoDefaultFolders.olFolderContacts));
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                // Errors are logged only, and the destination folder may stay null afterwards.
-                m_objLogFile.Error("NsfToExchangeConversion class -> createContactTypeFolders() :  On " + ex.StackTrace + ex.Message);
             }
         }
     }

@@ -4,10 +4,8 @@ using System.Text;
 using System.Windows.Forms;
 using Redemption;
 using log4net;
-using UIGadgets;
 using System.Drawing;
 using System.Runtime.InteropServices;
-using Utility;
 using Microsoft.Win32;
 using System.Net.Mail;
 using System.Net;
@@ -133,7 +131,7 @@ namespace QUARENOR.MailMigration
                 // setter or Save fails.
                 if (objJournalItem != null)
                 {
-                    Marshal.ReleaseComObject(objJournalItem);
+                    ComObject.ReleaseComObject(objJournalItem);
                 }
                 objJournalItem = null;
             }
@@ -342,10 +340,10 @@ namespace QUARENOR.MailMigration
                         switch (p_strStatus)
                         {
                             case "Processing":
-                                dataRow.Cells[1].Value = Image.FromFile(System.Windows.Forms.Application.StartupPath + "\\Images\\Processing_bar.gif");
+                                dataRow.Cells[1].Value = Image.FromFile(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Images", "Processing_bar.gif"));
                                 break;
                             case "Completed":
-                                dataRow.Cells[1].Value = Image.FromFile(System.Windows.Forms.Application.StartupPath + "\\Images\\Complete.gif");
+                                dataRow.Cells[1].Value = Image.FromFile(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Images", "Complete.gif"));
                                 break;
                             default:
                                 break;
@@ -372,10 +370,10 @@ namespace QUARENOR.MailMigration
                         switch (p_strStatus)
                         {
                             case "Processing":
-                                dataRow.Cells[2].Value = Image.FromFile(System.Windows.Forms.Application.StartupPath + "\\Images\\Processing_bar.gif");
+                                dataRow.Cells[2].Value = Image.FromFile(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Images", "Processing_bar.gif"));
                                 break;
                             case "Completed":
-                                dataRow.Cells[2].Value = Image.FromFile(System.Windows.Forms.Application.StartupPath + "\\Images\\Complete.gif");
+                                dataRow.Cells[2].Value = Image.FromFile(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Images", "Complete.gif"));
                                 break;
                             default:
                                 break;
@@ -402,10 +400,10 @@ namespace QUARENOR.MailMigration
                         switch (p_strStatus)
                         {
                             case "Processing":
-                                dataRow.Cells[3].Value = Image.FromFile(System.Windows.Forms.Application.StartupPath + "\\Images\\Processing_bar.gif");
+                                dataRow.Cells[3].Value = Image.FromFile(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Images", "Processing_bar.gif"));
                                 break;
                             case "Completed":
-                                dataRow.Cells[3].Value = Image.FromFile(System.Windows.Forms.Application.StartupPath + "\\Images\\Complete.gif");
+                                dataRow.Cells[3].Value = Image.FromFile(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Images", "Complete.gif"));
                                 break;
                             default:
                                 break;
@@ -432,10 +430,10 @@ namespace QUARENOR.MailMigration
                         switch (p_strStatus)
                         {
                             case "Processing":
-                                dataRow.Cells[4].Value = Image.FromFile(System.Windows.Forms.Application.StartupPath + "\\Images\\Processing_bar.gif");
+                                dataRow.Cells[4].Value = Image.FromFile(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Images", "Processing_bar.gif"));
                                 break;
                             case "Completed":
-                                dataRow.Cells[4].Value = Image.FromFile(System.Windows.Forms.Application.StartupPath + "\\Images\\Complete.gif");
+                                dataRow.Cells[4].Value = Image.FromFile(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Images", "Complete.gif"));
                                 break;
                             default:
                                 break;
@@ -462,10 +460,10 @@ namespace QUARENOR.MailMigration
                         switch (p_strStatus)
                         {
                             case "Processing":
-                                dataRow.Cells[5].Value = Image.FromFile(System.Windows.Forms.Application.StartupPath + "\\Images\\Processing_bar.gif");
+                                dataRow.Cells[5].Value = Image.FromFile(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Images", "Processing_bar.gif"));
                                 break;
                             case "Completed":
-                                dataRow.Cells[5].Value = Image.FromFile(System.Windows.Forms.Application.StartupPath + "\\Images\\Complete.gif");
+                                dataRow.Cells[5].Value = Image.FromFile(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Images", "Complete.gif"));
                                 break;
                             default:
                                 break;
@@ -511,6 +509,8 @@ namespace QUARENOR.MailMigration
                             string emailContent = "The NSF File having Name : " + p_strSourceNsfPath + " is migrated successfully";
                             sendMail(m_strEmailID, "Migration Successfull", emailContent);
                         }
+                        // The row is removed from the grid being walked, so the walk ends here.
+                        break;
                     }
                 }
                 // OK is enabled only once no mailbox is left in the current grid.

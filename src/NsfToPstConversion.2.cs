@@ -448,7 +448,7 @@ namespace QUARENOR.MailMigration
                             catch (Exception ex)
                             {
                                 
-                                string[] EndDate = ((((object[])(_DocCalendar.GetItemValue("EndDate")))[0]).ToString()).Split('-');
+                                string[] EndDate = ((((object[])(docCalendarDoc.GetItemValue("EndDate")))[0]).ToString()).Split('-');
                                 dtEndDate = new DateTime(Convert.ToInt32(EndDate[0]), Convert.ToInt32(EndDate[1]), Convert.ToInt32(EndDate[2]));
                             }
                         }
@@ -484,7 +484,7 @@ namespace QUARENOR.MailMigration
                             }
                             catch (Exception ex)
                             {
-                                string[] StartDate = ((((object[])(_DocCalendar.GetItemValue("StartDate")))[0]).ToString()).Split('-');
+                                string[] StartDate = ((((object[])(docCalendarDoc.GetItemValue("StartDate")))[0]).ToString()).Split('-');
                                 // Dates built by the fallback have no time part, so the time of
                                 // day is midnight.
                                 dtStartDate = new DateTime(Convert.ToInt32(StartDate[0]), Convert.ToInt32(StartDate[1]), Convert.ToInt32(StartDate[2]));
@@ -769,7 +769,7 @@ namespace QUARENOR.MailMigration
                 // reference to this document after the call. Setting the parameter to null affects
                 // only this method's copy.
                 if (docCalendarDoc != null)
-                    Marshal.ReleaseComObject(docCalendarDoc);
+                    ComObject.ReleaseComObject(docCalendarDoc);
                 docCalendarDoc = null;
             }
         }

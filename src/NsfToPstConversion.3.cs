@@ -201,7 +201,7 @@ namespace QUARENOR.MailMigration
                 // must not use the document after this call. Setting the parameter to null changes
                 // only this method's copy of the reference.
                 if (docCalendarDoc != null)
-                    Marshal.ReleaseComObject(docCalendarDoc);
+                    ComObject.ReleaseComObject(docCalendarDoc);
                 docCalendarDoc = null;
             }
         }
@@ -521,7 +521,7 @@ namespace QUARENOR.MailMigration
                 // Released on every path, so the caller's reference is not usable once this
                 // returns.
                 if (docTodoDoc != null)
-                    Marshal.ReleaseComObject(docTodoDoc);
+                    ComObject.ReleaseComObject(docTodoDoc);
                 docTodoDoc = null;
             }
         }
@@ -614,7 +614,7 @@ namespace QUARENOR.MailMigration
                 // Released whether or not the journal item was created, so the caller must not use
                 // the document afterwards.
                 if (docJournal != null)
-                    Marshal.ReleaseComObject(docJournal);
+                    ComObject.ReleaseComObject(docJournal);
                 docJournal = null;
             }
         }

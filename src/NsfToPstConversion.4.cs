@@ -8,14 +8,8 @@ using System.Data;
 
 using Domino;
 using Redemption;
-using QUARENOR.PCSoft;
-using QUARENOR.PCMail;
 using log4net;
 using System.Collections.Generic;
-using QUARENOR.PCMail.AddressBook;
-using QUARENOR.PCMail.AppointmentItem;
-using QUARENOR.PCMail.Email;
-using QUARENOR.PCMail.Memo;
 
 namespace QUARENOR.MailMigration
 {
@@ -248,7 +242,7 @@ namespace QUARENOR.MailMigration
                                         {
                                             break;
                                         }
-                                        Marshal.ReleaseComObject(_DocSentTemp);
+                                        ComObject.ReleaseComObject(_DocSentTemp);
                                     }
                                 }
                                 catch (Exception _ex)
@@ -261,7 +255,7 @@ namespace QUARENOR.MailMigration
                                 // fetched is still held and is released here.
                                 if (_DocSent != null)
                                 {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocSent);
+                                    ComObject.ReleaseComObject(_DocSent);
                                 }
                                 _DocSent = null;
 
@@ -291,7 +285,7 @@ namespace QUARENOR.MailMigration
                                         {
                                             // Each document is released as soon as it is exported,
                                             // so only one is held at a time.
-                                            System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocSent);
+                                            ComObject.ReleaseComObject(_DocSent);
                                         }
                                         _DocSent = null;
                                     }
@@ -318,12 +312,12 @@ namespace QUARENOR.MailMigration
                     // the document are released on every path.
                     if (!object.Equals(_DocSent, null))
                     {
-                        Marshal.ReleaseComObject(_DocSent);
+                        ComObject.ReleaseComObject(_DocSent);
                     }
                     _DocSent = null;
                     if (!object.Equals(_SentView, null))
                     {
-                        Marshal.ReleaseComObject(_SentView);
+                        ComObject.ReleaseComObject(_SentView);
                     }
                     _SentView = null;
                 }
@@ -432,7 +426,7 @@ namespace QUARENOR.MailMigration
                                             break;
                                         }
 
-                                        Marshal.ReleaseComObject(_DocInboxTemp);
+                                        ComObject.ReleaseComObject(_DocInboxTemp);
                                     }
                                 }
                                 catch (Exception _ex)
@@ -443,7 +437,7 @@ namespace QUARENOR.MailMigration
 
                                 if (_DocInbox != null)
                                 {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocInbox);
+                                    ComObject.ReleaseComObject(_DocInbox);
                                 }
                                 _DocInbox = null;
                                 try
@@ -465,7 +459,7 @@ namespace QUARENOR.MailMigration
 
                                         if (!object.Equals(_DocInbox, null))
                                         {
-                                            System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocInbox);
+                                            ComObject.ReleaseComObject(_DocInbox);
                                         }
                                         _DocInbox = null;
                                     }
@@ -578,7 +572,7 @@ namespace QUARENOR.MailMigration
                                                 break;
                                             }
 
-                                            Marshal.ReleaseComObject(_DocSentTemp);
+                                            ComObject.ReleaseComObject(_DocSentTemp);
                                         }
                                     }
                                     catch (Exception _ex)
@@ -589,7 +583,7 @@ namespace QUARENOR.MailMigration
 
                                     if (_DocSent != null)
                                     {
-                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocSent);
+                                        ComObject.ReleaseComObject(_DocSent);
                                     }
                                     _DocSent = null;
 
@@ -613,7 +607,7 @@ namespace QUARENOR.MailMigration
 
                                             if (!object.Equals(_DocSent, null))
                                             {
-                                                System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocSent);
+                                                ComObject.ReleaseComObject(_DocSent);
                                             }
                                             _DocSent = null;
                                         }
@@ -710,7 +704,7 @@ namespace QUARENOR.MailMigration
                                             break;
                                         }
 
-                                        Marshal.ReleaseComObject(_DocDraftsTemp);
+                                        ComObject.ReleaseComObject(_DocDraftsTemp);
                                     }
                                 }
                                 catch (Exception _ex)
@@ -721,7 +715,7 @@ namespace QUARENOR.MailMigration
 
                                 if (_DocDrafts != null)
                                 {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocDrafts);
+                                    ComObject.ReleaseComObject(_DocDrafts);
                                 }
                                 _DocDrafts = null;
                                 try
@@ -739,7 +733,7 @@ namespace QUARENOR.MailMigration
 
                                         if (!object.Equals(_DocDrafts, null))
                                         {
-                                            System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocDrafts);
+                                            ComObject.ReleaseComObject(_DocDrafts);
                                         }
                                         _DocDrafts = null;
                                     }
@@ -836,7 +830,7 @@ namespace QUARENOR.MailMigration
                                                 break;
                                             }
 
-                                            Marshal.ReleaseComObject(_DocTrashTemp);
+                                            ComObject.ReleaseComObject(_DocTrashTemp);
                                         }
                                     }
                                     catch (Exception _ex)
@@ -848,7 +842,7 @@ namespace QUARENOR.MailMigration
 
                                     if (_DocTrash != null)
                                     {
-                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocTrash);
+                                        ComObject.ReleaseComObject(_DocTrash);
                                     }
                                     _DocTrash = null;
                                     try
@@ -866,7 +860,7 @@ namespace QUARENOR.MailMigration
 
                                             if (!object.Equals(_DocTrash, null))
                                             {
-                                                System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocTrash);
+                                                ComObject.ReleaseComObject(_DocTrash);
                                             }
                                             _DocTrash = null;
                                         }
@@ -963,7 +957,7 @@ namespace QUARENOR.MailMigration
                                             break;
                                         }
 
-                                        Marshal.ReleaseComObject(_DocJunkTemp);
+                                        ComObject.ReleaseComObject(_DocJunkTemp);
                                     }
                                 }
                                 catch (Exception _ex)
@@ -974,7 +968,7 @@ namespace QUARENOR.MailMigration
 
                                 if (_DocJunk != null)
                                 {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocJunk);
+                                    ComObject.ReleaseComObject(_DocJunk);
                                 }
                                 _DocJunk = null;
                                 try
@@ -992,7 +986,7 @@ namespace QUARENOR.MailMigration
 
                                         if (!object.Equals(_DocJunk, null))
                                         {
-                                            System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocJunk);
+                                            ComObject.ReleaseComObject(_DocJunk);
                                         }
                                         _DocJunk = null;
                                     }
@@ -1018,23 +1012,23 @@ namespace QUARENOR.MailMigration
                 // folder whose pass stopped on an exception while it still held a document.
                 if (_DocInbox != null)
                 {
-                    Marshal.ReleaseComObject(_DocInbox);
+                    ComObject.ReleaseComObject(_DocInbox);
                 }
                 if (_DocSent != null)
                 {
-                    Marshal.ReleaseComObject(_DocSent);
+                    ComObject.ReleaseComObject(_DocSent);
                 }
                 if (_DocDrafts != null)
                 {
-                    Marshal.ReleaseComObject(_DocDrafts);
+                    ComObject.ReleaseComObject(_DocDrafts);
                 }
                 if (_DocTrash != null)
                 {
-                    Marshal.ReleaseComObject(_DocTrash);
+                    ComObject.ReleaseComObject(_DocTrash);
                 }
                 if (_DocJunk != null)
                 {
-                    Marshal.ReleaseComObject(_DocJunk);
+                    ComObject.ReleaseComObject(_DocJunk);
                 }
                 _DocInbox = null;
                 _DocSent = null;
@@ -1045,23 +1039,23 @@ namespace QUARENOR.MailMigration
                 // The views are released after their documents.
                 if (_InboxView != null)
                 {
-                    Marshal.ReleaseComObject(_InboxView);
+                    ComObject.ReleaseComObject(_InboxView);
                 }
                 if (_SentView != null)
                 {
-                    Marshal.ReleaseComObject(_SentView);
+                    ComObject.ReleaseComObject(_SentView);
                 }
                 if (_DraftsView != null)
                 {
-                    Marshal.ReleaseComObject(_DraftsView);
+                    ComObject.ReleaseComObject(_DraftsView);
                 }
                 if (_TrashView != null)
                 {
-                    Marshal.ReleaseComObject(_TrashView);
+                    ComObject.ReleaseComObject(_TrashView);
                 }
                 if (_JunkMailsView != null)
                 {
-                    Marshal.ReleaseComObject(_JunkMailsView);
+                    ComObject.ReleaseComObject(_JunkMailsView);
                 }
                 _InboxView = null;
                 _SentView = null;

@@ -365,7 +365,7 @@ namespace QUARENOR.MailMigration
                     // converted. After this call the caller must not use the same NotesDocument
                     // object. Setting contactsDoc to null clears only this method's parameter, not
                     // the caller's variable.
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(contactsDoc);
+                    ComObject.ReleaseComObject(contactsDoc);
                 }
                 contactsDoc = null;
             }

@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using log4net;
-using QUARENOR.EMM;
 using Domino;
 using Redemption;
 
@@ -291,7 +290,7 @@ namespace QUARENOR.MailMigration
                                                             // documents actually returned.
                                                             break;
                                                         }
-                                                        Marshal.ReleaseComObject(docRelease);
+                                                        ComObject.ReleaseComObject(docRelease);
                                                     }
                                                 }
                                                 catch (Exception exp)
@@ -305,7 +304,7 @@ namespace QUARENOR.MailMigration
                                                 // stopped, so the second pass starts with no
                                                 // outstanding reference.
                                                 if (_FolderDoc != null)
-                                                    Marshal.ReleaseComObject(_FolderDoc);
+                                                    ComObject.ReleaseComObject(_FolderDoc);
                                                 _FolderDoc = null;
 
                                                 try
@@ -373,7 +372,7 @@ namespace QUARENOR.MailMigration
                                                                 m_iOtherJournal++;
                                                             }
                                                             if (_FolderDoc != null)
-                                                                Marshal.ReleaseComObject(_FolderDoc);
+                                                                ComObject.ReleaseComObject(_FolderDoc);
                                                             _FolderDoc = null;
                                                         }
                                                     }
@@ -396,12 +395,12 @@ namespace QUARENOR.MailMigration
                             // excluded ones. The view and the array element refer to the same COM
                             // object, and both references are released.
                             if (_FolderDoc != null)
-                                Marshal.ReleaseComObject(_FolderDoc);
+                                ComObject.ReleaseComObject(_FolderDoc);
                             _FolderDoc = null;
                             if (view != null)
                             {
-                                Marshal.ReleaseComObject(view);
-                                Marshal.ReleaseComObject(element);
+                                ComObject.ReleaseComObject(view);
+                                ComObject.ReleaseComObject(element);
                             }
                             view = null;
                             // A collection after each folder frees runtime wrappers that still
@@ -500,7 +499,7 @@ namespace QUARENOR.MailMigration
                 m_objDestPstStore = m_objRDOSession.LogonPstStore(strDestPSTPath, pIsUnicode, p_strPSTName, null, null);
                 // Makes sure the standard folder tree exists before folders are created under
                 // IPMRootFolder.
-                m_objDestPstStore.ValidateIPMTree();
+                ((RDOPstStore)m_objDestPstStore).ValidateIPMTree();
             }
             catch (Exception exp)
             {
@@ -840,15 +839,15 @@ namespace QUARENOR.MailMigration
                 // The COM objects are released in the reverse order of their creation, whether the
                 // copy succeeded or failed.
                 if (objAttachments != null)
-                    Marshal.ReleaseComObject(objAttachments);
+                    ComObject.ReleaseComObject(objAttachments);
                 objAttachments = null;
 
                 if (objMail != null)
-                    Marshal.ReleaseComObject(objMail);
+                    ComObject.ReleaseComObject(objMail);
                 objMail = null;
 
                 if (redMailItem != null)
-                    Marshal.ReleaseComObject(redMailItem);
+                    ComObject.ReleaseComObject(redMailItem);
                 redMailItem = null;
             }
         }
@@ -883,11 +882,11 @@ namespace QUARENOR.MailMigration
                     objMail.Save();
 
                     if (objMail != null)
-                        Marshal.ReleaseComObject(objMail);
+                        ComObject.ReleaseComObject(objMail);
                     objMail = null;
 
                     if (redMailItem != null)
-                        Marshal.ReleaseComObject(redMailItem);
+                        ComObject.ReleaseComObject(redMailItem);
                     redMailItem = null;
                 }
                 rgFiles = null;

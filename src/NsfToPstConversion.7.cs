@@ -665,11 +665,11 @@ namespace QUARENOR.MailMigration
                 // Releasing the COM wrappers here stops each new item and the Items collection
                 // from being held until garbage collection across many rows.
                 if (objAppt != null)
-                    Marshal.ReleaseComObject(objAppt);
+                    ComObject.ReleaseComObject(objAppt);
                 objAppt = null;
 
                 if (m_objDestFolderItems != null)
-                    Marshal.ReleaseComObject(m_objDestFolderItems);
+                    ComObject.ReleaseComObject(m_objDestFolderItems);
                 m_objDestFolderItems = null;
 
             }
@@ -975,11 +975,11 @@ namespace QUARENOR.MailMigration
                 // The COM wrappers are released for every date, because this method runs once per
                 // date in the list.
                 if (objAppt != null)
-                    Marshal.ReleaseComObject(objAppt);
+                    ComObject.ReleaseComObject(objAppt);
                 objAppt = null;
 
                 if (m_objDestFolderItems != null)
-                    Marshal.ReleaseComObject(m_objDestFolderItems);
+                    ComObject.ReleaseComObject(m_objDestFolderItems);
                 m_objDestFolderItems = null;
 
             }

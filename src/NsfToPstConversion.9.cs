@@ -646,11 +646,11 @@ namespace QUARENOR.MailMigration
                 // The COM wrappers are released even after a failure, so a bad record does not
                 // keep the item and collection referenced until garbage collection.
                 if (objDestItem != null)
-                    Marshal.ReleaseComObject(objDestItem);
+                    ComObject.ReleaseComObject(objDestItem);
                 objDestItem = null;
 
                 if (objDestFolderItems != null)
-                    Marshal.ReleaseComObject(objDestFolderItems);
+                    ComObject.ReleaseComObject(objDestFolderItems);
                 objDestFolderItems = null;
             }
         }//function createContactItem ends
@@ -699,7 +699,7 @@ namespace QUARENOR.MailMigration
             {
                 // The list item is released even when building it failed.
                 if (objDestItem != null)
-                    Marshal.ReleaseComObject(objDestItem);
+                    ComObject.ReleaseComObject(objDestItem);
                 objDestItem = null;
 
 

@@ -14,7 +14,6 @@ using System.Configuration;
 using System.Data;
 using System.Globalization;
 using System.DirectoryServices;
-using UIGadgets;
 
 
 namespace QUARENOR.MailMigration
@@ -24,7 +23,7 @@ namespace QUARENOR.MailMigration
         string m_strEmailID;
         public string m_strAttachmentPath;
         string m_strNSFName;
-        public static log4net.ILog m_objLogFile = null;
+        public static log4net.ILog m_objLogFile = LogManager.GetLogger("NsfToPstConversion class");
         string m_strDestFoldPath;
         string m_ConfigContactCNValue;
         public ExportFilterOptions m_ExportFilter;
@@ -102,7 +101,7 @@ namespace QUARENOR.MailMigration
         StatusReport m_objStatusReport;
 
         RDOSession m_objRDOSession;
-        RDOPstStore m_objDestPstStore;
+        RDOStore m_objDestPstStore;
         RDOFolder m_objDestFolder;
         RDOFolder m_objParentFolder;
         RDOFolder m_objCurrFolder;
@@ -298,7 +297,7 @@ namespace QUARENOR.MailMigration
                     // The store is saved before the session logs off. If the save fails, the error
                     // is logged and the method continues, so the row is still removed from the
                     // status report.
-                    m_objDestPstStore.Save(); //To take the changes into effect
+                    ((RDOPstStore)m_objDestPstStore).Save(); //To take the changes into effect
                 }
                 catch (Exception SaveEx)
                 {
