@@ -30,7 +30,7 @@ namespace QUARENOR.MailMigration.Tests
         /// Runs BulkNSFManager.ConvertToPST on a worker thread with a shown StatusReport holding the
         /// row addInitialRow makes; returns the PST text, the status window and the report table.
         /// </summary>
-        private static string Convert(ExportFilterOptions p_objFilter, out StatusReport p_objStatus)
+        private static string ConvertToPst(ExportFilterOptions p_objFilter, out StatusReport p_objStatus)
         {
             Ui.CleanStartupFolder();
             string strDir = Path.Combine(Path.GetTempPath(), "conv-" + Guid.NewGuid().ToString("N"));
@@ -85,7 +85,7 @@ namespace QUARENOR.MailMigration.Tests
         public void ConvertToPstWritesEveryItemInItsFolderAndReportsDone()
         {
             StatusReport objStatus;
-            string strPst = Convert(AllSelected(), out objStatus);
+            string strPst = ConvertToPst(AllSelected(), out objStatus);
 
             string strMail = Item(strPst, @"\Inbox", "Subject: Budget");
             Assert.Contains("SenderEmailAddress: ann@acme.example", strMail);
@@ -187,7 +187,7 @@ namespace QUARENOR.MailMigration.Tests
                     break;
             }
             StatusReport objStatus;
-            string strPst = Convert(objFilter, out objStatus);
+            string strPst = ConvertToPst(objFilter, out objStatus);
             objStatus.Close();
 
             foreach (string strKept in p_strKept.Split('|'))
@@ -204,7 +204,7 @@ namespace QUARENOR.MailMigration.Tests
         public void RepeatingMeetingsKeepTheirRecurrence(string p_strSubject, string p_strRecurrence)
         {
             StatusReport objStatus;
-            string strPst = Convert(new ExportFilterOptions { CalendarSelected = true }, out objStatus);
+            string strPst = ConvertToPst(new ExportFilterOptions { CalendarSelected = true }, out objStatus);
             objStatus.Close();
 
             Assert.Contains("[recurrence]\n" + p_strRecurrence, Item(strPst, @"\Calendar", "Subject: " + p_strSubject));
