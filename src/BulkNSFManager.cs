@@ -13,19 +13,31 @@ namespace QUARENOR.MailMigration
     {
         #region User defined variables
         public Domino.NotesSession _lotesNotesSession = null;
+        public static ILog m_objLogFile = LogManager.GetLogger("BulkNSFManager class");
         #endregion
 
         #region Public methods
+        /// <summary>
+        /// Converts one NSF file into a PST file in p_strExportDir, through the Notes session
+        /// FilterUsrCntrl opened; the status row named after the file shows the progress.
+        /// </summary>
         public void ConvertToPST(string p_strNsfPath, string p_strNsfPwd, string p_strExportDir, ExportFilterOptions p_objFilterOptions, StatusReport p_objStatusReport,
                                  string p_strNotesVer, bool p_bIsUnicode, OptionsUsrCntrlDetails p_objOptionUsrCntrlDtls)
         {
-            throw new NotImplementedException();
+            NsfToPstConversion.m_objLogFile = LogManager.GetLogger("NsfToPstConversion class");
+            new NsfToPstConversion(p_objFilterOptions).convertNsfToPst(_lotesNotesSession, p_strNsfPath, p_strExportDir, p_objStatusReport, p_bIsUnicode, p_objOptionUsrCntrlDtls);
         }
 
+        /// <summary>
+        /// Imports one NSF file into the Exchange mailbox p_strMailboxName; the status row named
+        /// after the mailbox shows the progress.
+        /// </summary>
         public void convertToExchangeServer(string p_strNsfPath, string p_strNsfPwd, ExportFilterOptions p_objFilterOptions, StatusReport p_objStatusReport, string p_strDomainName,
                                             string p_strServerName, string p_strMailboxName, string p_strNotesVer, string p_strExchUser, string p_strExchPwd, string p_strOUPath)
         {
-            throw new NotImplementedException();
+            NsfToPstConversion.m_objLogFile = LogManager.GetLogger("NsfToPstConversion class");
+            new NsfToPstConversion(p_objFilterOptions).convertNsfToExchange(_lotesNotesSession, p_strNsfPath, p_strServerName, p_strDomainName, p_strMailboxName, p_objStatusReport,
+                                                                            p_strExchUser, p_strExchPwd, p_strOUPath);
         }
 
         public void createUserInExchangeServer(ExchangeInfoClass p_objExchInfo, string p_strAccountName)
@@ -64,9 +76,18 @@ namespace QUARENOR.MailMigration
             catch (Exception ex)
             {
                 // An account that already exists ends up here too; the run goes on with it.
-                LogManager.GetLogger("BulkNSFManager class").Error("BulkNSFManager class -> createUserInExchangeServer() : " + ex.Message);
+                m_objLogFile.Error("BulkNSFManager class -> createUserInExchangeServer() : " + ex.Message);
             }
         }
         #endregion
+    }
+
+    /// !
+    /// Class		:   BulkNSFClass
+    /// 
+    /// Description	:   The type of the converter's unused m_objNSFClass field.
+    ///
+    public class BulkNSFClass
+    {
     }
 }
