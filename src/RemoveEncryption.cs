@@ -5,7 +5,8 @@ namespace QUARENOR.MailMigration
     /// !
     /// Class		:   RemoveEncryption
     /// 
-    /// Description	:   This class removes the encryption of a copied NSF file.
+    /// Description	:   This class removes the encryption of a copied NSF file, through the
+    ///                 converter's RemoveEncryption.
     ///
     public class RemoveEncryption
     {
@@ -16,7 +17,9 @@ namespace QUARENOR.MailMigration
         #region Public methods
         public void removeEncryption(string p_strNsfPath, string p_strNsfPwd)
         {
-            throw new NotImplementedException();
+            NsfToPstConversion objConversion = new NsfToPstConversion(null);
+            objConversion._EncryptionNotesSession = _EncryptionNotesSession;
+            objConversion.RemoveEncryption(p_strNsfPath, p_strNsfPwd);
         }
         #endregion
     }

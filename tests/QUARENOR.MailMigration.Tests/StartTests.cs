@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -16,7 +17,7 @@ namespace QUARENOR.MailMigration.Tests
             objOnIdle = delegate
             {
                 Application.Idle -= objOnIdle;
-                MainForm objMainForm = (MainForm)Application.OpenForms[0];
+                MainForm objMainForm = Application.OpenForms.OfType<MainForm>().Last();
                 strTitle = objMainForm.Text;
                 objBody = objMainForm.pnlMainBody.Controls[0];
                 objMainForm.m_bIsCancel = true;

@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
@@ -51,11 +53,11 @@ namespace QUARENOR.MailMigration.Tests
             return null;
         }
 
-        internal static T Find<T>(Control p_objRoot) where T : Control
+        internal static T Find<T>(Control p_objRoot, string p_strName = null) where T : Control
         {
             foreach (Control objControl in p_objRoot.Controls)
             {
-                T objFound = objControl as T ?? Find<T>(objControl);
+                T objFound = (p_strName == null || objControl.Name == p_strName ? objControl as T : null) ?? Find<T>(objControl, p_strName);
                 if (objFound != null)
                     return objFound;
             }
@@ -70,6 +72,44 @@ namespace QUARENOR.MailMigration.Tests
                         objItem.PerformClick();
         }
 
+        /// <summary>
+        /// Goes through steps 1 and 2 of the NSF to PST wizard as a user does, adding each folder's
+        /// NSF files (the last one's PST files go to a subfolder), and returns the filter step.
+        /// </summary>
+        internal static FilterUsrCntrl OpenFilterStep(MainForm p_objMainForm, Alerts p_objAlerts, params string[] p_arrFolders)
+        {
+            p_objMainForm.Show();
+            ClickToolStrip(p_objMainForm, "Migration");
+            FindButton(p_objMainForm.pnlMainBody, "Next  >").PerformClick();
+            BulkMigrationUsrCntrl objBulk = (BulkMigrationUsrCntrl)p_objMainForm.pnlMainBody.Controls[0];
+            foreach (string strFolder in p_arrFolders)
+            {
+                p_objAlerts.Folders.Enqueue(strFolder);
+                FindButton(objBulk, "Add Folder").PerformClick();
+            }
+            if (p_arrFolders.Length > 1)
+                Find<DataGridView>(objBulk).Rows[p_arrFolders.Length - 1].Cells[2].Value = "Folder";
+            FindButton(objBulk, "Next  >").PerformClick();
+            return (FilterUsrCntrl)p_objMainForm.pnlMainBody.Controls[0];
+        }
+
+        /// <summary>
+        /// Clicks Export with the destination folder and waits until the run has ended.
+        /// </summary>
+        internal static StatusReport Export(FilterUsrCntrl p_objFilter, Alerts p_objAlerts, string p_strDest)
+        {
+            int iAlerts = p_objAlerts.Texts.Count;
+            p_objAlerts.Folders.Enqueue(p_strDest);
+            p_objFilter.exportBtn.PerformClick();
+            Assert.True(Ui.WaitFor(() => p_objFilter.m_objStatusReport != null && p_objFilter.m_objStatusReport.btnOk.Enabled && p_objAlerts.Texts.Count > iAlerts));
+            return p_objFilter.m_objStatusReport;
+        }
+
+        private static string[] CompletedRows(StatusReport p_objStatus)
+        {
+            return p_objStatus.grdvwComplete.Rows.Cast<DataGridViewRow>().Select(objRow => objRow.Cells[0].Value + ":" + objRow.Cells[1].Value).OrderBy(s => s).ToArray();
+        }
+
         [Fact]
         public void TwoNsfFilesBecomeTwoPstFilesAndTheReportsAreKept()
         {
@@ -80,29 +120,16 @@ namespace QUARENOR.MailMigration.Tests
             using (Alerts objAlerts = new Alerts(DialogResult.OK))
             {
                 MainForm objMainForm = new MainForm();
-                objMainForm.Show();
-                ClickToolStrip(objMainForm, "Migration");
-                FindButton(objMainForm.pnlMainBody, "Next  >").PerformClick();
-                BulkMigrationUsrCntrl objBulk = (BulkMigrationUsrCntrl)objMainForm.pnlMainBody.Controls[0];
-                DataGridView objGrid = Find<DataGridView>(objBulk);
-                objAlerts.Folders.Enqueue(Path.Combine(m_strDir, "sales"));
-                FindButton(objBulk, "Add Folder").PerformClick();
-                objAlerts.Folders.Enqueue(Path.Combine(m_strDir, "support"));
-                FindButton(objBulk, "Add Folder").PerformClick();
-                objGrid.Rows[1].Cells[2].Value = "Folder";
-                FindButton(objBulk, "Next  >").PerformClick();
-
-                FilterUsrCntrl objFilter = (FilterUsrCntrl)objMainForm.pnlMainBody.Controls[0];
-                objAlerts.Folders.Enqueue(strDest);
-                objFilter.exportBtn.PerformClick();
-                StatusReport objStatus = objFilter.m_objStatusReport;
-                Assert.True(Ui.WaitFor(() => objStatus.btnOk.Enabled && objAlerts.Texts.Count > 0));
+                FilterUsrCntrl objFilter = OpenFilterStep(objMainForm, objAlerts, Path.Combine(m_strDir, "sales"), Path.Combine(m_strDir, "support"));
+                StatusReport objStatus = Export(objFilter, objAlerts, strDest);
 
                 Assert.Equal("Exported NSF File(s) successfully!!", objAlerts.Texts.Last());
                 Assert.True(File.Exists(Path.Combine(strDest, "anna.pst")));
                 Assert.True(File.Exists(Path.Combine(strDest, "support", "bert.pst")));
-                Assert.Equal(new[] { "anna:2", "bert:1" }, objStatus.grdvwComplete.Rows.Cast<DataGridViewRow>()
-                    .Select(objRow => objRow.Cells[0].Value + ":" + objRow.Cells[1].Value).OrderBy(s => s));
+                Assert.Equal(new[] { "anna:2", "bert:1" }, CompletedRows(objStatus));
+                string strCsv = Path.Combine(m_strDir, "report.csv");
+                typeof(StatusReport).GetMethod("exportToCSV", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(objStatus, new object[] { strCsv });
+                Assert.Contains("anna,2,0,0,0,0", File.ReadAllLines(strCsv));
                 objStatus.btnOk.PerformClick();
                 Assert.True(Ui.WaitFor(() => objMainForm.IsDisposed));
             }
@@ -112,6 +139,112 @@ namespace QUARENOR.MailMigration.Tests
             Assert.True(File.Exists(Path.Combine(Application.StartupPath, "CurrMigrationReport.xml")));
             Assert.True(File.Exists(Path.Combine(Application.StartupPath, "RetainDates.xml")));
             Assert.False(File.Exists(Path.Combine(Application.StartupPath, "Migration.xml")));
+        }
+
+        /// <summary>
+        /// Migration.xml keeps each file's status: Done by its path, Error by its mailbox name for a
+        /// file that could not be converted; the error row reaches the report.
+        /// </summary>
+        [Fact]
+        public void AFileThatCannotBeConvertedIsMarkedErrorBesideTheDoneOne()
+        {
+            WriteNsf(Path.Combine(m_strDir, "mail", "good.nsf"), "Hello");
+            File.WriteAllText(Path.Combine(m_strDir, "mail", "bad.nsf"), "[doc NoteID=ZZ]\n");
+            using (Alerts objAlerts = new Alerts(DialogResult.OK))
+            {
+                MainForm objMainForm = new MainForm();
+                StatusReport objStatus = Export(OpenFilterStep(objMainForm, objAlerts, Path.Combine(m_strDir, "mail")), objAlerts, m_strDir);
+                Assert.Equal("Unable to export the below NSF File(s).", objAlerts.Texts.Last());
+                Assert.Equal(new[] { "bad:Error", "good:1" }, CompletedRows(objStatus));
+                Assert.Equal(2, objStatus.m_objReportDataTable.Rows.Count);
+                objMainForm.Dispose();
+            }
+            XmlDocument objDoc = new XmlDocument();
+            objDoc.Load(Directory.GetFiles(Application.StartupPath, "Migration_*.xml").Single());
+            Assert.Equal("Error", objDoc.SelectSingleNode("//NSF[@ExchangeMailbox='bad']/@Status").Value);
+            Assert.Equal("Done", objDoc.SelectSingleNode("//NSF[@ExchangeMailbox='good']/@Status").Value);
+        }
+
+        /// <summary>
+        /// With Migration.xml and FilterData.lnf left by an interrupted run, Yes at the start
+        /// resumes with the saved filters and destination, only the Pending and Inprogress files.
+        /// </summary>
+        [Fact]
+        public void AnInterruptedMigrationResumesOnlyWhatWasLeft()
+        {
+            string[] arrNames = { "done", "pending", "inprogress" };
+            XmlDocument objDoc = new XmlDocument();
+            objDoc.LoadXml("<Migrator/>");
+            foreach (string strName in arrNames)
+            {
+                XmlElement objNsf = objDoc.CreateElement("NSF");
+                objNsf.SetAttribute("Path", WriteNsf(Path.Combine(m_strDir, strName + ".nsf"), "Mail of " + strName));
+                objNsf.SetAttribute("ExchangeMailbox", strName);
+                objNsf.SetAttribute("Status", strName == "done" ? "Done" : strName == "pending" ? "Pending" : "Inprogress");
+                objNsf.SetAttribute("DestFileType", "File");
+                objDoc.DocumentElement.AppendChild(objNsf);
+            }
+            objDoc.Save(Path.Combine(Application.StartupPath, "Migration.xml"));
+            SerializeFilterObject objFilter = new SerializeFilterObject { b_isDemoVer = true, b_MailSelected = true, strMigrationOptionSel = "NsfToPst", strDestinationPath = m_strDir,
+                dt_Email_ReceivedOn_From = DateTime.Now, dt_Email_ReceivedOn_To = DateTime.Now, dt_Calendar_CreatedOn_From = DateTime.Now, dt_Calendar_CreatedOn_To = DateTime.Now,
+                dt_ToDo_CreatedOn_From = DateTime.Now, dt_ToDo_CreatedOn_To = DateTime.Now };
+            using (FileStream objStream = File.Create(Path.Combine(Application.StartupPath, "FilterData.lnf")))
+                new BinaryFormatter().Serialize(objStream, objFilter);
+
+            using (Alerts objAlerts = new Alerts(DialogResult.Yes))
+            {
+                MainForm objMainForm = new MainForm();
+                objMainForm.Show();
+                FilterUsrCntrl objFilterCtrl = (FilterUsrCntrl)objMainForm.pnlMainBody.Controls[0];
+                Assert.True(Ui.WaitFor(() => objFilterCtrl.m_objStatusReport != null && objFilterCtrl.m_objStatusReport.btnOk.Enabled && objAlerts.Texts.Count == 2));
+                Assert.Equal("Exported NSF File(s) successfully!!", objAlerts.Texts[1]);
+                Assert.Equal(new[] { "inprogress:1", "pending:1" }, CompletedRows(objFilterCtrl.m_objStatusReport));
+                objMainForm.Dispose();
+            }
+            Assert.Equal(new[] { "inprogress.pst", "pending.pst" }, Directory.GetFiles(m_strDir, "*.pst").Select(Path.GetFileName).OrderBy(s => s));
+        }
+
+        /// <summary>
+        /// Remove Encryption: the encrypted mail of a copy made beside the program is decrypted and
+        /// converted with its body; the user's database stays as it was.
+        /// </summary>
+        [Fact]
+        public void RemoveEncryptionConvertsTheEncryptedMailsOfACopy()
+        {
+            string strNsf = Path.Combine(m_strDir, "mail", "carl.nsf");
+            Directory.CreateDirectory(Path.GetDirectoryName(strNsf));
+            string strText = "[doc NoteID=8FE Created=2020-01-02T10:00:00 Encrypted=1]\nForm: text: Memo\nSubject: text: Secret\n$Seal: text: x\nEncrypt: text: 1\nBody: richtext encrypted: The secret text.\n[view ($Inbox)]\n8FE\n";
+            File.WriteAllText(strNsf, strText);
+            using (Alerts objAlerts = new Alerts(DialogResult.OK))
+            {
+                MainForm objMainForm = new MainForm();
+                FilterUsrCntrl objFilter = OpenFilterStep(objMainForm, objAlerts, Path.GetDirectoryName(strNsf));
+                Find<CheckBox>(objFilter, "chkBoxRemoveEncryption").Checked = true;
+                Export(objFilter, objAlerts, m_strDir);
+                Assert.Equal("Exported NSF File(s) successfully!!", objAlerts.Texts.Last());
+                objMainForm.Dispose();
+            }
+            Assert.Contains("The secret text.", File.ReadAllText(Directory.GetFiles(m_strDir, "carl_*.pst").Single()));
+            Assert.Equal(strText, File.ReadAllText(strNsf));
+            Assert.False(Directory.Exists(Path.Combine(Application.StartupPath, "EncryptedNsf")));
+        }
+
+        [Fact]
+        public void ExportWithEveryCategoryClearedAsksForOne()
+        {
+            WriteNsf(Path.Combine(m_strDir, "mail", "dora.nsf"), "Hello");
+            using (Alerts objAlerts = new Alerts(DialogResult.OK))
+            {
+                MainForm objMainForm = new MainForm();
+                FilterUsrCntrl objFilter = OpenFilterStep(objMainForm, objAlerts, Path.Combine(m_strDir, "mail"));
+                foreach (string strName in new[] { "chkMails", "chkContacts", "chkCalenders", "chkTasks", "chkJournal" })
+                    Find<CheckBox>(objFilter, strName).Checked = false;
+                objFilter.exportBtn.PerformClick();
+                Assert.True(Ui.WaitFor(() => objAlerts.Texts.Count == 1));
+                Assert.Equal("Please Select atleast one option to proceed further !! ", objAlerts.Texts[0]);
+                Assert.Null(objFilter.m_objStatusReport);
+                objMainForm.Dispose();
+            }
         }
     }
 }
