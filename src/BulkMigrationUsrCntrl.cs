@@ -10,7 +10,8 @@ namespace QUARENOR.MailMigration
 {
     /// <summary>
     /// Step 2 of the NSF options: the NSF files, each with its mailbox name and, for PST files,
-    /// its destination type ("File" or "Folder"). Next writes them into Migration.xml as Pending
+    /// its destination type ("Folder" when its PST goes into a subfolder named after the NSF's
+    /// folder, else "File"). Next writes them into Migration.xml as Pending
     /// and opens the filter step.
     /// </summary>
     public class BulkMigrationUsrCntrl : UserControl
@@ -51,7 +52,7 @@ namespace QUARENOR.MailMigration
                 if (objRow.Cells[0].Value.ToString() == p_strNsfPath)
                     return;
             }
-            grdvwNsfFiles.Rows.Add(p_strNsfPath, Path.GetFileNameWithoutExtension(p_strNsfPath), "File");
+            grdvwNsfFiles.Rows.Add(p_strNsfPath, Path.GetFileNameWithoutExtension(p_strNsfPath), false);
         }
 
         /// <summary>
@@ -69,7 +70,7 @@ namespace QUARENOR.MailMigration
                 objNsf.SetAttribute("Path", objRow.Cells[0].Value.ToString());
                 objNsf.SetAttribute("ExchangeMailbox", Convert.ToString(objRow.Cells[1].Value).Trim());
                 objNsf.SetAttribute("Status", "Pending");
-                objNsf.SetAttribute("DestFileType", Convert.ToString(objRow.Cells[2].Value));
+                objNsf.SetAttribute("DestFileType", Convert.ToBoolean(objRow.Cells[2].Value) ? "Folder" : "File");
                 objRoot.AppendChild(objNsf);
             }
             objDoc.Save(Path.Combine(Application.StartupPath, "Migration.xml"));
@@ -167,6 +168,7 @@ namespace QUARENOR.MailMigration
         private void InitializeComponent()
         {
             Font objBold = new Font("Verdana", 8.25F, FontStyle.Bold);
+            Size = new Size(807, 489);
             Panel pnlFirst = new Panel();
             Label lblStep = new Label();
             Panel pnlThird = new Panel();
@@ -189,9 +191,9 @@ namespace QUARENOR.MailMigration
             grdvwNsfFiles.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             grdvwNsfFiles.Columns.Add("colNsfPath", "NSF File");
             grdvwNsfFiles.Columns.Add("colMailbox", m_strOptionSelected == "NsfToPst" ? "Name" : "Exchange Mailbox");
-            DataGridViewComboBoxColumn colDestType = new DataGridViewComboBoxColumn();
-            colDestType.HeaderText = "Destination";
-            colDestType.Items.AddRange("File", "Folder");
+            DataGridViewCheckBoxColumn colDestType = new DataGridViewCheckBoxColumn();
+            colDestType.HeaderText = "PST in a Subfolder";
+            colDestType.Width = 130;
             colDestType.Visible = m_strOptionSelected == "NsfToPst";
             grdvwNsfFiles.Columns.Add(colDestType);
             grdvwNsfFiles.Columns[0].ReadOnly = true;
@@ -202,7 +204,7 @@ namespace QUARENOR.MailMigration
             pnlThird.BackgroundImage = global::QUARENOR.MailMigration.Properties.Resources.btnBack;
             pnlThird.BackgroundImageLayout = ImageLayout.Stretch;
             pnlThird.Dock = DockStyle.Bottom;
-            pnlThird.Height = 49;
+            pnlThird.Size = new Size(807, 49);
             string[] arrTexts = { "Add File(s)", "Add Folder", "Remove", " < Previous", "Next  >", "Cancel" };
             EventHandler[] arrHandlers = { btnAddFiles_Click, btnAddFolder_Click, btnRemove_Click, btnPrevious_Click, btnNext_Click, btnCancel_Click };
             for (int i = 0; i < arrTexts.Length; i++)
@@ -228,7 +230,6 @@ namespace QUARENOR.MailMigration
             BackColor = Color.White;
             Font = new Font("Verdana", 8.25F);
             Name = "BulkMigrationUsrCntrl";
-            Size = new Size(807, 489);
             Controls.Add(grdvwNsfFiles);
             Controls.Add(pnlFileButtons);
             Controls.Add(pnlThird);

@@ -138,6 +138,7 @@ namespace QUARENOR.MailMigration
         private void InitializeComponent()
         {
             Font objBold = new Font("Verdana", 8.25F, FontStyle.Bold);
+            Size = new Size(807, 489);
             Panel pnlFirst = new Panel();
             Label lblStep = new Label();
             GroupBox gbxLogon = new GroupBox();
@@ -182,7 +183,7 @@ namespace QUARENOR.MailMigration
             pnlThird.BackgroundImage = global::QUARENOR.MailMigration.Properties.Resources.btnBack;
             pnlThird.BackgroundImageLayout = ImageLayout.Stretch;
             pnlThird.Dock = DockStyle.Bottom;
-            pnlThird.Height = 49;
+            pnlThird.Size = new Size(807, 49);
             string[] arrTexts = { "Connect", " < Previous", "Next  >", "Cancel" };
             EventHandler[] arrHandlers = { btnConnect_Click, btnPrevious_Click, btnNext_Click, btnCancel_Click };
             for (int i = 0; i < arrTexts.Length; i++)
@@ -209,7 +210,6 @@ namespace QUARENOR.MailMigration
             BackColor = Color.White;
             Font = new Font("Verdana", 8.25F);
             Name = "LogonUserControl";
-            Size = new Size(807, 489);
             Controls.Add(chkLstMailboxes);
             Controls.Add(gbxLogon);
             Controls.Add(pnlThird);

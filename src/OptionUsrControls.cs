@@ -80,6 +80,7 @@ namespace QUARENOR.MailMigration
         private void InitializeComponent()
         {
             Font objBold = new Font("Verdana", 8.25F, FontStyle.Bold);
+            Size = new Size(807, 489);
             Panel pnlFirst = new Panel();
             Label lblStep = new Label();
             GroupBox gbxOptions = new GroupBox();
@@ -98,6 +99,7 @@ namespace QUARENOR.MailMigration
             pnlFirst.Controls.Add(lblStep);
             gbxOptions.Font = objBold;
             gbxOptions.ForeColor = Color.MidnightBlue;
+            gbxOptions.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             gbxOptions.Location = new Point(3, 28);
             gbxOptions.Size = new Size(801, 135);
             gbxOptions.Text = "Migration Option";
@@ -116,6 +118,7 @@ namespace QUARENOR.MailMigration
             }
             gbxJob.Font = objBold;
             gbxJob.ForeColor = Color.MidnightBlue;
+            gbxJob.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             gbxJob.Location = new Point(3, 170);
             gbxJob.Size = new Size(801, 150);
             gbxJob.Text = "Job Details";
@@ -143,7 +146,7 @@ namespace QUARENOR.MailMigration
             pnlThird.BackgroundImage = global::QUARENOR.MailMigration.Properties.Resources.btnBack;
             pnlThird.BackgroundImageLayout = ImageLayout.Stretch;
             pnlThird.Dock = DockStyle.Bottom;
-            pnlThird.Height = 49;
+            pnlThird.Size = new Size(807, 49);
             foreach (Button objButton in new Button[] { btnNext, btnCancel })
             {
                 objButton.Anchor = AnchorStyles.Right;
@@ -163,7 +166,6 @@ namespace QUARENOR.MailMigration
             BackColor = Color.White;
             Font = new Font("Verdana", 8.25F);
             Name = "OptionUsrControls";
-            Size = new Size(807, 489);
             Controls.Add(gbxOptions);
             Controls.Add(gbxJob);
             Controls.Add(pnlThird);

@@ -88,7 +88,7 @@ namespace QUARENOR.MailMigration.Tests
                 FindButton(objBulk, "Add Folder").PerformClick();
             }
             if (p_arrFolders.Length > 1)
-                Find<DataGridView>(objBulk).Rows[p_arrFolders.Length - 1].Cells[2].Value = "Folder";
+                Find<DataGridView>(objBulk).Rows[p_arrFolders.Length - 1].Cells[2].Value = true;
             FindButton(objBulk, "Next  >").PerformClick();
             return (FilterUsrCntrl)p_objMainForm.pnlMainBody.Controls[0];
         }
