@@ -27,7 +27,7 @@ namespace QUARENOR.MailMigration
         string m_strDestFoldPath;
         string m_ConfigContactCNValue;
         public ExportFilterOptions m_ExportFilter;
-        private OptionsUsrCntrlDetails m_objOptionUsrCntrlDtls;
+        private OptionsUsrCntrlDetails m_objOptionUsrCntrlDtls = new OptionsUsrCntrlDetails();
         public static int m_siAttachCnt = 0;
         private Stopwatch m_sw;
         ArrayList m_objListOfAppt;

@@ -1,4 +1,7 @@
 using System;
+using System.Data;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -37,6 +40,18 @@ namespace QUARENOR.MailMigration.Tests
                 Assert.Contains("\nhomeMTA: " + objExchInfo.m_strHomeMTAPath + "\n", strEntry);
                 Assert.Contains("\nmsExchHomeServerName: " + objExchInfo.m_strExchHomeServerName + "\n", strEntry);
                 Assert.Contains("\nuserPrincipalName: jdoe@quarenor.local\n", strEntry);
+
+                // The converter's look-up, as logOnToExchMailBox makes it: found, and not found.
+                NsfToPstConversion objConversion = new NsfToPstConversion(null);
+                foreach (string strField in new[] { "m_strDomainName=" + Domain, "m_strExchUserName=" + Admin, "m_strExchPassword=" + AdminPwd })
+                    typeof(NsfToPstConversion).GetField(strField.Split('=')[0], BindingFlags.NonPublic | BindingFlags.Instance).SetValue(objConversion, strField.Substring(strField.IndexOf('=') + 1));
+                MethodInfo objSearch = typeof(NsfToPstConversion).GetMethod("searchUserDomainQuery", BindingFlags.NonPublic | BindingFlags.Instance);
+                object[] arrArgs = { OUPath, "jdoe", null };
+                Assert.True((bool)objSearch.Invoke(objConversion, arrArgs));
+                Assert.Equal("/o=QUARENOR/ou=First Administrative Group/cn=Recipients/cn=jdoe", arrArgs[2]);
+                arrArgs = new object[] { OUPath, "nobody", null };
+                Assert.False((bool)objSearch.Invoke(objConversion, arrArgs));
+                Assert.Null(arrArgs[2]);
             }
             finally
             {
@@ -61,6 +76,72 @@ namespace QUARENOR.MailMigration.Tests
             }
         }
 
+        /// <summary>
+        /// Enters this machine's directory in the Exchange details, with the mailbox store's paths
+        /// as MaiboxDtlsFrm gives them, and clicks OK.
+        /// </summary>
+        internal static void EnterExchangeDetails(Form p_objForm, string p_strPwd)
+        {
+            ExchangeDtlsForm objForm = (ExchangeDtlsForm)p_objForm;
+            string[] arrValues = { "EXCH01", Domain, Admin, p_strPwd, OUPath, "Mailbox Store (EXCH01)" };
+            string[] arrBoxes = { "txtServerName", "txtDomainName", "txtUserName", "txtPwd", "txtOUPath", "txtMailStore" };
+            for (int i = 0; i < arrBoxes.Length; i++)
+                ((TextBox)typeof(ExchangeDtlsForm).GetField(arrBoxes[i], BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objForm)).Text = arrValues[i];
+            objForm.m_strHomeMDBPath = "CN=Mailbox Store (EXCH01),CN=First Storage Group,CN=InformationStore,CN=EXCH01";
+            objForm.m_strHomeMTAPath = "CN=Microsoft MTA,CN=EXCH01";
+            objForm.m_strExchHomeServerName = "/o=QUARENOR/ou=First Administrative Group/cn=Configuration/cn=Servers/cn=EXCH01";
+            ((Button)typeof(ExchangeDtlsForm).GetField("btnOk", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objForm)).PerformClick();
+        }
+
+        /// <summary>
+        /// NSF to Exchange through the wizard: the Exchange details, a user per mailbox in the
+        /// directory, each NSF's items in its mailbox, both Done.
+        /// </summary>
+        [Fact]
+        public void TwoNsfFilesGoIntoTwoNewExchangeMailboxes()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "exch-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("EXCHANGE_MAILBOX_DIR", Path.Combine(strDir, "mailboxes"));
+            WizardTests.WriteNsf(Path.Combine(strDir, "nsf", "anna.nsf"), "Offer", "Order");
+            WizardTests.WriteNsf(Path.Combine(strDir, "nsf", "bert.nsf"), "Ticket");
+            Ui.CleanStartupFolder();
+            try
+            {
+                using (Alerts objAlerts = new Alerts(DialogResult.OK))
+                {
+                    objAlerts.Forms[typeof(ExchangeDtlsForm)] = objForm => EnterExchangeDetails(objForm, AdminPwd);
+                    MainForm objMainForm = new MainForm();
+                    objMainForm.Show();
+                    WizardTests.ClickToolStrip(objMainForm, "Migration");
+                    WizardTests.Find<RadioButton>(objMainForm.pnlMainBody, null, "NSF File(s) to Exchange Server Mailbox(s)").Checked = true;
+                    WizardTests.FindButton(objMainForm.pnlMainBody, "Next  >").PerformClick();
+                    objAlerts.Folders.Enqueue(Path.Combine(strDir, "nsf"));
+                    WizardTests.FindButton(objMainForm.pnlMainBody, "Add Folder").PerformClick();
+                    WizardTests.Find<DataGridView>(objMainForm.pnlMainBody).Rows.Cast<DataGridViewRow>().Single(objRow => objRow.Cells[1].Value.Equals("anna")).Cells[1].Value = "anna.b";
+                    WizardTests.FindButton(objMainForm.pnlMainBody, "Next  >").PerformClick();
+                    FilterUsrCntrl objFilter = (FilterUsrCntrl)objMainForm.pnlMainBody.Controls[0];
+                    objFilter.exportBtn.PerformClick();
+                    Assert.True(Ui.WaitFor(() => objFilter.m_objStatusReport != null && objFilter.m_objStatusReport.btnOk.Enabled && objAlerts.Texts.Count > 0, 180));
+
+                    Assert.Equal("Exported NSF File(s) successfully!!", objAlerts.Texts.Last());
+                    Assert.Equal(new[] { "Done", "Done" }, objFilter.m_objStatusReport.m_objReportDataTable.Rows.Cast<DataRow>().Select(objRow => objRow["Status"]));
+                    objMainForm.Dispose();
+                }
+                Assert.Contains("\nlegacyExchangeDN: /o=QUARENOR/ou=First Administrative Group/cn=Recipients/cn=anna.b\n", Ldap("ldapsearch", "-LLL -o ldif-wrap=no -b " + OUPath + " (sAMAccountName=anna.b)"));
+                string strMailbox = File.ReadAllText(Path.Combine(strDir, "mailboxes", "anna.b.mbx"));
+                Assert.Contains("Subject: Offer", strMailbox);
+                Assert.Contains("Subject: Order", strMailbox);
+                Assert.Contains("Subject: Ticket", File.ReadAllText(Path.Combine(strDir, "mailboxes", "bert.mbx")));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("EXCHANGE_MAILBOX_DIR", null);
+                Ldap("ldapdelete", "cn=anna.b," + OUPath + " cn=bert," + OUPath);
+                Directory.Delete(strDir, true);
+                Ui.CleanStartupFolder();
+            }
+        }
+
         [Theory]
         [InlineData("wrong password", false)]
         [InlineData(null, true)]
@@ -68,14 +149,9 @@ namespace QUARENOR.MailMigration.Tests
         {
             ExchangeDtlsForm objForm = new ExchangeDtlsForm();
             objForm.Show();
-            string[] arrValues = { "EXCH01", Domain, Admin, p_strPwd ?? AdminPwd, OUPath, "Mailbox Store (EXCH01)" };
-            string[] arrBoxes = { "txtServerName", "txtDomainName", "txtUserName", "txtPwd", "txtOUPath", "txtMailStore" };
-            for (int i = 0; i < arrBoxes.Length; i++)
-                ((TextBox)typeof(ExchangeDtlsForm).GetField(arrBoxes[i], BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objForm)).Text = arrValues[i];
-            objForm.m_strHomeMDBPath = "CN=Mailbox Store (EXCH01)";
             using (Alerts objAlerts = new Alerts(DialogResult.OK))
             {
-                ((Button)typeof(ExchangeDtlsForm).GetField("btnOk", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objForm)).PerformClick();
+                EnterExchangeDetails(objForm, p_strPwd ?? AdminPwd);
 
                 Assert.Equal(p_bSuccess, objForm.m_bIsSuccessfull);
                 Assert.Equal(p_bSuccess, objForm.IsDisposed);

@@ -20,11 +20,21 @@ namespace QUARENOR.MailMigration.Tests
     {
         public readonly List<string> Texts = new List<string>();
         public readonly Queue<string> Folders = new Queue<string>();
+        /// <summary>
+        /// What a user does in a form of the program when it shows (on the form's own thread).
+        /// </summary>
+        public readonly Dictionary<Type, Action<Form>> Forms = new Dictionary<Type, Action<Form>>();
         private readonly System.Threading.Timer m_objTimer;
         private static readonly FieldInfo s_objTextField = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)
             .GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
         private static readonly FieldInfo s_objOwnerField = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic)
             .GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        static Alerts()
+        {
+            // The program's log, as Program.Main sets it up, beside the test exe.
+            log4net.Config.XmlConfigurator.Configure();
+        }
 
         public Alerts(DialogResult p_eAnswer)
         {
@@ -45,6 +55,12 @@ namespace QUARENOR.MailMigration.Tests
                         {
                             objForm.Tag = objFolderDialog.SelectedPath = Folders.Dequeue();
                             objForm.BeginInvoke((MethodInvoker)delegate { objForm.DialogResult = DialogResult.OK; objForm.Tag = null; });
+                        }
+                        Action<Form> objAction;
+                        if (Forms.TryGetValue(objForm.GetType(), out objAction) && objForm.Visible)
+                        {
+                            objForm.Tag = objAction;
+                            objForm.BeginInvoke((MethodInvoker)delegate { objAction(objForm); });
                         }
                         if (objForm.GetType().DeclaringType != typeof(MessageBox))
                             continue;

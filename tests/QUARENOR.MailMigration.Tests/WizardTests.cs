@@ -53,11 +53,12 @@ namespace QUARENOR.MailMigration.Tests
             return null;
         }
 
-        internal static T Find<T>(Control p_objRoot, string p_strName = null) where T : Control
+        internal static T Find<T>(Control p_objRoot, string p_strName = null, string p_strText = null) where T : Control
         {
             foreach (Control objControl in p_objRoot.Controls)
             {
-                T objFound = (p_strName == null || objControl.Name == p_strName ? objControl as T : null) ?? Find<T>(objControl, p_strName);
+                T objFound = ((p_strName == null || objControl.Name == p_strName) && (p_strText == null || objControl.Text == p_strText) ? objControl as T : null)
+                    ?? Find<T>(objControl, p_strName, p_strText);
                 if (objFound != null)
                     return objFound;
             }
