@@ -62,7 +62,7 @@ namespace QUARENOR.MailMigration.Tests
         /// <summary>
         /// Runs an OpenLDAP client against the directory as its administrator; gives its output.
         /// </summary>
-        private static string Ldap(string p_strTool, string p_strArgs)
+        internal static string Ldap(string p_strTool, string p_strArgs)
         {
             System.Diagnostics.ProcessStartInfo objStart = new System.Diagnostics.ProcessStartInfo(p_strTool,
                 "-x -H ldap://" + Domain + "/ -D " + Admin + " -w " + AdminPwd + " " + p_strArgs);
