@@ -24,7 +24,6 @@ namespace QUARENOR.MailMigration
         public void ConvertToPST(string p_strNsfPath, string p_strNsfPwd, string p_strExportDir, ExportFilterOptions p_objFilterOptions, StatusReport p_objStatusReport,
                                  string p_strNotesVer, bool p_bIsUnicode, OptionsUsrCntrlDetails p_objOptionUsrCntrlDtls)
         {
-            NsfToPstConversion.m_objLogFile = LogManager.GetLogger("NsfToPstConversion class");
             new NsfToPstConversion(p_objFilterOptions).convertNsfToPst(_lotesNotesSession, p_strNsfPath, p_strExportDir, p_objStatusReport, p_bIsUnicode, p_objOptionUsrCntrlDtls);
         }
 
@@ -35,7 +34,6 @@ namespace QUARENOR.MailMigration
         public void convertToExchangeServer(string p_strNsfPath, string p_strNsfPwd, ExportFilterOptions p_objFilterOptions, StatusReport p_objStatusReport, string p_strDomainName,
                                             string p_strServerName, string p_strMailboxName, string p_strNotesVer, string p_strExchUser, string p_strExchPwd, string p_strOUPath)
         {
-            NsfToPstConversion.m_objLogFile = LogManager.GetLogger("NsfToPstConversion class");
             new NsfToPstConversion(p_objFilterOptions).convertNsfToExchange(_lotesNotesSession, p_strNsfPath, p_strServerName, p_strDomainName, p_strMailboxName, p_objStatusReport,
                                                                             p_strExchUser, p_strExchPwd, p_strOUPath);
         }
