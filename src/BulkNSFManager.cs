@@ -69,7 +69,8 @@ namespace QUARENOR.MailMigration
                 objUser.Properties["homeMTA"].Value = p_objExchInfo.m_strHomeMTAPath;
                 objUser.Properties["msExchHomeServerName"].Value = p_objExchInfo.m_strExchHomeServerName;
                 objUser.CommitChanges();
-                objOUEntry.Close();
+                // The user has been created even when Mono's LDAP client throws while it closes.
+                try { objOUEntry.Close(); } catch (NullReferenceException) { }
             }
             catch (Exception ex)
             {

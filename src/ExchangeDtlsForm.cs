@@ -65,7 +65,9 @@ namespace QUARENOR.MailMigration
             {
                 DirectoryEntry objOUEntry = new DirectoryEntry("LDAP://" + txtDomainName.Text + "/" + txtOUPath.Text, txtUserName.Text, txtPwd.Text);
                 string strOUName = objOUEntry.Name;
-                objOUEntry.Close();
+                // Mono's LDAP client can throw while it closes a connection that has just bound:
+                // its reader thread ends at the same time. The bind has succeeded all the same.
+                try { objOUEntry.Close(); } catch (NullReferenceException) { }
             }
             catch (Exception ex)
             {

@@ -353,7 +353,8 @@ namespace QUARENOR.MailMigration
                 objSearcher.Filter = "(&(objectClass=user)(sAMAccountName=" + p_strUserName + "))";
                 objSearcher.PropertiesToLoad.Add("legacyExchangeDN");
                 SearchResult objResult = objSearcher.FindOne();
-                objOUEntry.Close();
+                // The search has been made even when Mono's LDAP client throws while it closes.
+                try { objOUEntry.Close(); } catch (NullReferenceException) { }
                 if (objResult == null)
                     return false;
                 p_strLegacyExchangeDN = objResult.Properties["legacyExchangeDN"][0].ToString();

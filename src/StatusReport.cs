@@ -451,6 +451,7 @@ namespace QUARENOR.MailMigration
                 // the run was stopped by the user.
                 this.m_objMainForm.m_bIsCancel = true;
                 this.Close();
+                this.m_objMainForm.Enabled = true;
 				this.m_objMainForm.Close();
 			}
 			catch(Exception ex)

@@ -31,7 +31,7 @@ namespace Domino
             int id; NotesDocument d;
             if (noteId != null && int.TryParse(noteId.Trim(), NumberStyles.HexNumber, Inv, out id) && _byId.TryGetValue(id, out d))
                 return d;
-            throw new Exception("Notes error: Invalid or nonexistent document (NoteID " + noteId + ")");
+            throw new Exception("Domino stand-in: no document has the NoteID " + noteId + " in " + _file);
         }
 
         /// <summary>An object[] of NotesView, views and folders in file order.</summary>
@@ -80,7 +80,7 @@ namespace Domino
                         else if (t[0] == '>')
                         {
                             if (item.Vals.Count == 0) item.Vals.Add(s);
-                            else item.Vals[item.Vals.Count - 1] += "\r\n" + s;
+                            else item.Vals[item.Vals.Count - 1] += Environment.NewLine + s;
                         }
                         else throw new FormatException("'" + t[0] + "' line in a " + item.Type + " item");
                     }
@@ -94,7 +94,7 @@ namespace Domino
                 }
                 catch (Exception e)
                 {
-                    throw new Exception("Notes error: Database " + _file + " is damaged, line " + (n + 1) + ": " + e.Message, e);
+                    throw new Exception("Domino stand-in: " + _file + " cannot be read, line " + (n + 1) + ": " + e.Message, e);
                 }
             }
             Flush(item, data);

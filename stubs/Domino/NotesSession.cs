@@ -18,7 +18,7 @@ namespace Domino
         /// database (written on the first Save) instead of an exception.</summary>
         public NotesDatabase GetDatabase(string server, string path, bool create = true)
         {
-            if (string.IsNullOrEmpty(path)) throw new Exception("Notes error: File does not exist ()");
+            if (string.IsNullOrEmpty(path)) throw new Exception("Domino stand-in: no database path was given");
             int bang = path.IndexOf("!!", StringComparison.Ordinal);
             if (string.IsNullOrEmpty(server) && bang >= 0) { server = path.Substring(0, bang); path = path.Substring(bang + 2); }
             string file;
@@ -29,12 +29,12 @@ namespace Domino
                 string dir = ServerDir(server);
                 string pwFile = Path.Combine(dir, "password");
                 if (File.Exists(pwFile) && File.ReadAllText(pwFile).TrimEnd('\r', '\n') != (_pwd ?? ""))
-                    throw new Exception("Notes error: Wrong Password. (Passwords are case sensitive - be sure to use correct upper and lower case.)");
+                    throw new Exception("Domino stand-in: the password is not the one in " + pwFile);
                 char s = Path.DirectorySeparatorChar;
                 file = Path.Combine(dir, path.Replace('\\', s).Replace('/', s).TrimStart(s));
             }
             if (!File.Exists(file) && !create)
-                throw new Exception("Notes error: File does not exist (" + (string.IsNullOrEmpty(server) ? "" : server + "!!") + path + ")");
+                throw new Exception("Domino stand-in: there is no database " + file);
             return new NotesDatabase(file);
         }
 
@@ -60,7 +60,7 @@ namespace Domino
                         || n.Equals(cn, StringComparison.OrdinalIgnoreCase))
                         return d;
                 }
-            throw new Exception("Notes error: Unable to find path to server " + server);
+            throw new Exception("Domino stand-in: no folder for the server " + server + " in " + data);
         }
     }
 

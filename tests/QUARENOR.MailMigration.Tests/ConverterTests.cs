@@ -158,6 +158,8 @@ namespace QUARENOR.MailMigration.Tests
         // Start From of calendar entries and to-dos: both bounds are left out, as for mail.
         [InlineData("StartFrom", "Subject: Daily stand-up|Subject: Weekly review|Subject: File the taxes", "Subject: Dentist|Subject: Company holiday|Subject: Book the hotel")]
         [InlineData("MailOnly", "Subject: Budget|Subject: Server down", "[item IPM.Contact]|[item IPM.DistList]|[item IPM.Appointment]|[item IPM.Task]|[item IPM.Activity]")]
+        // Disable Line Wrapper: the lines of a body are joined.
+        [InlineData("DisableLineWrapper", "Body: Claim your prize.Reply today.", @"prize.\")]
         public void ExportFiltersDecideWhatIsConverted(string p_strFilter, string p_strKept, string p_strLeftOut)
         {
             ExportFilterOptions objFilter = AllSelected();
@@ -181,6 +183,9 @@ namespace QUARENOR.MailMigration.Tests
                     objFilter.Calendar_CreatedOn_To = new DateTime(2024, 3, 20);
                     objFilter.ToDo_CreatedOn_From = new DateTime(2024, 3, 1);
                     objFilter.ToDo_CreatedOn_To = new DateTime(2024, 3, 15);
+                    break;
+                case "DisableLineWrapper":
+                    objFilter.DisableLineWrapper = true;
                     break;
                 case "MailOnly":
                     objFilter = new ExportFilterOptions { MailSelected = true };

@@ -121,6 +121,7 @@ namespace QUARENOR.MailMigration.Tests
                     WizardTests.FindButton(objMainForm.pnlMainBody, "Next  >").PerformClick();
                     FilterUsrCntrl objFilter = (FilterUsrCntrl)objMainForm.pnlMainBody.Controls[0];
                     objFilter.exportBtn.PerformClick();
+                    Assert.DoesNotContain(objAlerts.Texts, s => s.EndsWith(" stayed open"));
                     Assert.True(Ui.WaitFor(() => objFilter.m_objStatusReport != null && objFilter.m_objStatusReport.btnOk.Enabled && objAlerts.Texts.Count > 0, 180));
 
                     Assert.Equal("Exported NSF File(s) successfully!!", objAlerts.Texts.Last());

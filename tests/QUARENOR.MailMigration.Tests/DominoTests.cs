@@ -69,6 +69,7 @@ namespace QUARENOR.MailMigration.Tests
             FilterUsrCntrl objFilter = (FilterUsrCntrl)p_objMainForm.pnlMainBody.Controls[0];
             p_objAlerts.Folders.Enqueue(m_strDir);
             objFilter.exportBtn.PerformClick();
+            Assert.DoesNotContain(p_objAlerts.Texts, s => s.EndsWith(" stayed open"));
             Assert.True(Ui.WaitFor(() => objFilter.m_objStatusReport != null && objFilter.m_objStatusReport.btnOk.Enabled && p_objAlerts.Texts.Count > 0, 180));
             XmlDocument objDoc = new XmlDocument();
             objDoc.Load(Directory.GetFiles(Application.StartupPath, "Migration_*.xml").Single());
@@ -114,8 +115,8 @@ namespace QUARENOR.MailMigration.Tests
         }
 
         [Theory]
-        [InlineData("CN=Mail01/O=Acme", "wrong", "Wrong Password")]
-        [InlineData("Mail99", "notes", "Unable to find path to server")]
+        [InlineData("CN=Mail01/O=Acme", "wrong", "the password is not the one in")]
+        [InlineData("Mail99", "notes", "no folder for the server Mail99")]
         public void ALogonThatFailsShowsTheErrorAndStays(string p_strServer, string p_strPwd, string p_strError)
         {
             using (Alerts objAlerts = new Alerts(DialogResult.OK))

@@ -2,6 +2,8 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -92,6 +94,60 @@ namespace QUARENOR.MailMigration.Tests
                 File.WriteAllText(strConfigPath, strConfigText);
                 ConfigurationManager.RefreshSection("appSettings");
             }
+        }
+
+        private static void ClickMenu(MainForm p_objMainForm, string p_strItem)
+        {
+            ((ToolStripMenuItem)typeof(MainForm).GetField(p_strItem, BindingFlags.Public | BindingFlags.Instance).GetValue(p_objMainForm)).PerformClick();
+        }
+
+        /// <summary>
+        /// Exit asks first: No keeps the window and the resume files; Yes closes it and removes
+        /// Migration.xml and the .lnf files.
+        /// </summary>
+        [Fact]
+        public void ExitAsksAndOnYesRemovesTheResumeFiles()
+        {
+            Ui.CleanStartupFolder();
+            string[] arrFiles = new[] { "Migration.xml", "MaintainBulkData.lnf", "MaintainDominoData.lnf", "FilterData.lnf" }.Select(s => Path.Combine(Application.StartupPath, s)).ToArray();
+            MainForm objMainForm = new MainForm();
+            objMainForm.Show();
+            foreach (string strFile in arrFiles)
+                File.WriteAllText(strFile, "");
+            foreach (DialogResult eAnswer in new[] { DialogResult.No, DialogResult.Yes })
+                using (Alerts objAlerts = new Alerts(eAnswer))
+                {
+                    ClickMenu(objMainForm, "exitToolStripMenuItem");
+                    Assert.Equal("Are you sure, you like to close this application ?", objAlerts.Texts.Single());
+                    Assert.True(Ui.WaitFor(() => objMainForm.IsDisposed == (eAnswer == DialogResult.Yes), 10));
+                    Assert.Equal(eAnswer == DialogResult.No, arrFiles.All(File.Exists));
+                    Assert.Equal(eAnswer == DialogResult.Yes, !arrFiles.Any(File.Exists));
+                }
+        }
+
+        /// <summary>
+        /// The Help menu: Check Log File shows the program's log, About Us opens its form.
+        /// </summary>
+        [Fact]
+        public void CheckLogFileShowsTheLogAndAboutUsOpens()
+        {
+            string strLog = null;
+            bool bAboutShown = false;
+            using (Alerts objAlerts = new Alerts(DialogResult.OK))
+            {
+                log4net.LogManager.GetLogger("ScreensTests").Error("A line for Check Log File");
+                objAlerts.Forms[typeof(FrmLog)] = objForm => { strLog = ((FrmLog)objForm).txtLog.Text; objForm.Close(); };
+                objAlerts.Forms[typeof(AboutUsForm)] = objForm => { bAboutShown = true; objForm.Close(); };
+                using (MainForm objMainForm = new MainForm())
+                {
+                    objMainForm.m_bIsCancel = true;
+                    objMainForm.Show();
+                    ClickMenu(objMainForm, "checkLogFileToolStripMenuItem");
+                    ClickMenu(objMainForm, "aboutUsToolStripMenuItem");
+                }
+            }
+            Assert.Contains("ERROR ScreensTests - A line for Check Log File", strLog);
+            Assert.True(bAboutShown);
         }
 
         [Fact]

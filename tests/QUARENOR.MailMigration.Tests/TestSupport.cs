@@ -14,7 +14,7 @@ namespace QUARENOR.MailMigration.Tests
 {
     /// <summary>
     /// Answers the program's message boxes, from any thread, as a user would, and keeps their
-    /// texts in the order they were shown; folder dialogs get the next folder of Folders.
+    /// texts in the order they were shown; folder and file dialogs get the next path of Folders.
     /// </summary>
     public sealed class Alerts : IDisposable
     {
@@ -25,6 +25,12 @@ namespace QUARENOR.MailMigration.Tests
         /// </summary>
         public readonly Dictionary<Type, Action<Form>> Forms = new Dictionary<Type, Action<Form>>();
         private readonly System.Threading.Timer m_objTimer;
+        /// <summary>
+        /// When each answered form was first seen answered: one still open 30 s later has not
+        /// taken the answer, so it is reported in Texts ("... stayed open") and cancelled, and
+        /// the test fails instead of waiting for ever.
+        /// </summary>
+        private readonly Dictionary<Form, DateTime> m_objAnswered = new Dictionary<Form, DateTime>();
         private static readonly FieldInfo s_objTextField = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)
             .GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
         private static readonly FieldInfo s_objOwnerField = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic)
@@ -42,18 +48,43 @@ namespace QUARENOR.MailMigration.Tests
             {
                 lock (Texts)
                 {
+                    // The UI thread opens and closes forms meanwhile: a walk that meets a change
+                    // is made again at the next tick.
                     List<Form> arrForms = new List<Form>();
-                    foreach (Form objForm in Application.OpenForms)
-                        arrForms.Add(objForm);
+                    try
+                    {
+                        foreach (Form objForm in Application.OpenForms)
+                            arrForms.Add(objForm);
+                    }
+                    catch (Exception)
+                    {
+                        return;
+                    }
                     foreach (Form objForm in arrForms)
                     {
                         if (objForm.Tag != null)
-                            continue;
-                        FolderBrowserDialog objFolderDialog = objForm.GetType().DeclaringType == typeof(CommonDialog)
-                            ? s_objOwnerField.GetValue(objForm) as FolderBrowserDialog : null;
-                        if (objFolderDialog != null && Folders.Count > 0)
                         {
-                            objForm.Tag = objFolderDialog.SelectedPath = Folders.Dequeue();
+                            DateTime dtSeen;
+                            if (!m_objAnswered.TryGetValue(objForm, out dtSeen))
+                                m_objAnswered[objForm] = DateTime.Now;
+                            else if (dtSeen < DateTime.Now.AddSeconds(-30) && objForm.Visible)
+                            {
+                                m_objAnswered[objForm] = DateTime.MaxValue;
+                                Texts.Add(objForm.GetType().Name + " stayed open");
+                                objForm.BeginInvoke((MethodInvoker)delegate { objForm.DialogResult = DialogResult.Cancel; objForm.Close(); });
+                            }
+                            continue;
+                        }
+                        m_objAnswered.Remove(objForm);
+                        CommonDialog objDialog = objForm.GetType().DeclaringType == typeof(CommonDialog)
+                            ? s_objOwnerField.GetValue(objForm) as CommonDialog : null;
+                        if (objDialog != null && Folders.Count > 0)
+                        {
+                            objForm.Tag = Folders.Dequeue();
+                            if (objDialog is FolderBrowserDialog)
+                                ((FolderBrowserDialog)objDialog).SelectedPath = (string)objForm.Tag;
+                            else
+                                ((FileDialog)objDialog).FileName = (string)objForm.Tag;
                             objForm.BeginInvoke((MethodInvoker)delegate { objForm.DialogResult = DialogResult.OK; objForm.Tag = null; });
                         }
                         Action<Form> objAction;

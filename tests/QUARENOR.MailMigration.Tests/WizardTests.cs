@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
@@ -31,12 +33,12 @@ namespace QUARENOR.MailMigration.Tests
         internal static string WriteNsf(string p_strPath, params string[] p_arrSubjects)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(p_strPath));
-            string strText = "";
+            StringBuilder strText = new StringBuilder();
             for (int i = 0; i < p_arrSubjects.Length; i++)
-                strText += "[doc NoteID=" + (0x900 + i * 4).ToString("X") + " Created=2020-01-0" + (i + 1) + "T10:00:00]\nForm: text: Memo\nFrom: text: Jane Doe\nSendTo: text: john@acme.example\n"
-                    + "Subject: text: " + p_arrSubjects[i] + "\nPostedDate: date: 2020-01-0" + (i + 1) + " 10:00:00\nDeliveredDate: date: 2020-01-0" + (i + 1) + " 10:00:00\nBody: richtext: Text of " + p_arrSubjects[i] + "\n";
-            strText += "[view ($Inbox)]\n" + string.Join(" ", Enumerable.Range(0, p_arrSubjects.Length).Select(i => (0x900 + i * 4).ToString("X"))) + "\n";
-            File.WriteAllText(p_strPath, strText);
+                strText.Append("[doc NoteID=" + (0x900 + i * 4).ToString("X") + " Created=2020-01-0" + (i % 9 + 1) + "T10:00:00]\nForm: text: Memo\nFrom: text: Jane Doe\nSendTo: text: john@acme.example\n"
+                    + "Subject: text: " + p_arrSubjects[i] + "\nPostedDate: date: 2020-01-0" + (i % 9 + 1) + " 10:00:00\nDeliveredDate: date: 2020-01-0" + (i % 9 + 1) + " 10:00:00\nBody: richtext: Text of " + p_arrSubjects[i] + "\n");
+            strText.Append("[view ($Inbox)]\n" + string.Join(" ", Enumerable.Range(0, p_arrSubjects.Length).Select(i => (0x900 + i * 4).ToString("X"))) + "\n");
+            File.WriteAllText(p_strPath, strText.ToString());
             return p_strPath;
         }
 
@@ -128,9 +130,13 @@ namespace QUARENOR.MailMigration.Tests
                 Assert.True(File.Exists(Path.Combine(strDest, "anna.pst")));
                 Assert.True(File.Exists(Path.Combine(strDest, "support", "bert.pst")));
                 Assert.Equal(new[] { "anna:2", "bert:1" }, CompletedRows(objStatus));
+                // Export: the Completed rows' counts in the CSV file the user names.
                 string strCsv = Path.Combine(m_strDir, "report.csv");
-                typeof(StatusReport).GetMethod("exportToCSV", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(objStatus, new object[] { strCsv });
-                Assert.Contains("anna,2,0,0,0,0", File.ReadAllLines(strCsv));
+                objAlerts.Folders.Enqueue(strCsv);
+                Assert.True(Ui.WaitFor(() => objStatus.btnExport.CanSelect, 10));
+                objStatus.btnExport.PerformClick();
+                Assert.Equal(new[] { "Mailbox Name,Mails,Contacts,Calender,Tasks,Journal", "anna,2,0,0,0,0", "bert,1,0,0,0,0" },
+                    File.ReadAllLines(strCsv).OrderBy(s => s.StartsWith("Mailbox") ? "" : s));
                 objStatus.btnOk.PerformClick();
                 Assert.True(Ui.WaitFor(() => objMainForm.IsDisposed));
             }
@@ -140,6 +146,34 @@ namespace QUARENOR.MailMigration.Tests
             Assert.True(File.Exists(Path.Combine(Application.StartupPath, "CurrMigrationReport.xml")));
             Assert.True(File.Exists(Path.Combine(Application.StartupPath, "RetainDates.xml")));
             Assert.False(File.Exists(Path.Combine(Application.StartupPath, "Migration.xml")));
+        }
+
+        /// <summary>
+        /// Cancel in the status window during a run, and Yes: the status window and the main form
+        /// close, and Migration.xml keeps the unfinished file Inprogress for the next start.
+        /// </summary>
+        [Fact]
+        public void CancelDuringARunClosesTheProgramAndKeepsTheFileToResume()
+        {
+            WriteNsf(Path.Combine(m_strDir, "mail", "big.nsf"), Enumerable.Range(1, 30000).Select(i => "Mail " + i).ToArray());
+            using (Alerts objAlerts = new Alerts(DialogResult.Yes))
+            {
+                MainForm objMainForm = new MainForm();
+                FilterUsrCntrl objFilter = OpenFilterStep(objMainForm, objAlerts, Path.Combine(m_strDir, "mail"));
+                objAlerts.Folders.Enqueue(m_strDir);
+                objFilter.exportBtn.PerformClick();
+                Assert.True(Ui.WaitFor(() => objFilter.m_objStatusReport != null && objFilter.m_objStatusReport.grdvwCurrent.Rows.Count == 1));
+                objFilter.m_objStatusReport.btnCancel.PerformClick();
+
+                Assert.Equal("Are you sure, you like to stop Migartion process ?", objAlerts.Texts.Single());
+                Assert.True(Ui.WaitFor(() => objMainForm.IsDisposed, 10));
+                Assert.True(objFilter.m_objStatusReport.IsDisposed);
+                // The process ends with the main form; here the worker ends its file first.
+                Assert.True(((ManualResetEvent)typeof(FilterUsrCntrl).GetField("doneEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).WaitOne(120000));
+            }
+            XmlDocument objDoc = new XmlDocument();
+            objDoc.Load(Path.Combine(Application.StartupPath, "Migration.xml"));
+            Assert.Equal("Inprogress", objDoc.SelectSingleNode("//NSF[@ExchangeMailbox='big']/@Status").Value);
         }
 
         /// <summary>
