@@ -122,7 +122,7 @@ namespace QUARENOR.MailMigration.Tests
                     FilterUsrCntrl objFilter = (FilterUsrCntrl)objMainForm.pnlMainBody.Controls[0];
                     objFilter.exportBtn.PerformClick();
                     Assert.DoesNotContain(objAlerts.Texts, s => s.EndsWith(" stayed open"));
-                    Assert.True(Ui.WaitFor(() => objFilter.m_objStatusReport != null && objFilter.m_objStatusReport.btnOk.Enabled && objAlerts.Texts.Count > 0, 180));
+                    Assert.True(Ui.WaitFor(() => objFilter.m_objStatusReport != null && objFilter.m_objStatusReport.toolStripStatusLabel1.Text == "Complete.", 180));
 
                     Assert.Equal("Exported NSF File(s) successfully!!", objAlerts.Texts.Last());
                     Assert.Equal(new[] { "Done", "Done" }, objFilter.m_objStatusReport.m_objReportDataTable.Rows.Cast<DataRow>().Select(objRow => objRow["Status"]));

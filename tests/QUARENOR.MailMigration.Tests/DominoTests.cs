@@ -70,7 +70,7 @@ namespace QUARENOR.MailMigration.Tests
             p_objAlerts.Folders.Enqueue(m_strDir);
             objFilter.exportBtn.PerformClick();
             Assert.DoesNotContain(p_objAlerts.Texts, s => s.EndsWith(" stayed open"));
-            Assert.True(Ui.WaitFor(() => objFilter.m_objStatusReport != null && objFilter.m_objStatusReport.btnOk.Enabled && p_objAlerts.Texts.Count > 0, 180));
+            Assert.True(Ui.WaitFor(() => objFilter.m_objStatusReport != null && objFilter.m_objStatusReport.toolStripStatusLabel1.Text == "Complete.", 180));
             XmlDocument objDoc = new XmlDocument();
             objDoc.Load(Directory.GetFiles(Application.StartupPath, "Migration_*.xml").Single());
             Assert.Equal(new[] { "mail/anna:Done", "mail/bert:Done" }, objDoc.SelectNodes("//Mailbox").Cast<XmlNode>().Select(objNode => objNode.Attributes["Name"].Value + ":" + objNode.Attributes["Status"].Value));

@@ -97,14 +97,14 @@ namespace QUARENOR.MailMigration.Tests
         }
 
         /// <summary>
-        /// Clicks Export with the destination folder and waits until the run has ended.
+        /// Clicks Export with the destination folder and waits until the run has ended: OK is
+        /// enabled as soon as no file is left, the status reads "Complete." after the last message.
         /// </summary>
         internal static StatusReport Export(FilterUsrCntrl p_objFilter, Alerts p_objAlerts, string p_strDest)
         {
-            int iAlerts = p_objAlerts.Texts.Count;
             p_objAlerts.Folders.Enqueue(p_strDest);
             p_objFilter.exportBtn.PerformClick();
-            Assert.True(Ui.WaitFor(() => p_objFilter.m_objStatusReport != null && p_objFilter.m_objStatusReport.btnOk.Enabled && p_objAlerts.Texts.Count > iAlerts));
+            Assert.True(Ui.WaitFor(() => p_objFilter.m_objStatusReport != null && p_objFilter.m_objStatusReport.toolStripStatusLabel1.Text == "Complete."));
             return p_objFilter.m_objStatusReport;
         }
 
@@ -231,7 +231,7 @@ namespace QUARENOR.MailMigration.Tests
                 MainForm objMainForm = new MainForm();
                 objMainForm.Show();
                 FilterUsrCntrl objFilterCtrl = (FilterUsrCntrl)objMainForm.pnlMainBody.Controls[0];
-                Assert.True(Ui.WaitFor(() => objFilterCtrl.m_objStatusReport != null && objFilterCtrl.m_objStatusReport.btnOk.Enabled && objAlerts.Texts.Count == 2));
+                Assert.True(Ui.WaitFor(() => objFilterCtrl.m_objStatusReport != null && objFilterCtrl.m_objStatusReport.toolStripStatusLabel1.Text == "Complete."));
                 Assert.Equal("Exported NSF File(s) successfully!!", objAlerts.Texts[1]);
                 Assert.Equal(new[] { "inprogress:1", "pending:1" }, CompletedRows(objFilterCtrl.m_objStatusReport));
                 objMainForm.Dispose();
