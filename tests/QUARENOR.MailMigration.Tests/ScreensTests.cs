@@ -3,7 +3,6 @@ using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -96,11 +95,6 @@ namespace QUARENOR.MailMigration.Tests
             }
         }
 
-        private static void ClickMenu(MainForm p_objMainForm, string p_strItem)
-        {
-            ((ToolStripMenuItem)typeof(MainForm).GetField(p_strItem, BindingFlags.Public | BindingFlags.Instance).GetValue(p_objMainForm)).PerformClick();
-        }
-
         /// <summary>
         /// Exit asks first: No keeps the window and the resume files; Yes closes it and removes
         /// Migration.xml and the .lnf files.
@@ -117,7 +111,7 @@ namespace QUARENOR.MailMigration.Tests
             foreach (DialogResult eAnswer in new[] { DialogResult.No, DialogResult.Yes })
                 using (Alerts objAlerts = new Alerts(eAnswer))
                 {
-                    ClickMenu(objMainForm, "exitToolStripMenuItem");
+                    objMainForm.exitToolStripMenuItem.PerformClick();
                     Assert.Equal("Are you sure, you like to close this application ?", objAlerts.Texts.Single());
                     Assert.True(Ui.WaitFor(() => objMainForm.IsDisposed == (eAnswer == DialogResult.Yes), 10));
                     Assert.Equal(eAnswer == DialogResult.No, arrFiles.All(File.Exists));
@@ -142,8 +136,8 @@ namespace QUARENOR.MailMigration.Tests
                 {
                     objMainForm.m_bIsCancel = true;
                     objMainForm.Show();
-                    ClickMenu(objMainForm, "checkLogFileToolStripMenuItem");
-                    ClickMenu(objMainForm, "aboutUsToolStripMenuItem");
+                    objMainForm.checkLogFileToolStripMenuItem.PerformClick();
+                    objMainForm.aboutUsToolStripMenuItem.PerformClick();
                 }
             }
             Assert.Contains("ERROR ScreensTests - A line for Check Log File", strLog);
