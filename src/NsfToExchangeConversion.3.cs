@@ -240,9 +240,9 @@ namespace QUARENOR.MailMigration
                                     // still alive. That is why the previous document is released
                                     // only after GetNextDocument returns.
                                     _JournalDoc = _JournalView.GetNextDocument(_JournalDoc);
-                                    // When the view runs out early, the loop exits here, and the
-                                    // last document is released after the loop.
-                                    if (_JournalDoc == null) { break; }
+                                    // When the view runs out early, the last document is
+                                    // released and the loop exits here.
+                                    if (_JournalDoc == null) { ComObject.ReleaseComObject(tmpObj); break; }
                                     ComObject.ReleaseComObject(tmpObj);
                                     iStartLoop++;
                                 }
@@ -371,7 +371,7 @@ namespace QUARENOR.MailMigration
                                     objAL.Add(_ContactsDoc.NoteID);
                                     NotesDocument tmpObj = _ContactsDoc;
                                     _ContactsDoc = _ContactsView.GetNextDocument(_ContactsDoc);
-                                    if (_ContactsDoc == null) { break; }
+                                    if (_ContactsDoc == null) { ComObject.ReleaseComObject(tmpObj); break; }
                                     ComObject.ReleaseComObject(tmpObj);
                                     iStartLoop++;
                                 }

@@ -70,7 +70,8 @@ namespace QUARENOR.MailMigration
             try
             {
                 String strFolderName = p_strFolderName;
-                m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, strFolderName, (int)rdoDefaultFolders.olFolderJournal);
+                // A nested folder is created by its full path, so it lands under its parent.
+                m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, p_iParentId > 0 ? p_strFolderPath : strFolderName, (int)rdoDefaultFolders.olFolderJournal);
                 if (m_objDestFolder == null)
                 {
                     if (p_iParentId == 0)
@@ -197,11 +198,12 @@ namespace QUARENOR.MailMigration
                 {
                     RDOFolder2 objFolder = (RDOFolder2)p_objFolder.Folders[i];
                     string folderPath = objFolder.FolderPath;
-                    // Redemption's FolderPath starts with the store name, so it is stripped and
-                    // "%2F" turned back into "/" to get the form createFolders builds:
+                    // Redemption's FolderPath starts with "\\" and the store name, so that leading
+                    // name alone is cut off (a folder name may hold it too) and "%2F" turned back
+                    // into "/" to get the form createFolders builds:
                     // "\\Archive\Journal\Work" in store "Archive" becomes "\\\Journal\Work", the
                     // same as the "\\" + "\Journal" + "\Work" prefix built for "Journal\Work".
-                    folderPath = folderPath.Replace(m_objDestPstStore.Name, "");
+                    folderPath = "\\\\" + folderPath.Substring(m_objDestPstStore.Name.Length + 2);
                     folderPath = folderPath.Replace("%2F", "/");
                     // A match is returned only through m_objCurrFolder; the break stops this
                     // level, while a match found by a recursive call does not stop the loop at its
@@ -595,7 +597,9 @@ namespace QUARENOR.MailMigration
                 sc.Port = 587;
                 sc.EnableSsl = true;
                 sc.UseDefaultCredentials = false;
-                sc.Credentials = new NetworkCredential("SMTP_USERNAME", "SMTP_PASSWORD");
+                // The notifier account is read from the SmtpUserName and SmtpPassword settings of
+                // the exe.config, so no credential is held in the program itself.
+                sc.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["SmtpUserName"], System.Configuration.ConfigurationManager.AppSettings["SmtpPassword"]);
                 sc.Host = strHost;
                 sc.DeliveryMethod = SmtpDeliveryMethod.Network;
                 // Int32.MaxValue milliseconds means Send waits for the server with practically no

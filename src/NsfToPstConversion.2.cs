@@ -646,7 +646,8 @@ namespace QUARENOR.MailMigration
 
 
                     // The new row is read back as Rows[0]. This relies on the table being empty on
-                    // entry, which the Remove at the end of this block maintains.
+                    // entry, which the Remove at the end of this block, or the Clear in finally
+                    // after an error, maintains.
                     DataRow dr = CalendarTable.Rows[0];
                     if (dr != null)
                     {
@@ -714,7 +715,7 @@ namespace QUARENOR.MailMigration
                         {
                             // The number of adjust values comes from the ';' split above. For
                             // example, "a;b" gives 2, which selects custom recurrence.
-                            if (strRepeatValues.Length > 1)
+                            if (strRepeatValues != null && strRepeatValues.Length > 1)
                             {
                                 if (!m_objListOfAppt.Contains(dr["ApptUNID"].ToString()))
                                 {
@@ -771,6 +772,9 @@ namespace QUARENOR.MailMigration
                 if (docCalendarDoc != null)
                     ComObject.ReleaseComObject(docCalendarDoc);
                 docCalendarDoc = null;
+                // A row left behind by an error would be read as the next entry's Rows[0].
+                if (CalendarTable != null)
+                    CalendarTable.Rows.Clear();
             }
         }
 

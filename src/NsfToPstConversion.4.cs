@@ -44,13 +44,10 @@ namespace QUARENOR.MailMigration
                 try
                 {
                     _EInboxView = (NotesView)_EncryptionDatabase.GetView("($Inbox)");
-                    if (object.Equals(_EInboxView, null))
-                    {
-                        return;
-                    }
                     // The walk ends when GetNextDocument returns null after the last document in
-                    // the view.
-                    _EDocInbox = _EInboxView.GetFirstDocument();
+                    // the view; a database without an Inbox view has none to walk, and its Sent
+                    // view is still processed below.
+                    _EDocInbox = object.Equals(_EInboxView, null) ? null : _EInboxView.GetFirstDocument();
                     while (!object.Equals(_EDocInbox, null))
                     {
                         // Only encrypted documents are touched; plain documents are neither
@@ -240,6 +237,7 @@ namespace QUARENOR.MailMigration
                                         _DocSent = _SentView.GetNextDocument(_DocSent);
                                         if (object.Equals(_DocSent, null))
                                         {
+                                            ComObject.ReleaseComObject(_DocSentTemp);
                                             break;
                                         }
                                         ComObject.ReleaseComObject(_DocSentTemp);
@@ -423,6 +421,7 @@ namespace QUARENOR.MailMigration
 
                                         if (object.Equals(_DocInbox, null))
                                         {
+                                            ComObject.ReleaseComObject(_DocInboxTemp);
                                             break;
                                         }
 
@@ -569,6 +568,7 @@ namespace QUARENOR.MailMigration
                                             _DocSent = _SentView.GetNextDocument(_DocSent);
                                             if (object.Equals(_DocSent, null))
                                             {
+                                                ComObject.ReleaseComObject(_DocSentTemp);
                                                 break;
                                             }
 
@@ -701,6 +701,7 @@ namespace QUARENOR.MailMigration
                                         _DocDrafts = _DraftsView.GetNextDocument(_DocDrafts);
                                         if (object.Equals(_DocDrafts, null))
                                         {
+                                            ComObject.ReleaseComObject(_DocDraftsTemp);
                                             break;
                                         }
 
@@ -827,6 +828,7 @@ namespace QUARENOR.MailMigration
                                             _DocTrash = _TrashView.GetNextDocument(_DocTrash);
                                             if (object.Equals(_DocTrash, null))
                                             {
+                                                ComObject.ReleaseComObject(_DocTrashTemp);
                                                 break;
                                             }
 
@@ -954,6 +956,7 @@ namespace QUARENOR.MailMigration
                                         _DocJunk = _JunkMailsView.GetNextDocument(_DocJunk);
                                         if (object.Equals(_DocJunk, null))
                                         {
+                                            ComObject.ReleaseComObject(_DocJunkTemp);
                                             break;
                                         }
 

@@ -288,6 +288,7 @@ namespace QUARENOR.MailMigration
                                                             // The loop stops at the end of the view even when
                                                             // AllEntries.Count is larger than the number of
                                                             // documents actually returned.
+                                                            ComObject.ReleaseComObject(docRelease);
                                                             break;
                                                         }
                                                         ComObject.ReleaseComObject(docRelease);
@@ -393,14 +394,15 @@ namespace QUARENOR.MailMigration
 
                             // Per-folder cleanup runs for every folder view, including skipped and
                             // excluded ones. The view and the array element refer to the same COM
-                            // object, and both references are released.
+                            // object, so it is released once.
                             if (_FolderDoc != null)
                                 ComObject.ReleaseComObject(_FolderDoc);
                             _FolderDoc = null;
                             if (view != null)
                             {
                                 ComObject.ReleaseComObject(view);
-                                ComObject.ReleaseComObject(element);
+                                if (!object.ReferenceEquals(view, element))
+                                    ComObject.ReleaseComObject(element);
                             }
                             view = null;
                             // A collection after each folder frees runtime wrappers that still
@@ -864,9 +866,9 @@ namespace QUARENOR.MailMigration
         {
             try
             {
-                // Reads the .msg files from "<NSF name>_Mails" under the application start-up
-                // folder and imports each one into m_objDestFolder.
-                DirectoryInfo di = new DirectoryInfo(Path.Combine(Application.StartupPath, m_strNSFName + "_Mails"));
+                // Reads the .msg files from "<NSF name>_Mails" under the destination folder path,
+                // where createMailItem writes them, and imports each one into m_objDestFolder.
+                DirectoryInfo di = new DirectoryInfo(Path.Combine(m_strDestFoldPath, m_strNSFName + "_Mails"));
                 FileInfo[] rgFiles = di.GetFiles("*.msg");
                 foreach (FileInfo fi in rgFiles)
                 {
@@ -893,7 +895,7 @@ namespace QUARENOR.MailMigration
                 di = null;
                 // The folder and its files are deleted only after every file has imported. An
                 // error on any file skips the delete and leaves the remaining files in place.
-                Directory.Delete(Path.Combine(Application.StartupPath, m_strNSFName + "_Mails"), true);
+                Directory.Delete(Path.Combine(m_strDestFoldPath, m_strNSFName + "_Mails"), true);
             }
             catch (Exception exp)
             {
@@ -919,9 +921,9 @@ namespace QUARENOR.MailMigration
                     p_strFolderName_1 = "Tasks";
                 }
 
-                // The leaf name is looked up directly under the root first, even for nested
-                // folders. The full path is used only when that lookup returns null.
-                m_objDestFolder = createFolders((RDOFolder)m_objDestPstStore.IPMRootFolder, p_strFolderName_1, 13);
+                // A nested folder is looked up, or created, by its full path, so it lands under its
+                // parent; a top-level folder by its name.
+                m_objDestFolder = createFolders((RDOFolder)m_objDestPstStore.IPMRootFolder, p_iParentId > 0 ? p_strFolderPath : p_strFolderName_1, 13);
 
                 if (m_objDestFolder == null)
                 {

@@ -664,6 +664,10 @@ namespace QUARENOR.MailMigration
 
                 // Releasing the COM wrappers here stops each new item and the Items collection
                 // from being held until garbage collection across many rows.
+                if (objRecurPattern != null)
+                    ComObject.ReleaseComObject(objRecurPattern);
+                objRecurPattern = null;
+
                 if (objAppt != null)
                     ComObject.ReleaseComObject(objAppt);
                 objAppt = null;

@@ -656,10 +656,10 @@ namespace QUARENOR.MailMigration
                         }
                         if (strDayOfMonth.Length > 1)
                         {
-                            // Zeros are stripped so that a padded weekday such as "03" matches
-                            // "3". Single-character values are left alone so that "0" still means
-                            // the first weekday.
-                            strDayOfMonth = strDayOfMonth.Replace("0", "");
+                            // Leading zeros are dropped so that a padded weekday such as "03"
+                            // matches "3" and "00" matches "0". Single-character values are left
+                            // alone.
+                            strDayOfMonth = Convert.ToInt32(strDayOfMonth).ToString();
                         }
                         switch (strDayOfMonth)
                         {

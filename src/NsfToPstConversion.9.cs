@@ -127,8 +127,8 @@ namespace QUARENOR.MailMigration
 
         /// <summary>
         /// Finds or creates the destination folder and leaves it in m_objDestFolder for
-        /// createContactItem and createDistributionItem. The name is tried under the IPM root
-        /// first, and the fallbacks run only when that yields null.
+        /// createContactItem and createDistributionItem. The name, or a nested folder's full path,
+        /// is tried under the IPM root first, and the fallbacks run only when that yields null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void createContactTypeFolders(Int32 p_iParentId, string p_strFolderName, String p_strFolderPath)
@@ -137,7 +137,8 @@ namespace QUARENOR.MailMigration
             {
 
                 string strFolderName = p_strFolderName;
-                m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, strFolderName, 10);
+                // A nested folder is created by its full path, so it lands under its parent.
+                m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, p_iParentId > 0 ? p_strFolderPath : strFolderName, 10);
 
                 if (m_objDestFolder == null)
                 {
@@ -652,6 +653,10 @@ namespace QUARENOR.MailMigration
                 if (objDestFolderItems != null)
                     ComObject.ReleaseComObject(objDestFolderItems);
                 objDestFolderItems = null;
+
+                if (objAttachments != null)
+                    ComObject.ReleaseComObject(objAttachments);
+                objAttachments = null;
             }
         }//function createContactItem ends
 

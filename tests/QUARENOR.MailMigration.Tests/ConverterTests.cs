@@ -140,7 +140,7 @@ namespace QUARENOR.MailMigration.Tests
 
             Assert.Equal(0, objStatus.grdvwCurrent.Rows.Count);
             DataGridViewRow objRow = objStatus.grdvwComplete.Rows[0];
-            Assert.Equal(new object[] { "jdoe", "6", "2", "4", "2", "1" }, new[] { objRow.Cells[0].Value, objRow.Cells[1].Value, objRow.Cells[2].Value,
+            Assert.Equal(new object[] { "jdoe", "6", "2", "5", "2", "1" }, new[] { objRow.Cells[0].Value, objRow.Cells[1].Value, objRow.Cells[2].Value,
                 objRow.Cells[3].Value, objRow.Cells[4].Value, objRow.Cells[5].Value });
             DataRow objReport = objStatus.m_objReportDataTable.Rows[objStatus.m_objReportDataTable.Rows.Count - 1];
             Assert.Equal("jdoe", objReport["NSF Path"]);
