@@ -1578,7 +1578,8 @@ namespace QUARENOR.MailMigration
                 smtp.Port = 587;
                 smtp.EnableSsl = true;
                 smtp.UseDefaultCredentials = false;
-                smtp.Credentials = new System.Net.NetworkCredential("notifier@mailer.example", "<SMTP_PASSWORD>");
+                // The notifier account comes from the SmtpUserName and SmtpPassword settings.
+                smtp.Credentials = new System.Net.NetworkCredential(ConfigurationManager.AppSettings["SmtpUserName"], ConfigurationManager.AppSettings["SmtpPassword"]);
 
                 smtp.Host = HostName;
                 //Setting the delivery opration to Network
