@@ -13,6 +13,7 @@ using System.DirectoryServices;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Security.Cryptography;
 using Microsoft.Win32;
 using System.Threading;
 using System.Net.Mail;
@@ -131,9 +132,10 @@ namespace QUARENOR.MailMigration
                 // The binder has to be in place before Deserialize runs, because it decides which
                 // types the stored stream may contain.
                 formatter.Binder = new FilterDataBinder();
-                Stream strmFilterOptions = new FileStream(System.IO.Path.Combine(Application.StartupPath, "FilterData.lnf"), FileMode.Open);
-                objSerializeOptions = (SerializeFilterObject)formatter.Deserialize(strmFilterOptions);
-                strmFilterOptions.Close();
+                using (Stream strmFilterOptions = new FileStream(System.IO.Path.Combine(Application.StartupPath, "FilterData.lnf"), FileMode.Open))
+                {
+                    objSerializeOptions = (SerializeFilterObject)formatter.Deserialize(strmFilterOptions);
+                }
                 m_bIsDemoVersion = objSerializeOptions.b_isDemoVer;
                 chkTasks.Checked = objSerializeOptions.b_ToDoSelected;
                 chkMails.Checked = objSerializeOptions.b_MailSelected;                
@@ -180,7 +182,9 @@ namespace QUARENOR.MailMigration
                 {
                     m_strOptionSelected  = objSerializeOptions.strMigrationOptionSel;
                     m_strDominoServerName = objSerializeOptions.strDominoServerName;
-                    m_strDominoPwd = objSerializeOptions.strDominoPassword;
+                    // A file written before the password was protected has it in clear.
+                    m_strDominoPwd = objSerializeOptions.strProtectedDominoPassword == null ? objSerializeOptions.strDominoPassword
+                        : System.Text.Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(objSerializeOptions.strProtectedDominoPassword), null, DataProtectionScope.CurrentUser));
                     m_strPathToSave = objSerializeOptions.strDestinationPath;
                 }
                 
@@ -391,6 +395,15 @@ namespace QUARENOR.MailMigration
 
                     //Copying Nsf to Local 
                     CopyNsfFiles();
+                    // Every file is exported from its copy, so a file that could not be copied
+                    // (locked, for example) ends the export here, with the form enabled again.
+                    if (m_objListDictionary.Count < m_objSelNsfDataTable.Rows.Count)
+                    {
+                        objConnet.Close();
+                        this.Enabled = true;
+                        Util.ShowAlert("QUARENOR", MessageClass.strAppTitle, "Unable to copy the NSF File(s) to remove their encryption.", Choice.OK, IconType.Info);
+                        return;
+                    }
 
                     // iterates over each copied encrypted nsf and removes the encryption....
                    
@@ -452,6 +465,7 @@ namespace QUARENOR.MailMigration
                 foreach (DataRow row in this.m_objSelNsfDataTable.Rows)
                 {
                     m_objThreadData = new ThreadData();
+                    m_objThreadData.SourceNSFPath = row[0].ToString();
                     if (this.chkBoxRemoveEncryption.Checked)
                     {
                         // When encryption removal is on, the export reads the local copy.
@@ -536,8 +550,9 @@ namespace QUARENOR.MailMigration
                 string strMailboxName = Path.GetFileNameWithoutExtension(objThreadData.NSFPath);
 
                 // Marked Inprogress before the export starts. If the process stops here, the next
-                // run sees Inprogress and picks the file up again.
-                updateBulkMigrationXML(objThreadData.NSFPath, "Inprogress");
+                // run sees Inprogress and picks the file up again. Migration.xml and the pending
+                // list know the file by its own path, not by the path of a local copy.
+                updateBulkMigrationXML(objThreadData.SourceNSFPath, "Inprogress");
 
                 if (m_strOptionSelected == "NsfToPst")
                 {
@@ -548,7 +563,7 @@ namespace QUARENOR.MailMigration
                     // "<dest>\sales".
                     if (objThreadData.DestFileType == "Folder")
                     {
-                        FileInfo obj = new FileInfo(objThreadData.NSFPath);
+                        FileInfo obj = new FileInfo(objThreadData.SourceNSFPath);
                         strFolderName = obj.Directory.Name;
                         strExportPath = System.IO.Path.Combine(m_strPathToSave, strFolderName);
                         if (!Directory.Exists(strExportPath))
@@ -560,12 +575,12 @@ namespace QUARENOR.MailMigration
                     {
                         strExportPath = m_strPathToSave;
                     }
-                    m_objStatusReport.Invoke(new AddInitialRowDelegate(addInitialRow), strMailboxName, objThreadData.NSFPath);
+                    m_objStatusReport.Invoke(new AddInitialRowDelegate(addInitialRow), strMailboxName, objThreadData.SourceNSFPath);
                     objBulkManager.ConvertToPST(objThreadData.NSFPath, objThreadData.NSFPassword, strExportPath, m_objFilterOptions, this.m_objStatusReport , m_strLotusNotesVer , m_bIsUnicode , m_objOptionUsrCntrlDtls);
                 }
                 else if (m_strOptionSelected == "NsfToExchange")
                 {
-                    m_objStatusReport.Invoke(new AddInitialRowDelegate(addInitialRow), objThreadData.MailboxName, objThreadData.NSFPath);
+                    m_objStatusReport.Invoke(new AddInitialRowDelegate(addInitialRow), objThreadData.MailboxName, objThreadData.SourceNSFPath);
                     objBulkManager.convertToExchangeServer(objThreadData.NSFPath, objThreadData.NSFPassword, m_objFilterOptions, m_objStatusReport,
                                                            m_objExchInfo.m_strDomainName, m_objExchInfo.m_strServerName, objThreadData.MailboxName, m_strLotusNotesVer
                                                            , m_objExchInfo.m_strUserName, m_objExchInfo.m_strPassword, m_objExchInfo.m_strUserOUPath);
@@ -575,9 +590,9 @@ namespace QUARENOR.MailMigration
                 // resumed run exports it again.
                 if (!m_objMainForm.m_bIsCancel)
                 {
-                    updateBulkMigrationXML(objThreadData.NSFPath, "Done");
+                    updateBulkMigrationXML(objThreadData.SourceNSFPath, "Done");
                 }
-                m_iFileCounter++;
+                Interlocked.Increment(ref m_iFileCounter);
                 m_objStatusReport.Invoke(new UpdateFinalProgressbar(updateFinalProgressbar));
                 
             }
@@ -616,8 +631,8 @@ namespace QUARENOR.MailMigration
                 int iCount = 0;
                 PSTThreadData objPstData;
                 // The array is sized from the mailbox list, and there is one event for each
-                // mailbox. WaitAll accepts at most 64 handles, so it throws when more than 64
-                // mailboxes are pending.
+                // mailbox. The events are waited for one by one, because WaitAll accepts at most
+                // 64 handles.
                 resetEvents = new ManualResetEvent[m_arrMailBoxes.Count];
                 if (m_arrMailBoxes != null)
                 {
@@ -632,7 +647,8 @@ namespace QUARENOR.MailMigration
                         ThreadPool.QueueUserWorkItem(queueCallback, objPstData);
                         iCount++;
                     }
-                    WaitHandle.WaitAll(resetEvents);
+                    foreach (ManualResetEvent objEvent in resetEvents)
+                        objEvent.WaitOne();
 
                     int num = (int)m_objStatusReport.Invoke(new CheckDataGridStatus(checkDataGridStatus));
                     if (num == 0)
@@ -670,8 +686,10 @@ namespace QUARENOR.MailMigration
                 BulkNSFManager objBulkManager = new BulkNSFManager();
                 objBulkManager._lotesNotesSession = _lotesNotesSession;
                 objBulkManager.ConvertToPST(m_strDominoServerName + "!!" + strMailboxName, m_strDominoPwd, m_strPathToSave, m_objFilterOptions, m_objStatusReport, m_strLotusNotesVer, m_bIsUnicode, m_objOptionUsrCntrlDtls);
-                resetEvents[thData.ThreadIndex].Set();
+                // Done is written before the event is set, so parentThread renames Migration.xml
+                // only after the last update of it.
                 updateDominoMigrationXML(strMailboxName, "Done");
+                resetEvents[thData.ThreadIndex].Set();
 
                 strEmailBody = "The Domino Mailbox having Name : " + strMailboxName + "is migrated successfully";
                 sendMail(emailID, "Migration Successfull", strEmailBody);
@@ -729,7 +747,7 @@ namespace QUARENOR.MailMigration
         }
         /// <summary>
         /// Rewrites FilterData.lnf from scratch with the current choices, the mode, the
-        /// destination, the Domino credentials and the file counter.
+        /// destination, the Domino server and its protected password, and the file counter.
         /// </summary>
         private void serializeFilterOptions()
         {
@@ -763,7 +781,9 @@ namespace QUARENOR.MailMigration
                 objSerializeOptions.str_ExcludeFolders = txtExcludeFolders.Text;
 
                 objSerializeOptions.b_RemoveEncryption = chkBoxRemoveEncryption.Checked;
-                objSerializeOptions.strDominoPassword = m_strDominoPwd;
+                // The password is written protected for the current user (DPAPI), never in clear.
+                objSerializeOptions.strProtectedDominoPassword = m_strDominoPwd == null ? null
+                    : Convert.ToBase64String(ProtectedData.Protect(System.Text.Encoding.UTF8.GetBytes(m_strDominoPwd), null, DataProtectionScope.CurrentUser));
                 objSerializeOptions.strDominoServerName = m_strDominoServerName;
 
                 objSerializeOptions.i_FileCounter = m_iFileCounter;
@@ -811,8 +831,9 @@ namespace QUARENOR.MailMigration
                         iCount++;
                     }
                 }
-                // Same 64-handle limit as parentThread. It also throws if the list is empty.
-                WaitHandle.WaitAll(resetEvents);
+                // Waited for one by one, as in parentThread, so any number of mailboxes works.
+                foreach (ManualResetEvent objEvent in resetEvents)
+                    objEvent.WaitOne();
 
 
                 int num = (int)m_objStatusReport.Invoke(new CheckDataGridStatus(checkDataGridStatus));
@@ -846,8 +867,8 @@ namespace QUARENOR.MailMigration
                 objBulkManager._lotesNotesSession = _lotesNotesSession;
                 objBulkManager.convertToExchangeServer(m_strDominoServerName + "!!" + mailFileName, m_strDominoPwd, m_objFilterOptions, m_objStatusReport, m_objExchInfo.m_strDomainName, m_objExchInfo.m_strServerName,
                                                        Path.GetFileNameWithoutExtension(mailFileName), m_strLotusNotesVer, m_objExchInfo.m_strUserName, m_objExchInfo.m_strPassword, m_objExchInfo.m_strUserOUPath);
-                resetEvents[objExchMigration.ThreadIndex].Set();
                 updateDominoMigrationXML(mailFileName, "Done");
+                resetEvents[objExchMigration.ThreadIndex].Set();
 
                 strEmailBody = "The Domino Mailbox having Name : " + mailFileName + "is migrated successfully";
                 sendMail(emailID, "Migration Successfull", strEmailBody);
@@ -878,10 +899,10 @@ namespace QUARENOR.MailMigration
                 foreach (DataRow row in this.m_objSelNsfDataTable.Rows)
                 {
                     strLocalTempPath = row[0].ToString();
-                    // A timestamp suffix keeps copies apart when two selected files share a name
-                    // in different folders. Two copies of the same name made within the same
-                    // second would still collide, and File.Copy would then throw.
-                    strSourceFile = System.IO.Path.GetFileNameWithoutExtension(strLocalTempPath) + "_" + getNextSequence() + ".nsf";                   
+                    // A timestamp suffix and the number of copies made so far keep copies apart
+                    // when two selected files share a name in different folders, even when both
+                    // are copied within the same second.
+                    strSourceFile = System.IO.Path.GetFileNameWithoutExtension(strLocalTempPath) + "_" + getNextSequence() + "_" + m_objListDictionary.Count + ".nsf";
                     strcopiedPath = System.IO.Path.Combine(strDestTempPath, strSourceFile);                    
                     File.Copy(strLocalTempPath, strcopiedPath);
                     // The original path is the key, so a path listed twice throws here and ends

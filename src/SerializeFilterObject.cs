@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace QUARENOR.MailMigration
 {
@@ -34,7 +35,15 @@ namespace QUARENOR.MailMigration
         public string str_ExcludeFolders;
         public string strMigrationOptionSel;
         public string strDominoServerName;
+        /// <summary>
+        /// Only read: a file written before the password was protected has it here in clear.
+        /// </summary>
         public string strDominoPassword;
+        /// <summary>
+        /// The Domino password, protected for the current user (DPAPI) and base64 encoded.
+        /// </summary>
+        [OptionalField]
+        public string strProtectedDominoPassword;
         public string strDestinationPath;
         public int i_FileCounter;
         #endregion

@@ -9,6 +9,11 @@ namespace QUARENOR.MailMigration
     {
         #region User defined variables
         public string NSFPath;
+        /// <summary>
+        /// The path the file has in Migration.xml and in the pending list. It differs from NSFPath
+        /// when NSFPath is the local copy that Remove Encryption works on.
+        /// </summary>
+        public string SourceNSFPath;
         public string MailboxName;
         public string NSFPassword;
         public string DestFileType;

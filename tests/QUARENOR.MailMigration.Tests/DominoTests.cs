@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
@@ -112,6 +113,47 @@ namespace QUARENOR.MailMigration.Tests
             {
                 DirectoryTests.Ldap("ldapdelete", "cn=anna," + DirectoryTests.OUPath + " cn=bert," + DirectoryTests.OUPath);
             }
+        }
+
+        /// <summary>
+        /// An interrupted Domino to PST run of 65 mailboxes resumes from the FilterData.lnf of an
+        /// earlier version (password in clear); the file the program writes then keeps the password
+        /// protected, and a later resume from it works as well.
+        /// </summary>
+        [Fact]
+        public void AResumeTakesMoreThan64MailboxesAndTheSavedPasswordIsProtected()
+        {
+            string strFilterData = Path.Combine(Application.StartupPath, "FilterData.lnf");
+            SerializeFilterObject objFilter = new SerializeFilterObject { b_isDemoVer = true, b_MailSelected = true, strMigrationOptionSel = "DominoToPst", strDestinationPath = m_strDir,
+                strDominoServerName = "CN=Mail01/O=Acme", strDominoPassword = "notes", dt_Email_ReceivedOn_From = DateTime.Now, dt_Email_ReceivedOn_To = DateTime.Now,
+                dt_Calendar_CreatedOn_From = DateTime.Now, dt_Calendar_CreatedOn_To = DateTime.Now, dt_ToDo_CreatedOn_From = DateTime.Now, dt_ToDo_CreatedOn_To = DateTime.Now };
+            using (FileStream objStream = File.Create(strFilterData))
+                new BinaryFormatter().Serialize(objStream, objFilter);
+            foreach (int iMailboxes in new[] { 65, 1 })
+            {
+                XmlDocument objDoc = new XmlDocument();
+                objDoc.LoadXml("<Migrator/>");
+                for (int i = 0; i < iMailboxes; i++)
+                {
+                    WizardTests.WriteNsf(Path.Combine(m_strDir, "servers", "Mail01", "mail", "m" + iMailboxes + "_" + i + ".nsf"), "Mail " + i);
+                    XmlElement objMailbox = objDoc.CreateElement("Mailbox");
+                    objMailbox.SetAttribute("Name", "mail/m" + iMailboxes + "_" + i);
+                    objMailbox.SetAttribute("Status", "Pending");
+                    objDoc.DocumentElement.AppendChild(objMailbox);
+                }
+                objDoc.Save(Path.Combine(Application.StartupPath, "Migration.xml"));
+                using (Alerts objAlerts = new Alerts(DialogResult.Yes))
+                {
+                    MainForm objMainForm = new MainForm();
+                    objMainForm.Show();
+                    FilterUsrCntrl objFilterCtrl = (FilterUsrCntrl)objMainForm.pnlMainBody.Controls[0];
+                    Assert.True(Ui.WaitFor(() => objFilterCtrl.m_objStatusReport != null && objFilterCtrl.m_objStatusReport.toolStripStatusLabel1.Text == "Complete.", 300));
+                    Assert.Equal("Domino mailbox(s) to MS Outlook PST file(s) Exported Successfully!!", objAlerts.Texts.Last());
+                    objMainForm.Dispose();
+                }
+                Assert.DoesNotContain("notes", File.ReadAllText(strFilterData));
+            }
+            Assert.Equal(66, Directory.GetFiles(m_strDir, "m*.pst").Length);
         }
 
         [Theory]

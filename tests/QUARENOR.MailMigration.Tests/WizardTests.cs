@@ -240,34 +240,48 @@ namespace QUARENOR.MailMigration.Tests
         }
 
         /// <summary>
-        /// Remove Encryption: the encrypted mail of a copy made beside the program is decrypted and
-        /// converted with its body; the user's database stays as it was.
+        /// Remove Encryption: the encrypted mails of copies made beside the program, of two files
+        /// of the same name (the second one's PST file in its folder's subfolder), are decrypted
+        /// and converted with their bodies; both files are Done, the user's databases stay as they were.
         /// </summary>
         [Fact]
-        public void RemoveEncryptionConvertsTheEncryptedMailsOfACopy()
+        public void RemoveEncryptionConvertsTheEncryptedMailsOfCopiesOfFilesOfTheSameName()
         {
-            string strNsf = Path.Combine(m_strDir, "mail", "carl.nsf");
-            Directory.CreateDirectory(Path.GetDirectoryName(strNsf));
             string strText = "[doc NoteID=8FE Created=2020-01-02T10:00:00 Encrypted=1]\nForm: text: Memo\nSubject: text: Secret\n$Seal: text: x\nEncrypt: text: 1\nBody: richtext encrypted: The secret text.\n[view ($Inbox)]\n8FE\n";
-            File.WriteAllText(strNsf, strText);
+            string strDest = Path.Combine(m_strDir, "dest");
+            Directory.CreateDirectory(strDest);
+            foreach (string strFolder in new[] { "mail", "other" })
+            {
+                Directory.CreateDirectory(Path.Combine(m_strDir, strFolder));
+                File.WriteAllText(Path.Combine(m_strDir, strFolder, "carl.nsf"), strText);
+            }
             using (Alerts objAlerts = new Alerts(DialogResult.OK))
             {
                 MainForm objMainForm = new MainForm();
-                FilterUsrCntrl objFilter = OpenFilterStep(objMainForm, objAlerts, Path.GetDirectoryName(strNsf));
+                FilterUsrCntrl objFilter = OpenFilterStep(objMainForm, objAlerts, Path.Combine(m_strDir, "mail"), Path.Combine(m_strDir, "other"));
                 Find<CheckBox>(objFilter, "chkBoxRemoveEncryption").Checked = true;
-                Export(objFilter, objAlerts, m_strDir);
+                StatusReport objStatus = Export(objFilter, objAlerts, strDest);
                 Assert.Equal("Exported NSF File(s) successfully!!", objAlerts.Texts.Last());
+                Assert.Equal(0, objStatus.grdvwPending.Rows.Count);
                 objMainForm.Dispose();
             }
-            Assert.Contains("The secret text.", File.ReadAllText(Directory.GetFiles(m_strDir, "carl_*.pst").Single()));
-            Assert.Equal(strText, File.ReadAllText(strNsf));
+            foreach (string strPstFolder in new[] { strDest, Path.Combine(strDest, "other") })
+                Assert.Contains("The secret text.", File.ReadAllText(Directory.GetFiles(strPstFolder, "carl_*.pst").Single()));
+            XmlDocument objDoc = new XmlDocument();
+            objDoc.Load(Directory.GetFiles(Application.StartupPath, "Migration_*.xml").Single());
+            Assert.Equal(new[] { "Done", "Done" }, objDoc.SelectNodes("//NSF/@Status").Cast<XmlNode>().Select(objNode => objNode.Value));
+            Assert.Equal(strText, File.ReadAllText(Path.Combine(m_strDir, "other", "carl.nsf")));
             Assert.False(Directory.Exists(Path.Combine(Application.StartupPath, "EncryptedNsf")));
         }
 
+        /// <summary>
+        /// Export says why it does not start: no category selected, or (Remove Encryption) a file
+        /// that another program holds cannot be copied; the filter step stays usable.
+        /// </summary>
         [Fact]
-        public void ExportWithEveryCategoryClearedAsksForOne()
+        public void ExportWithEveryCategoryClearedOrALockedFileToDecryptSaysSo()
         {
-            WriteNsf(Path.Combine(m_strDir, "mail", "dora.nsf"), "Hello");
+            string strNsf = WriteNsf(Path.Combine(m_strDir, "mail", "dora.nsf"), "Hello");
             using (Alerts objAlerts = new Alerts(DialogResult.OK))
             {
                 MainForm objMainForm = new MainForm();
@@ -277,7 +291,16 @@ namespace QUARENOR.MailMigration.Tests
                 objFilter.exportBtn.PerformClick();
                 Assert.True(Ui.WaitFor(() => objAlerts.Texts.Count == 1));
                 Assert.Equal("Please Select atleast one option to proceed further !! ", objAlerts.Texts[0]);
+
+                Find<CheckBox>(objFilter, "chkMails").Checked = true;
+                Find<CheckBox>(objFilter, "chkBoxRemoveEncryption").Checked = true;
+                objAlerts.Folders.Enqueue(m_strDir);
+                using (File.Open(strNsf, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                    objFilter.exportBtn.PerformClick();
+                Assert.True(Ui.WaitFor(() => objAlerts.Texts.Count == 2));
+                Assert.Equal("Unable to copy the NSF File(s) to remove their encryption.", objAlerts.Texts[1]);
                 Assert.Null(objFilter.m_objStatusReport);
+                Assert.True(objFilter.Enabled);
                 objMainForm.Dispose();
             }
         }
