@@ -23,10 +23,10 @@ namespace QUARENOR.MailMigration
         public string m_strHomeMDBPath;
         public string m_strMSExchHomeServerName;
         /// <summary>
-        /// True after Cancel and false after a valid OK; the caller checks it to decide whether to
-        /// use the three path fields.
+        /// True until a valid OK, so also after Cancel or the window's close button; the caller
+        /// checks it to decide whether to use the three path fields.
         /// </summary>
-        public bool m_bCancelForm;
+        public bool m_bCancelForm = true;
         #endregion
 
         #region Contructor

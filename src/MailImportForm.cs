@@ -56,8 +56,8 @@ namespace QUARENOR.MailMigration
         private int m_iTotalMsgCount;
 
         /// <summary>
-        /// These are set by loadPstFile and stay open for the life of the form. Every imported
-        /// message is written into this single store.
+        /// These are set by loadPstFile. Every imported message is written into this single
+        /// store, and btnImport_Click logs the session off once the import has ended.
         /// </summary>
         private Redemption.RDOSession m_objDstRdoSession = null;
         private Redemption.RDOPstStore m_objDstRdoPstStr = null;
@@ -425,12 +425,14 @@ namespace QUARENOR.MailMigration
                             m_objDestFolder = m_objDstRdoPstStr.IPMRootFolder.Folders.Add(strFolderName, Redemption.rdoDefaultFolders.olFolderInbox);
                         }
 
-                        // Recipients are cleared before each file because readMSG only assigns
-                        // fields whose streams it finds. Without this, a message with no Cc would
-                        // inherit the previous message's Cc.
+                        // Recipients, subject and body are cleared before each file because
+                        // readMSG only assigns fields whose streams it finds. Without this, a
+                        // message with no Cc would inherit the previous message's Cc.
                         m_strToValue = "";
                         m_strCcValue = "";
                         m_strBCcValue = "";
+                        m_strSubjectValue = "";
+                        m_strBodyValue = "";
 
                         readMSG(strFilePath);
 
@@ -445,11 +447,13 @@ namespace QUARENOR.MailMigration
                         objMailItems = m_objDestFolder.Items;
 
                         objMail = objMailItems.Add(m_objDestFolder.DefaultItemType);
-                        // Import loads the whole message from the file. To and CC are then
-                        // overwritten with the values readMSG took from the file's streams.
+                        // Import loads the whole message from the file, recipients included. Only
+                        // a To or CC that Import left empty is taken from readMSG's values.
                         objMail.Import(arrstrFileEntries[iCnt].ToString(), Redemption.rdoSaveAsType.olMSG);
-                        objMail.To = m_strToValue;
-                        objMail.CC = m_strCcValue;
+                        if (objMail.To == "")
+                            objMail.To = m_strToValue;
+                        if (objMail.CC == "")
+                            objMail.CC = m_strCcValue;
                         try
                         {
                             objMail.Save();
@@ -525,8 +529,8 @@ namespace QUARENOR.MailMigration
             try
             {
                 m_objDstRdoSession = new Redemption.RDOSessionClass();
-                // If opening the store fails, only a log line is written. importMSGFiles still
-                // runs, and each file then fails and is logged inside its loop.
+                // If opening the store fails, a log line is written and m_objDstRdoPstStr stays
+                // null, so btnImport_Click stops before the import.
                 m_objDstRdoPstStr = m_objDstRdoSession.LogonPstStore(m_strDestPstPath, 1, null, null, null);
             }
             catch (Exception ex)
@@ -561,7 +565,16 @@ namespace QUARENOR.MailMigration
                 btnImport.Enabled = false;
                 makeControlsVisible();
                 loadPstFile();
+                if (m_objDstRdoPstStr == null)
+                {
+                    SysTools.Gadgets.Util.ShowAlert(MessageClass.strCompnyName,
+                                    MessageClass.strAppTitle, "Unable to open the selected MS Outlook (.pst) file.", SysTools.Gadgets.Choice.OK, SysTools.Gadgets.IconType.Warning);
+                    btnImport.Enabled = true;
+                    return;
+                }
                 importMSGFiles();
+                // Logging off writes the store and releases its file.
+                m_objDstRdoSession.Logoff();
                 // This alert is shown whenever importMSGFiles returns. Per-file errors are only
                 // logged, so it also appears when some files were not imported.
                 SysTools.Gadgets.Util.ShowAlert(MessageClass.strCompnyName,
@@ -618,6 +631,8 @@ namespace QUARENOR.MailMigration
                         uResult = lEnumSTATSTG.Next(1, leltArray, out lNumFetched);
                         if (uResult == (uint)0)
                         {
+                            // The first pass examines the element just fetched.
+                            lSTATSTG = leltArray[0];
                             while (uResult != 1)
                             {
                                 string strName = lSTATSTG.pwcsName;

@@ -164,5 +164,54 @@ namespace QUARENOR.MailMigration.Tests
             }
             Ui.CleanStartupFolder();
         }
+
+        /// <summary>
+        /// The mailbox store's Details... closed with the window's close button keeps the details
+        /// given before.
+        /// </summary>
+        [Fact]
+        public void ClosingTheStoreDetailsWindowKeepsTheStoreDetails()
+        {
+            using (Alerts objAlerts = new Alerts(DialogResult.OK))
+            using (ExchangeDtlsForm objForm = new ExchangeDtlsForm())
+            {
+                objAlerts.Forms[typeof(MaiboxDtlsFrm)] = objDetails => objDetails.Close();
+                objForm.Show();
+                objForm.m_strHomeMDBPath = "CN=Mailbox Store (EXCH01)";
+                WizardTests.FindButton(objForm, "Details...").PerformClick();
+                Assert.Equal("CN=Mailbox Store (EXCH01)", objForm.m_strHomeMDBPath);
+            }
+        }
+
+        /// <summary>
+        /// Import Mails: a PST file that cannot be opened is said so and another can be chosen; the
+        /// .MSG file's recipients reach the PST file (readMSG cannot read them here).
+        /// </summary>
+        [Fact]
+        public void ImportMailsSaysWhenThePstCannotBeOpenedAndKeepsTheRecipients()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "import-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            File.WriteAllText(Path.Combine(strDir, "AAA_1.MSG"), "# Redemption replacement item, text format 1 (see README.md)\n[item IPM.Note]\nSubject: Hello\nTo: Anna\n"
+                + "[recipient]\nName: Anna\nAddress: anna@example.org\nType (int): 1\n");
+            File.WriteAllText(Path.Combine(strDir, "damaged.pst"), "damaged");
+            File.WriteAllText(Path.Combine(strDir, "new.pst"), "# Redemption replacement store, text format 1 (see README.md)\n[store]\nName: new\nKind: PST\n");
+            using (Alerts objAlerts = new Alerts(DialogResult.OK))
+            using (MailImportForm objForm = new MailImportForm())
+            {
+                objForm.Show();
+                objAlerts.Folders.Enqueue(strDir);
+                WizardTests.FindButton(objForm, "Browse").PerformClick();
+                foreach (string strPst in new[] { "damaged.pst", "new.pst" })
+                {
+                    objAlerts.Folders.Enqueue(Path.Combine(strDir, strPst));
+                    WizardTests.FindButton(objForm, "Select").PerformClick();
+                    WizardTests.FindButton(objForm, "Import >").PerformClick();
+                }
+                Assert.Equal(new[] { "Unable to open the selected MS Outlook (.pst) file.", "File(s) imported successfully." }, objAlerts.Texts);
+            }
+            Assert.Contains("\nTo: Anna\n", File.ReadAllText(Path.Combine(strDir, "new.pst")));
+            Directory.Delete(strDir, true);
+        }
     }
 }

@@ -35,6 +35,11 @@ namespace QUARENOR.MailMigration.Tests
             .GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
         private static readonly FieldInfo s_objOwnerField = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic)
             .GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+        /// <summary>
+        /// Mono's file dialog turns the closing of its form into Cancel unless this is set, as its
+        /// Open or Save button sets it.
+        /// </summary>
+        private static readonly FieldInfo s_objFileDialogClosedField = typeof(FileDialog).GetField("disable_form_closed_event", BindingFlags.NonPublic | BindingFlags.Instance);
 
         static Alerts()
         {
@@ -84,7 +89,10 @@ namespace QUARENOR.MailMigration.Tests
                             if (objDialog is FolderBrowserDialog)
                                 ((FolderBrowserDialog)objDialog).SelectedPath = (string)objForm.Tag;
                             else
+                            {
                                 ((FileDialog)objDialog).FileName = (string)objForm.Tag;
+                                s_objFileDialogClosedField.SetValue(objDialog, true);
+                            }
                             objForm.BeginInvoke((MethodInvoker)delegate { objForm.DialogResult = DialogResult.OK; objForm.Tag = null; });
                         }
                         Action<Form> objAction;
