@@ -50,10 +50,9 @@ namespace QUARENOR.MailMigration
                 // AppSettings returns null for a missing key, so the string settings become null
                 // rather than "".
                 strConfigureEmailId = ConfigurationManager.AppSettings["EmailAddress"];
-                // Convert.ToDecimal(null) gives 0, so a missing key yields 0, not 4. Text that is
-                // not a number throws FormatException, which skips NotesPassword, IsUnicode and
-                // ContactCNValue.
-                dConfigureThreadCnt = Convert.ToDecimal(ConfigurationManager.AppSettings["ThreadPoolLimit"]);
+                // A missing key keeps the default of 4. Text that is not a number throws
+                // FormatException, which skips NotesPassword, IsUnicode and ContactCNValue.
+                dConfigureThreadCnt = Convert.ToDecimal(ConfigurationManager.AppSettings["ThreadPoolLimit"] ?? dConfigureThreadCnt.ToString());
                 strConfigureNotesPwd = ConfigurationManager.AppSettings["NotesPassword"];
                 // A missing key gives false here; text other than "true" or "false" throws and
                 // leaves ContactCNValue at "".

@@ -46,10 +46,10 @@ namespace QUARENOR.MailMigration
                 // Adds WS_EX_COMPOSITED (0x02000000) so the whole window and its children paint
                 // double-buffered, which keeps the docked user controls from flickering when the
                 // form is resized or the body panel is swapped.
+                // The bit is OR-ed in, so whatever base.CreateParams already set stays in place.
+                // WS_EX_LAYERED is not added: a layered window stays undrawn until its layered
+                // attributes are set.
                 cp.ExStyle |= 0x02000000;
-                // Also adds WS_EX_LAYERED (0x00080000) to the same extended style; both bits are
-                // OR-ed in, so whatever base.CreateParams already set stays in place.
-                cp.ExStyle |= 0x00080000;
                 return cp;
             }
         }

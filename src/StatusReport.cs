@@ -477,9 +477,9 @@ namespace QUARENOR.MailMigration
 				// AddExtension adds .csv when the user types a name without an extension.
 				saveReportFileDialog.Filter = "CSV files .csv|*.csv";
 				saveReportFileDialog.AddExtension = true;
-				saveReportFileDialog.ShowDialog();
-				// An empty name means no file was chosen, so nothing is written.
-				if(saveReportFileDialog.FileName == "")
+				// Nothing is written when the dialog is cancelled or no file was chosen, even
+				// though the dialog still holds the name of an earlier export.
+				if(saveReportFileDialog.ShowDialog() != DialogResult.OK || saveReportFileDialog.FileName == "")
 					return;
 
 				strPathSaveCSV = saveReportFileDialog.FileName;
@@ -502,17 +502,18 @@ namespace QUARENOR.MailMigration
 		//******************************************************************************************
 		private void exportToCSV(string p_strPathToSave)
 		{
+			System.IO.TextWriter tw = null;
 			try
 			{
 				// StreamWriter replaces any existing file at this path.
-				System.IO.TextWriter tw = new System.IO.StreamWriter(p_strPathToSave);
+				tw = new System.IO.StreamWriter(p_strPathToSave);
 
 				// Only the name and the five item columns are written. Size and duration from the
 				// Completed grid are left out.
 				tw.WriteLine("Mailbox Name,Mails,Contacts,Calender,Tasks,Journal");
                 foreach (DataGridViewRow drReport in this.grdvwComplete.Rows)
 				{
-					// A null cell value throws here. The catch logs it and the file is left
+					// A null cell value throws here. The catch logs it, and the file is closed
 					// without the remaining rows.
 					tw.WriteLine(drReport.Cells[0].Value.ToString() + "," 
 						+ drReport.Cells[1].Value.ToString() + "," 
@@ -521,12 +522,17 @@ namespace QUARENOR.MailMigration
 						+ drReport.Cells[4].Value.ToString()  + "," 
 						+ drReport.Cells[5].Value.ToString() );
 				}
-				tw.Close();
 			}
 			catch(Exception ex)
 			{
 				m_objLogFile.Error("StatusReport class : exportToCSV() : " + ex.Message);
 				m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+			}
+			finally
+			{
+				// Closed on every path, so a failed export does not leave the file locked.
+				if (tw != null)
+					tw.Close();
 			}
 		}
 	
