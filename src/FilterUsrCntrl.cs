@@ -1068,7 +1068,10 @@ namespace QUARENOR.MailMigration
                     // the Domino modes, matches no row, so nothing is removed.
                     if (objDataRow.Cells[1].Value.ToString() == strNSFPath)
                     {
-                        m_objStatusReport.grdvwPending.Rows.Remove(objDataRow);
+                        // Removed from the table the grid is bound to: Mono's grid does not
+                        // pass the removal of a bound row on to its table, and then shows the
+                        // table's first rows again.
+                        m_objPendingNSF.Rows.Remove(((DataRowView)objDataRow.DataBoundItem).Row);
                         break;
                     }
                 }

@@ -46,10 +46,13 @@ namespace QUARENOR.MailMigration
                 // Adds WS_EX_COMPOSITED (0x02000000) so the whole window and its children paint
                 // double-buffered, which keeps the docked user controls from flickering when the
                 // form is resized or the body panel is swapped.
-                // The bit is OR-ed in, so whatever base.CreateParams already set stays in place.
-                // WS_EX_LAYERED is not added: a layered window stays undrawn until its layered
-                // attributes are set.
                 cp.ExStyle |= 0x02000000;
+                // WS_EX_LAYERED (0x00080000) only for a translucent form (Opacity below 1), which
+                // is when WinForms sets the layered attributes; a layered window without them
+                // stays undrawn. Both bits are OR-ed in, so whatever base.CreateParams already
+                // set stays in place.
+                if (Opacity < 1.0)
+                    cp.ExStyle |= 0x00080000;
                 return cp;
             }
         }
