@@ -226,9 +226,8 @@ namespace QUARENOR.MailMigration
                     Application.DoEvents();
                  
 
-                     // Logoff runs only on the success path. An exception before this point goes
-                     // straight to the outer catch, leaving the Exchange session open and the
-                     // attachment folder on disk.
+                     // After an exception the outer catch logs off and deletes the attachment
+                     // folder instead.
                      m_objExchSession.Logoff();
                     
                     elapsedTimeInMS = stopWatch.ElapsedMilliseconds;
@@ -272,6 +271,17 @@ namespace QUARENOR.MailMigration
             {
                  m_objLogFile.Error("NsfToExchangeConversion class -> convertNsfToExchange() : " + er.Message);
                  m_objLogFile.Error("Stack Strace :: " + er.StackTrace);
+                 try
+                 {
+                     if (m_bExchLogon)
+                         m_objExchSession.Logoff();
+                     if (m_strAttachmentPath != null && Directory.Exists(m_strAttachmentPath))
+                         Directory.Delete(m_strAttachmentPath, true);
+                 }
+                 catch (Exception exCleanup)
+                 {
+                     m_objLogFile.Error("NsfToExchangeConversion class -> convertNsfToExchange()[Logoff After Error] :: " + exCleanup.Message);
+                 }
             }
         }
     }

@@ -397,9 +397,9 @@ namespace QUARENOR.MailMigration
                 string Received = (CurDocInbox.GetItemValue("Received") as object[])[0] as string;
                 string FinalReceivedValue = null;
                 // Keeps only the text after the last ";" in the Received header. If that part
-                // contains "-", it takes the piece just before the last "-"; otherwise it takes
-                // the text after the last "+". For example, "...; Mon, 1 Jan 2001 10:00:00 -0500"
-                // gives " Mon, 1 Jan 2001 10:00:00 ".
+                // contains "-", it takes the piece just before the last "-"; otherwise the piece
+                // just before the last "+", or the whole part when it has neither. For example,
+                // "...; Mon, 1 Jan 2001 10:00:00 -0500" gives " Mon, 1 Jan 2001 10:00:00 ".
                 if (Received != "" && Received != null)
                 {
                     string[] holder = null;
@@ -415,7 +415,7 @@ namespace QUARENOR.MailMigration
                     else
                     {
                         holder = strReceive.Split('+');
-                        FinalReceivedValue = holder[holder.Length - 1];
+                        FinalReceivedValue = holder[Math.Max(holder.Length - 2, 0)];
                     }
                 }
                 else
@@ -846,9 +846,7 @@ namespace QUARENOR.MailMigration
             return attachmentpathsarray;
         }
         /// <summary>
-        /// TrimEnd removes any trailing characters that appear in the attachment's file name, as a
-        /// set of characters rather than as a suffix. For "a.txt", a body ending "...text" loses
-        /// "text" as well as the file name.
+        /// Removes each attachment's file name where the body ends with it.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void filterBodyAttachments(ref string Body, ArrayList AttachmentList)
@@ -859,7 +857,8 @@ namespace QUARENOR.MailMigration
                 foreach (string file in AttachmentList)
                 {
                     AttachmentName = Path.GetFileName(file);
-                    Body = Body.TrimEnd(AttachmentName.ToCharArray());
+                    if (Body.EndsWith(AttachmentName))
+                        Body = Body.Substring(0, Body.Length - AttachmentName.Length);
 
                 }
             }

@@ -20,7 +20,7 @@ namespace QUARENOR.MailMigration
         private const int MailFlagIconRed = 6;
         private const int MailFlagIconGreen = 3;
         private const int MailFlagIconBlue = 5;
-        private const int MailBodyFormatRichText = 1;
+        private const int MailBodyFormatRichText = 3;
         private const int MailBodyFormatHtml = 2;
 
         #region Log On To User's Exchange MailBox
@@ -314,7 +314,7 @@ namespace QUARENOR.MailMigration
                 m_objLogFile.Error("Stack Strace : " + ex.StackTrace);
 
                 m_objLogFile.Error("");
-                m_objLogFile.Error("Folder Name   :: " + m_objDestFolder.Name.ToString());
+                m_objLogFile.Error("Folder Name   :: " + (m_objDestFolder != null ? m_objDestFolder.Name : ""));
                 m_objLogFile.Error(" Subject Name :: " + Subject.ToString());
             }
             finally

@@ -340,19 +340,20 @@ namespace QUARENOR.MailMigration
                             try
                             {
                                 // A MinValue RepeatStartDate falls back to
-                                // RepeatInstStartDateTime, then to CalendarStartDateTime.
+                                // RepeatInstStartDateTime, then to CalendarStartDateTime. The
+                                // start is kept for the duration below.
                                 if (DateTime.MinValue == (DateTime)p_objDataRow["RepeatStartDate"])
                                 {
                                     //added:29/09/2017
                                     if (DateTime.MinValue == (DateTime)p_objDataRow["RepeatInstStartDateTime"])
                                     {
                                         ///added:CAL_Start_Date start date
-                                        objRecurrencePattern.PatternStartDate = (DateTime)p_objDataRow["CalendarStartDateTime"];
+                                        objRecurrencePattern.PatternStartDate = notesRecrPatrnFrmDate = (DateTime)p_objDataRow["CalendarStartDateTime"];
                                     }
                                     else
                                     {
                                         //added:RepeatInst_StartDate start date
-                                        objRecurrencePattern.PatternStartDate = (DateTime)p_objDataRow["RepeatInstStartDateTime"];
+                                        objRecurrencePattern.PatternStartDate = notesRecrPatrnFrmDate = (DateTime)p_objDataRow["RepeatInstStartDateTime"];
                                     }
                                 }
                                 else
@@ -366,9 +367,10 @@ namespace QUARENOR.MailMigration
                             }
                             catch (Exception objdateExcp)
                             {
+                                m_objLogFile.Error("NsfToExchangeConversion class -> createCalenderItem()[Pattern Start Date] : " + objdateExcp.Message);
                             }
 
-                            // Failures in the start-date block above are swallowed, and the end
+                            // Failures in the start-date block above are logged, and the end
                             // date is still attempted in this separate try.
                             try
                             {
@@ -439,6 +441,7 @@ namespace QUARENOR.MailMigration
                             }
                             catch (Exception objdateExcp)
                             {
+                                m_objLogFile.Error("NsfToExchangeConversion class -> createCalenderItem()[Pattern End Date] : " + objdateExcp.Message);
                             }
                         }//IF fnished
 

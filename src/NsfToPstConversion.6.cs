@@ -744,7 +744,7 @@ namespace QUARENOR.MailMigration
                 {
                     case "RICHTEXT":
                         objMail.DownloadPictures = true;
-                        objMail.BodyFormat = 1;
+                        objMail.BodyFormat = 3;
                         objMail.Body = Body;
                         break;
                     case "HTML":

@@ -404,18 +404,18 @@ namespace QUARENOR.MailMigration
 
                             // A MinValue date counts as unset. The pattern start falls back in
                             // this order: RepeatStartDate, then RepeatInstStartDateTime, then
-                            // CalendarStartDateTime. In the fallback branches repeatInstStrtDate
-                            // stays MinValue.
+                            // CalendarStartDateTime. repeatInstStrtDate keeps the start for the
+                            // duration below.
                             if (DateTime.MinValue == ((DateTime)p_objDataRow["RepeatStartDate"]))
                             {
                                 if (DateTime.MinValue == ((DateTime)p_objDataRow["RepeatInstStartDateTime"]))
                                 {
-                                    objRecurPattern.PatternStartDate = (DateTime)p_objDataRow["CalendarStartDateTime"];
+                                    objRecurPattern.PatternStartDate = repeatInstStrtDate = (DateTime)p_objDataRow["CalendarStartDateTime"];
 
                                 }
                                 else
                                 {
-                                    objRecurPattern.PatternStartDate = (DateTime)p_objDataRow["RepeatInstStartDateTime"];
+                                    objRecurPattern.PatternStartDate = repeatInstStrtDate = (DateTime)p_objDataRow["RepeatInstStartDateTime"];
                                 }
                             }
                             else

@@ -90,6 +90,7 @@ namespace QUARENOR.MailMigration.Tests
             string strMail = Item(strPst, @"\Inbox", "Subject: Budget");
             Assert.Contains("SenderEmailAddress: ann@acme.example", strMail);
             Assert.Contains("SentOn (date): 2024-03-04T08:00:00", strMail);
+            Assert.Contains("ReceivedByName:  Mon, 4 Mar 2024 08:00:00 \n", strMail);
             Assert.Contains("[attachment]", strMail);
             Assert.Contains("FileName: budget.txt", strMail);
             strMail = Item(strPst, @"\Sent Items", "Subject: Minutes");
@@ -140,7 +141,7 @@ namespace QUARENOR.MailMigration.Tests
 
             Assert.Equal(0, objStatus.grdvwCurrent.Rows.Count);
             DataGridViewRow objRow = objStatus.grdvwComplete.Rows[0];
-            Assert.Equal(new object[] { "jdoe", "6", "2", "5", "2", "1" }, new[] { objRow.Cells[0].Value, objRow.Cells[1].Value, objRow.Cells[2].Value,
+            Assert.Equal(new object[] { "jdoe", "6", "2", "6", "2", "1" }, new[] { objRow.Cells[0].Value, objRow.Cells[1].Value, objRow.Cells[2].Value,
                 objRow.Cells[3].Value, objRow.Cells[4].Value, objRow.Cells[5].Value });
             DataRow objReport = objStatus.m_objReportDataTable.Rows[objStatus.m_objReportDataTable.Rows.Count - 1];
             Assert.Equal("jdoe", objReport["NSF Path"]);
@@ -206,6 +207,8 @@ namespace QUARENOR.MailMigration.Tests
         [InlineData("Daily stand-up", "PatternStartDate (date): 2024-03-11T08:00:00.0000000\nRecurrenceType (int): 0\nInterval (int): 1\nOccurrences (int): 5\n")]
         // Weekly on Monday and Wednesday until a date: the day mask, the length and the end date.
         [InlineData("Weekly review", "PatternStartDate (date): 2024-03-11T14:00:00.0000000\nRecurrenceType (int): 1\nInterval (int): 1\nDayOfWeekMask (int): 10\nDuration (int): 60\nPatternEndDate (date): 2024-04-03T00:00:00.0000000\n")]
+        // With no RepeatStartDate, the first instance gives the start, and the length is still one meeting's.
+        [InlineData("Team lunch", "PatternStartDate (date): 2024-03-12T12:00:00.0000000\nRecurrenceType (int): 1\nInterval (int): 1\nDayOfWeekMask (int): 4\nDuration (int): 60\nPatternEndDate (date): 2024-03-26T00:00:00.0000000\n")]
         public void RepeatingMeetingsKeepTheirRecurrence(string p_strSubject, string p_strRecurrence)
         {
             StatusReport objStatus;
