@@ -77,10 +77,9 @@ namespace QUARENOR.MailMigration
 
                 m_strNSFName = Path.GetFileNameWithoutExtension(p_strSourceNsfPath);
 
-                // Attachments are staged in a folder named after the NSF file, beside the
-                // executable. Two databases with the same file name would share it, and the folder
-                // is deleted recursively at the end.
-                m_strAttachmentPath = Path.Combine(Application.StartupPath, m_strNSFName);
+                // Attachments are staged in a folder of this conversion's own, named after the NSF
+                // file, beside the executable. The folder is deleted recursively at the end.
+                m_strAttachmentPath = Path.Combine(Application.StartupPath, m_strNSFName + "_" + Guid.NewGuid().ToString("N"));
 
                 String strUserName = null;
                  
@@ -257,12 +256,13 @@ namespace QUARENOR.MailMigration
                     #endregion
 
                 }
-                // Runs whether or not logon succeeded, so the status row is removed even for a
-                // mailbox that was not converted.
+                // Runs whether or not logon succeeded. The status row of a mailbox that could not
+                // be logged on to stays, and the end of the run marks it Error.
                 ReleaseAllResources();
                 Application.DoEvents();
              
-                m_objStatusReport.Invoke(new RemoveRowDelegate(removeRowStatus), new Object[] { p_strMailboxName, p_strSourceNsfPath, convertedTimed});
+                if (m_bExchLogon)
+                    m_objStatusReport.Invoke(new RemoveRowDelegate(removeRowStatus), new Object[] { p_strMailboxName, p_strSourceNsfPath, convertedTimed});
                 Application.DoEvents();
                 m_sw.Stop();
 

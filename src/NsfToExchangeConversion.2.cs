@@ -594,9 +594,9 @@ namespace QUARENOR.MailMigration
                         ViewUNID = dlink.ViewUNID;
                         DocUNID = dlink.DocUNID;
                         createNDLFile(ServerHint, DBReplicaID, ViewUNID, DocUNID, DisplayComment, out SourcePath);
-                        // If createNDLFile fails, SourcePath is null and that null is still added
-                        // to the list.
-                        NDLPathList.Add(SourcePath);
+                        // If createNDLFile fails, SourcePath is null and the link is left out.
+                        if (SourcePath != null)
+                            NDLPathList.Add(SourcePath);
 
 
                         // The navigator's end is detected here by an exception, so reaching the

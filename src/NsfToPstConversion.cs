@@ -151,7 +151,7 @@ namespace QUARENOR.MailMigration
                 }
 
                 m_strNSFName = Path.GetFileNameWithoutExtension(p_strSourceNsfPath);
-                m_strAttachmentPath = Path.Combine(Application.StartupPath, m_strNSFName);
+                m_strAttachmentPath = Path.Combine(Application.StartupPath, m_strNSFName + "_" + Guid.NewGuid().ToString("N"));
              
 
                 //stopwatch starts from the time of actual coversion,so measures the perfoermance properly.

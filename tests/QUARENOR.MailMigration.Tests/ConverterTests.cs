@@ -161,6 +161,8 @@ namespace QUARENOR.MailMigration.Tests
         [InlineData("MailOnly", "Subject: Budget|Subject: Server down", "[item IPM.Contact]|[item IPM.DistList]|[item IPM.Appointment]|[item IPM.Task]|[item IPM.Activity]")]
         // Disable Line Wrapper: the lines of a body are joined.
         [InlineData("DisableLineWrapper", "Body: Claim your prize.Reply today.", @"prize.\")]
+        // Allow Doc Links: a document link becomes an .ndl attachment; a link that gives no file is left out, and its mail kept.
+        [InlineData("AllowDocLinks", "Subject: Server down|FileName: 5E6F1A2B3C4D5E6F708192A3B4C5D6E7.ndl", "FileName: .ndl")]
         public void ExportFiltersDecideWhatIsConverted(string p_strFilter, string p_strKept, string p_strLeftOut)
         {
             ExportFilterOptions objFilter = AllSelected();
@@ -187,6 +189,9 @@ namespace QUARENOR.MailMigration.Tests
                     break;
                 case "DisableLineWrapper":
                     objFilter.DisableLineWrapper = true;
+                    break;
+                case "AllowDocLinks":
+                    objFilter.AllowDocLinks = true;
                     break;
                 case "MailOnly":
                     objFilter = new ExportFilterOptions { MailSelected = true };

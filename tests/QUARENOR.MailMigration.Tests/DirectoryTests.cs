@@ -95,7 +95,8 @@ namespace QUARENOR.MailMigration.Tests
 
         /// <summary>
         /// NSF to Exchange through the wizard: the Exchange details, a user per mailbox in the
-        /// directory, each NSF's items in its mailbox, both Done.
+        /// directory, each NSF's items in its mailbox, both Done; a file whose account exists without a
+        /// mailbox is marked Error.
         /// </summary>
         [Fact]
         public void TwoNsfFilesGoIntoTwoNewExchangeMailboxes()
@@ -104,6 +105,9 @@ namespace QUARENOR.MailMigration.Tests
             Environment.SetEnvironmentVariable("EXCHANGE_MAILBOX_DIR", Path.Combine(strDir, "mailboxes"));
             WizardTests.WriteNsf(Path.Combine(strDir, "nsf", "anna.nsf"), "Offer", "Order");
             WizardTests.WriteNsf(Path.Combine(strDir, "nsf", "bert.nsf"), "Ticket");
+            WizardTests.WriteNsf(Path.Combine(strDir, "nsf", "carl.nsf"), "Invoice");
+            File.WriteAllText(Path.Combine(strDir, "carl.ldif"), "dn: cn=carl," + OUPath + "\nobjectClass: user\ncn: carl\nsn: carl\nsAMAccountName: carl\n");
+            Ldap("ldapadd", "-f " + Path.Combine(strDir, "carl.ldif"));
             Ui.CleanStartupFolder();
             try
             {
@@ -124,8 +128,9 @@ namespace QUARENOR.MailMigration.Tests
                     Assert.DoesNotContain(objAlerts.Texts, s => s.EndsWith(" stayed open"));
                     Assert.True(Ui.WaitFor(() => objFilter.m_objStatusReport != null && objFilter.m_objStatusReport.toolStripStatusLabel1.Text == "Complete.", 180));
 
-                    Assert.Equal("Exported NSF File(s) successfully!!", objAlerts.Texts.Last());
-                    Assert.Equal(new[] { "Done", "Done" }, objFilter.m_objStatusReport.m_objReportDataTable.Rows.Cast<DataRow>().Select(objRow => objRow["Status"]));
+                    Assert.Equal("Unable to export the below NSF File(s).", objAlerts.Texts.Last());
+                    Assert.Equal(new[] { "anna.b Done", "bert Done", "carl Error" }, objFilter.m_objStatusReport.m_objReportDataTable.Rows.Cast<DataRow>()
+                        .Select(objRow => objRow[0] + " " + objRow["Status"]).OrderBy(s => s));
                     objMainForm.Dispose();
                 }
                 Assert.Contains("\nlegacyExchangeDN: /o=QUARENOR/ou=First Administrative Group/cn=Recipients/cn=anna.b\n", Ldap("ldapsearch", "-LLL -o ldif-wrap=no -b " + OUPath + " (sAMAccountName=anna.b)"));
@@ -137,7 +142,7 @@ namespace QUARENOR.MailMigration.Tests
             finally
             {
                 Environment.SetEnvironmentVariable("EXCHANGE_MAILBOX_DIR", null);
-                Ldap("ldapdelete", "cn=anna.b," + OUPath + " cn=bert," + OUPath);
+                Ldap("ldapdelete", "cn=anna.b," + OUPath + " cn=bert," + OUPath + " cn=carl," + OUPath);
                 Directory.Delete(strDir, true);
                 Ui.CleanStartupFolder();
             }
