@@ -43,7 +43,7 @@ namespace QUARENOR.MailMigration
                 // and the Sent view is still processed.
                 try
                 {
-                    _EInboxView = (NotesView)_EncryptionDatabase.GetView("($Inbox)");
+                    _EInboxView = _EncryptionDatabase.GetView("($Inbox)");
                     // The walk ends when GetNextDocument returns null after the last document in
                     // the view; a database without an Inbox view has none to walk, and its Sent
                     // view is still processed below.
@@ -78,7 +78,7 @@ namespace QUARENOR.MailMigration
                 }
                 try
                 {
-                    _ESentView = (NotesView)_EncryptionDatabase.GetView("($Sent)");
+                    _ESentView = _EncryptionDatabase.GetView("($Sent)");
                     if (object.Equals(_ESentView, null))
                     {
                         return;
@@ -142,7 +142,7 @@ namespace QUARENOR.MailMigration
                 int iCount = 0;
                 try
                 {
-                    _SentView = (NotesView)_serverDatabase.GetView("($Sent)");
+                    _SentView = _serverDatabase.GetView("($Sent)");
                     strFolderName = "Sent Items";
                     strFolderPath = strFolderName;
 
@@ -351,7 +351,7 @@ namespace QUARENOR.MailMigration
                 {
                     // The Inbox view is handled first; if it is missing, the method moves on to
                     // the Sent folder.
-                    _InboxView = (NotesView)_serverDatabase.GetView("($Inbox)");
+                    _InboxView = _serverDatabase.GetView("($Inbox)");
                     strFolderName = "Inbox";
                     strFolderPath = strFolderName;
 
@@ -486,7 +486,7 @@ namespace QUARENOR.MailMigration
                     //sent items folder
                     if (!m_ExportFilter.Email_SentItems)
                     {
-                        _SentView = (NotesView)_serverDatabase.GetView("($Sent)");
+                        _SentView = _serverDatabase.GetView("($Sent)");
                         strFolderName = "Sent Items";
                         strFolderPath = strFolderName;
 
@@ -634,7 +634,7 @@ namespace QUARENOR.MailMigration
                 try
                 {
                     // Drafts are always exported; no filter flag skips them.
-                    _DraftsView = (NotesView)_serverDatabase.GetView("($Drafts)");
+                    _DraftsView = _serverDatabase.GetView("($Drafts)");
                     strFolderName = "Drafts";
                     strFolderPath = strFolderName;
 
@@ -762,7 +762,7 @@ namespace QUARENOR.MailMigration
                     // Email_DeletedItems set to true means the trash is left out of the export.
                     if (!m_ExportFilter.Email_DeletedItems)
                     {
-                        _TrashView = (NotesView)_serverDatabase.GetView("($Trash)");
+                        _TrashView = _serverDatabase.GetView("($Trash)");
                         strFolderName = "Deleted Items";
                         strFolderPath = strFolderName;
 
@@ -889,7 +889,7 @@ namespace QUARENOR.MailMigration
                 try
                 {
                     // Junk mail is always exported; no filter flag skips it.
-                    _JunkMailsView = (NotesView)_serverDatabase.GetView("($JunkMail)");
+                    _JunkMailsView = _serverDatabase.GetView("($JunkMail)");
                     strFolderName = "Junk E-mail";
                     strFolderPath = strFolderName;
 

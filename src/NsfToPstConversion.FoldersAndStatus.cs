@@ -210,12 +210,12 @@ namespace QUARENOR.MailMigration
                     // caller.
                     if (objFolder.Name.Equals(f_strFolderToSearch, StringComparison.OrdinalIgnoreCase) && folderPath.Equals(f_strFolderPath, StringComparison.OrdinalIgnoreCase))
                     {
-                        m_objCurrFolder = (RDOFolder)objFolder;
+                        m_objCurrFolder = objFolder;
                         break;
                     }
                     if (objFolder.Folders.Count > 0)
                     {
-                        getFolderInstance((RDOFolder)objFolder, f_strFolderToSearch, f_strFolderPath);
+                        getFolderInstance(objFolder, f_strFolderToSearch, f_strFolderPath);
                     }
                 }
             }

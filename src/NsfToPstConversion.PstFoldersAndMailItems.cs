@@ -572,13 +572,13 @@ namespace QUARENOR.MailMigration
                     //Checking For Sub-Folder
                     if (p_iParentId == 0)
                     {
-                        m_objDestFolder = (createFolders((RDOFolder)(m_objDestPstStore.IPMRootFolder), p_strFolderName_1, 6));
+                        m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, p_strFolderName_1, 6);
 
                         if (m_objDestFolder == null)
                         {
                             // For a top-level folder, the folder is added directly under the IPM
                             // root only when createFolders returns null.
-                            m_objDestFolder = (RDOFolder)((RDOFolder)(m_objDestPstStore.IPMRootFolder)).Folders.Add(p_strFolderName_1, 6);
+                            m_objDestFolder = m_objDestPstStore.IPMRootFolder.Folders.Add(p_strFolderName_1, 6);
                         }
                     }
                     //Sub Folder
@@ -594,7 +594,7 @@ namespace QUARENOR.MailMigration
                         {
                             strFPath = strFPath.Replace("Trash", "Deleted Items");
                         }
-                        m_objDestFolder = createFolders((RDOFolder)(m_objDestPstStore.IPMRootFolder), strFPath, 6);
+                        m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, strFPath, 6);
                     }
                 }
             }
@@ -628,8 +628,8 @@ namespace QUARENOR.MailMigration
 
             try
             {
-                redMailItem = ((RDOFolder)(m_objDestFolder)).Items;
-                objMail = redMailItem.Add(((RDOFolder)(m_objDestFolder)).DefaultItemType);
+                redMailItem = m_objDestFolder.Items;
+                objMail = redMailItem.Add(m_objDestFolder.DefaultItemType);
 
                 // The sent date is the first non-MinValue date in this order: Delivered, Posted,
                 // OriginalModTime, Forwarded, SentToRepository, Display, DocCreated, Revisions. If
@@ -771,7 +771,7 @@ namespace QUARENOR.MailMigration
                         catch (Exception exp)
                         {
                             m_objLogFile.Error(" createMailItem()[objAttachments.Add(Attachment Path)] :: " + exp.Message);
-                            m_objLogFile.Error(" Folder Name     :: " + ((RDOFolder)(m_objDestFolder)).Name.ToString());
+                            m_objLogFile.Error(" Folder Name     :: " + m_objDestFolder.Name.ToString());
                             m_objLogFile.Error(" Subject Name    :: " + Subject.ToString());
                             m_objLogFile.Error(" Attachment Name :: " + f_arrLstOfAttachments[iAttachSize].ToString());
                         }
@@ -813,7 +813,7 @@ namespace QUARENOR.MailMigration
                             Directory.CreateDirectory(htmlPath1);
                         }
 
-                        objMail.SaveAs(Path.Combine(htmlPath1, ((RDOFolder)(m_objDestFolder)).Name + "_" + m_iMailCnt + ".msg"), 3);
+                        objMail.SaveAs(Path.Combine(htmlPath1, m_objDestFolder.Name + "_" + m_iMailCnt + ".msg"), 3);
                         m_objLogFile.Error("Saved the mail as MSG in the Destination Folder.");
                     }
                     catch (Exception exp)
@@ -833,7 +833,7 @@ namespace QUARENOR.MailMigration
                 m_objLogFile.Error("NsfToPstConversion class -> createMailItem() : " + exp.Message);
                 m_objLogFile.Error("Stack Strace : " + exp.StackTrace);
                 m_objLogFile.Error("");
-                m_objLogFile.Error("Folder Name   :: " + ((RDOFolder)(m_objDestFolder)).Name.ToString());
+                m_objLogFile.Error("Folder Name   :: " + m_objDestFolder.Name.ToString());
                 m_objLogFile.Error(" Subject Name :: " + Subject.ToString());
             }
             finally
@@ -875,8 +875,8 @@ namespace QUARENOR.MailMigration
                     RDOMail objMail = null;
                     RDOItems redMailItem = null;
 
-                    redMailItem = ((RDOFolder)(m_objDestFolder)).Items;
-                    objMail = redMailItem.Add(((RDOFolder)(m_objDestFolder)).DefaultItemType);
+                    redMailItem = m_objDestFolder.Items;
+                    objMail = redMailItem.Add(m_objDestFolder.DefaultItemType);
 
                     // Each file is imported in MSG format into a new item and saved one at a time,
                     // and the item references are released per file.
@@ -923,14 +923,14 @@ namespace QUARENOR.MailMigration
 
                 // A nested folder is looked up, or created, by its full path, so it lands under its
                 // parent; a top-level folder by its name.
-                m_objDestFolder = createFolders((RDOFolder)m_objDestPstStore.IPMRootFolder, p_iParentId > 0 ? p_strFolderPath : p_strFolderName_1, 13);
+                m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, p_iParentId > 0 ? p_strFolderPath : p_strFolderName_1, 13);
 
                 if (m_objDestFolder == null)
                 {
 
                     if (p_iParentId == 0)
                     {
-                        m_objDestFolder = (RDOFolder)((RDOFolder)(m_objDestPstStore.IPMRootFolder)).Folders.Add(p_strFolderName_1, 13);
+                        m_objDestFolder = m_objDestPstStore.IPMRootFolder.Folders.Add(p_strFolderName_1, 13);
                     }
                     //Sub Folder
                     else if (p_iParentId > 0)
@@ -945,7 +945,7 @@ namespace QUARENOR.MailMigration
                         {
                             strFPath = strFPath.Replace("Trash", "Deleted Items");
                         }
-                        m_objDestFolder = createFolders((RDOFolder)(m_objDestPstStore.IPMRootFolder), strFPath, 13);
+                        m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, strFPath, 13);
                     }
                 }
 

@@ -175,7 +175,7 @@ namespace QUARENOR.MailMigration
                 // thread. Each section reports "Processing" before its work and "Completed" after
                 // it, even when the section is not selected, so every column always ends as
                 // completed.
-                m_objStatusReport.Invoke((Delegate)new UpdateMailDelegate(updateMailsStatus), new object[] { "Processing", m_strNSFName });
+                m_objStatusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), new object[] { "Processing", m_strNSFName });
 
 
                 Application.DoEvents();
@@ -189,7 +189,7 @@ namespace QUARENOR.MailMigration
                 }
                 Application.DoEvents();
 
-                m_objStatusReport.Invoke((Delegate)new UpdateContactDelegate(updateContactsStatus), new object[] { "Processing", m_strNSFName });
+                m_objStatusReport.Invoke(new UpdateContactDelegate(updateContactsStatus), new object[] { "Processing", m_strNSFName });
 
                 Application.DoEvents();
                 if (m_ExportFilter.ContactSelected)
@@ -199,11 +199,11 @@ namespace QUARENOR.MailMigration
                 }
                 Application.DoEvents();
 
-                m_objStatusReport.Invoke((Delegate)new UpdateContactDelegate(updateContactsStatus), new object[] { "Completed", m_strNSFName });
+                m_objStatusReport.Invoke(new UpdateContactDelegate(updateContactsStatus), new object[] { "Completed", m_strNSFName });
              
                 Application.DoEvents();
                 Application.DoEvents();
-                m_objStatusReport.Invoke((Delegate)new UpdateCalenderDelegate(updateCalenderStatus), new object[] { "Processing", m_strNSFName });
+                m_objStatusReport.Invoke(new UpdateCalenderDelegate(updateCalenderStatus), new object[] { "Processing", m_strNSFName });
 
 
                 Application.DoEvents();
@@ -218,12 +218,12 @@ namespace QUARENOR.MailMigration
                 }
                 Application.DoEvents();
 
-                m_objStatusReport.Invoke((Delegate)new UpdateCalenderDelegate(updateCalenderStatus), new object[] { "Completed", m_strNSFName });
+                m_objStatusReport.Invoke(new UpdateCalenderDelegate(updateCalenderStatus), new object[] { "Completed", m_strNSFName });
 
 
                 Application.DoEvents();
                 Application.DoEvents();
-                m_objStatusReport.Invoke((Delegate)new UpdateTasksDelegate(updateTasksStatus), new object[] { "Processing", m_strNSFName });
+                m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), new object[] { "Processing", m_strNSFName });
 
 
                 Application.DoEvents();
@@ -234,12 +234,12 @@ namespace QUARENOR.MailMigration
                 }
                 Application.DoEvents();
 
-                m_objStatusReport.Invoke((Delegate)new UpdateTasksDelegate(updateTasksStatus), new object[] { "Completed", m_strNSFName });
+                m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), new object[] { "Completed", m_strNSFName });
 
 
                 Application.DoEvents();
                 Application.DoEvents();
-                m_objStatusReport.Invoke((Delegate)new UpdateJournalDelegate(updateJournalStatus), new object[] { "Processing", m_strNSFName });
+                m_objStatusReport.Invoke(new UpdateJournalDelegate(updateJournalStatus), new object[] { "Processing", m_strNSFName });
 
 
                 Application.DoEvents();
@@ -250,7 +250,7 @@ namespace QUARENOR.MailMigration
 
                 Application.DoEvents();
 
-                m_objStatusReport.Invoke((Delegate)new UpdateJournalDelegate(updateJournalStatus), new object[] { "Completed", m_strNSFName });
+                m_objStatusReport.Invoke(new UpdateJournalDelegate(updateJournalStatus), new object[] { "Completed", m_strNSFName });
 
                 Application.DoEvents();
 
@@ -275,7 +275,7 @@ namespace QUARENOR.MailMigration
                     getOtherFolderTable(m_strAttachmentPath, m_arrExcludedFolders);
                 }
                 Application.DoEvents();
-                m_objStatusReport.Invoke((Delegate)new UpdateMailDelegate(updateMailsStatus), new object[] { "Completed", m_strNSFName });
+                m_objStatusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), new object[] { "Completed", m_strNSFName });
 
 
                 Application.DoEvents();
@@ -307,7 +307,7 @@ namespace QUARENOR.MailMigration
                 m_objRDOSession.Logoff();
                 Application.DoEvents();
 
-                m_objStatusReport.Invoke((Delegate)new RemoveRowDelegate(removeRowStatus), new object[] { m_strNSFName, p_strSourceNsfPath, downloadTime });
+                m_objStatusReport.Invoke(new RemoveRowDelegate(removeRowStatus), new object[] { m_strNSFName, p_strSourceNsfPath, downloadTime });
                 Application.DoEvents();
 
 
