@@ -138,7 +138,7 @@ namespace QUARENOR.MailMigration
 
                 string strFolderName = p_strFolderName;
                 // A nested folder is created by its full path, so it lands under its parent.
-                m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, p_iParentId > 0 ? p_strFolderPath : strFolderName, 10);
+                m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, p_iParentId > 0 ? p_strFolderPath : strFolderName, (int)rdoDefaultFolders.olFolderContacts);
 
                 if (m_objDestFolder == null)
                 {
@@ -146,13 +146,13 @@ namespace QUARENOR.MailMigration
                     // id resolves the full path instead. A negative id leaves m_objDestFolder
                     // null.
                     if (p_iParentId == 0)// Creates folder in First Level of Hierarchy
-                        m_objDestFolder = m_objDestPstStore.IPMRootFolder.Folders.Add(strFolderName, 10);
+                        m_objDestFolder = m_objDestPstStore.IPMRootFolder.Folders.Add(strFolderName, (int)rdoDefaultFolders.olFolderContacts);
                     else if (p_iParentId > 0)
                     {
                         String folderPath = null;
                         m_objParentFolder = null;
                         folderPath = p_strFolderPath;
-                        m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, folderPath, 10);
+                        m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, folderPath, (int)rdoDefaultFolders.olFolderContacts);
 
                     }
                 }

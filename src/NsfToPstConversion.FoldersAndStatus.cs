@@ -76,7 +76,7 @@ namespace QUARENOR.MailMigration
                 {
                     if (p_iParentId == 0)
                     {
-                        m_objDestFolder = m_objDestPstStore.IPMRootFolder.Folders.Add(strFolderName, 11);
+                        m_objDestFolder = m_objDestPstStore.IPMRootFolder.Folders.Add(strFolderName, (int)rdoDefaultFolders.olFolderJournal);
                     }
                     else if (p_iParentId > 0)
                     {

@@ -572,13 +572,13 @@ namespace QUARENOR.MailMigration
                     //Checking For Sub-Folder
                     if (p_iParentId == 0)
                     {
-                        m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, p_strFolderName_1, 6);
+                        m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, p_strFolderName_1, (int)rdoDefaultFolders.olFolderInbox);
 
                         if (m_objDestFolder == null)
                         {
                             // For a top-level folder, the folder is added directly under the IPM
                             // root only when createFolders returns null.
-                            m_objDestFolder = m_objDestPstStore.IPMRootFolder.Folders.Add(p_strFolderName_1, 6);
+                            m_objDestFolder = m_objDestPstStore.IPMRootFolder.Folders.Add(p_strFolderName_1, (int)rdoDefaultFolders.olFolderInbox);
                         }
                     }
                     //Sub Folder
@@ -594,7 +594,7 @@ namespace QUARENOR.MailMigration
                         {
                             strFPath = strFPath.Replace("Trash", "Deleted Items");
                         }
-                        m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, strFPath, 6);
+                        m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, strFPath, (int)rdoDefaultFolders.olFolderInbox);
                     }
                 }
             }
@@ -689,18 +689,18 @@ namespace QUARENOR.MailMigration
                 // icon.
                 if (FlagStatus > 0)
                 {
-                    objMail.FlagStatus = 2;
+                    objMail.FlagStatus = MailFlagMarked;
 
                     switch (FlagStatus)
                     {
                         case 1:
-                            objMail.FlagIcon = 6;
+                            objMail.FlagIcon = MailFlagIconRed;
                             break;
                         case 2:
-                            objMail.FlagIcon = 3;
+                            objMail.FlagIcon = MailFlagIconGreen;
                             break;
                         case 3:
-                            objMail.FlagIcon = 5;
+                            objMail.FlagIcon = MailFlagIconBlue;
                             break;
                     }
                     DateTime FinalDateTime = new DateTime();
@@ -744,12 +744,12 @@ namespace QUARENOR.MailMigration
                 {
                     case "RICHTEXT":
                         objMail.DownloadPictures = true;
-                        objMail.BodyFormat = 3;
+                        objMail.BodyFormat = MailBodyFormatRichText;
                         objMail.Body = Body;
                         break;
                     case "HTML":
                         objMail.DownloadPictures = true;
-                        objMail.BodyFormat = 2;
+                        objMail.BodyFormat = MailBodyFormatHtml;
                         objMail.Body = Body;
                         break;
                     case "PLAINTEXT":
@@ -766,7 +766,7 @@ namespace QUARENOR.MailMigration
                     {
                         try
                         {
-                            objAttachments.Add(f_arrLstOfAttachments[iAttachSize].ToString(), 1, iAttachSize + 1, "");
+                            objAttachments.Add(f_arrLstOfAttachments[iAttachSize].ToString(), (int)rdoAttachmentType.olByValue, iAttachSize + 1, "");
                         }
                         catch (Exception exp)
                         {
@@ -813,7 +813,7 @@ namespace QUARENOR.MailMigration
                             Directory.CreateDirectory(htmlPath1);
                         }
 
-                        objMail.SaveAs(Path.Combine(htmlPath1, m_objDestFolder.Name + "_" + m_iMailCnt + ".msg"), 3);
+                        objMail.SaveAs(Path.Combine(htmlPath1, m_objDestFolder.Name + "_" + m_iMailCnt + ".msg"), (int)rdoSaveAsType.olMSG);
                         m_objLogFile.Error("Saved the mail as MSG in the Destination Folder.");
                     }
                     catch (Exception exp)
@@ -880,7 +880,7 @@ namespace QUARENOR.MailMigration
 
                     // Each file is imported in MSG format into a new item and saved one at a time,
                     // and the item references are released per file.
-                    objMail.Import(fi.FullName, 3);
+                    objMail.Import(fi.FullName, (int)rdoSaveAsType.olMSG);
                     objMail.Save();
 
                     if (objMail != null)
@@ -923,14 +923,14 @@ namespace QUARENOR.MailMigration
 
                 // A nested folder is looked up, or created, by its full path, so it lands under its
                 // parent; a top-level folder by its name.
-                m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, p_iParentId > 0 ? p_strFolderPath : p_strFolderName_1, 13);
+                m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, p_iParentId > 0 ? p_strFolderPath : p_strFolderName_1, (int)rdoDefaultFolders.olFolderTasks);
 
                 if (m_objDestFolder == null)
                 {
 
                     if (p_iParentId == 0)
                     {
-                        m_objDestFolder = m_objDestPstStore.IPMRootFolder.Folders.Add(p_strFolderName_1, 13);
+                        m_objDestFolder = m_objDestPstStore.IPMRootFolder.Folders.Add(p_strFolderName_1, (int)rdoDefaultFolders.olFolderTasks);
                     }
                     //Sub Folder
                     else if (p_iParentId > 0)
@@ -945,7 +945,7 @@ namespace QUARENOR.MailMigration
                         {
                             strFPath = strFPath.Replace("Trash", "Deleted Items");
                         }
-                        m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, strFPath, 13);
+                        m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, strFPath, (int)rdoDefaultFolders.olFolderTasks);
                     }
                 }
 
