@@ -299,7 +299,6 @@ namespace QUARENOR.MailMigration
             try
             {
                 String []strFolders = p_strFolderPath.Split(new Char[] { '\\' });
-                strFolders = p_strFolderPath.Split(new Char[] { '\\' });
                 // The second-to-last segment: "A\B\C" gives "B". A path without a backslash throws
                 // here, which is logged, and null is returned.
                 strParentFolder = strFolders[strFolders.Length - 2];

@@ -202,7 +202,6 @@ namespace QUARENOR.MailMigration
                 m_objStatusReport.Invoke(new UpdateContactDelegate(updateContactsStatus), new object[] { "Completed", m_strNSFName });
              
                 Application.DoEvents();
-                Application.DoEvents();
                 m_objStatusReport.Invoke(new UpdateCalenderDelegate(updateCalenderStatus), new object[] { "Processing", m_strNSFName });
 
 
@@ -222,7 +221,6 @@ namespace QUARENOR.MailMigration
 
 
                 Application.DoEvents();
-                Application.DoEvents();
                 m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), new object[] { "Processing", m_strNSFName });
 
 
@@ -237,7 +235,6 @@ namespace QUARENOR.MailMigration
                 m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), new object[] { "Completed", m_strNSFName });
 
 
-                Application.DoEvents();
                 Application.DoEvents();
                 m_objStatusReport.Invoke(new UpdateJournalDelegate(updateJournalStatus), new object[] { "Processing", m_strNSFName });
 
