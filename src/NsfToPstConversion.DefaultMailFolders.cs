@@ -1080,10 +1080,9 @@ namespace QUARENOR.MailMigration
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void addIntoBlankMailTable(int parentID, string FolderName, string FolderPath)
         {
-            DataRowCollection collection = MailTable.Rows;
             // The values are positional, so their order must match MailTable's column order. An
             // array longer than the column count makes Rows.Add throw.
-            collection.Add(new object[] { parentID, FolderName, FolderPath, null, null, 
+            MailTable.Rows.Add(new object[] { parentID, FolderName, FolderPath, null, null, 
                                               null, null, DateTime.MinValue, null, null, null, null, null, 
                                               null, null, null, null, null, null, null, null, null, null, null, null,
                                               null, null, null, null, null, "True", null, null, null, null, null, null, null, null, null, null,

@@ -478,9 +478,7 @@ namespace QUARENOR.MailMigration
                         attachmenthref = getAttachment(docTodoDoc, subject, attachmentPath);
                     }
 
-                    DataRowCollection rowColl = ToDoTable.Rows;
-
-                    rowColl.Add(
+                    ToDoTable.Rows.Add(
                      0, subject, subject, Alarms, AltChair, AppendEndTime, AppendStartTime, ApptUNID,
                      BlindCopyTo, bodyText, body, Categories, Chair, ClientSupportsAltName, CopyTo, DefaultMailSaveOptions,
                      dispDuplicateEntry, dispReadRepeatDateList, dispRepeatAdjust, dispRepeatDateList, dispRepeatText,
