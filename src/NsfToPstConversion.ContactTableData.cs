@@ -23,8 +23,6 @@ namespace QUARENOR.MailMigration
         {
             try
             {
-                #region
-
                 // Every read casts the GetItemValue result to object[] and takes element 0. If the
                 // result is not an object array or the array is empty, the exception goes to the
                 // catch below, and the whole contact is skipped with no row added. "as string"
@@ -299,8 +297,6 @@ namespace QUARENOR.MailMigration
                 // This reads the same AltFullNameSort item as AltFullNameSort above, so both
                 // columns carry the same value.
                 string ALTFULLNameSortDisplay = ((object[])contactsDoc.GetItemValue("AltFullNameSort"))[0] as string;
-
-                #endregion
 
                 // The values must follow the column order of ContactTable exactly, because
                 // Rows.Add assigns them by position. The leading 0 and "Contact" and the literal

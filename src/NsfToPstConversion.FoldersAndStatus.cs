@@ -29,7 +29,7 @@ namespace QUARENOR.MailMigration
         /// Matches removeRowStatus, which takes the elapsed time in seconds.
         /// </summary>
         public delegate void RemoveRowDelegate(String strMailboxName, String strSourceNsfPath, long TotalTimeElapsed);
-        #region new
+        #region Folders, journal items and status reporting
 
         private void searchContact(String MemberName, out String EmailAddress)
         {

@@ -8,7 +8,7 @@ namespace QUARENOR.MailMigration
 {
     partial class NsfToPstConversion
     {
-        #region METHODS
+        #region Recurrence patterns and durations
 
         /// <summary>
         /// Inlining is turned off so that the method keeps its own frame in the logged stack
