@@ -36,7 +36,7 @@ namespace QUARENOR.MailMigration
         /// names it.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void calculateDayDuration(string str_dispRepeatDateList, out int DayDuration, out string[] arrWeekDays)
+        private void getRepeatWeekDays(string str_dispRepeatDateList, out int DayDuration, out string[] arrWeekDays)
         {
             // Both outputs are set before the try so they hold defined values when parsing fails.
             // Callers can see a failure only as arrWeekDays being null.
@@ -123,7 +123,7 @@ namespace QUARENOR.MailMigration
                 m_objLogFile.Error("NsfToPstConversion class -> calculateDayDuration() : " + _exp.Message);
                 m_objLogFile.Error(" Stack Strace : " + _exp.StackTrace);
             }
-        }//function calculateDayDuration ends
+        }//function getRepeatWeekDays ends
 
         /// <summary>
         /// Finds or creates the destination folder and leaves it in m_objDestFolder for

@@ -248,7 +248,7 @@ namespace QUARENOR.MailMigration
                 // day count produced there is not used further in this method.
                 if ((strRepeatAdjustArray == null || strRepeatAdjustArray.Length == 0) && str_dispRepeatDateList != "" && str_dispRepeatDateList != null)
                 {
-                    calculateDayDuration(str_dispRepeatDateList, out RepeatDayCount, out strRepeatAdjustArray);
+                    getRepeatWeekDays(str_dispRepeatDateList, out RepeatDayCount, out strRepeatAdjustArray);
                 }
                 // A single day is assigned, so it replaces whatever mask the pattern already held.
                 // Several days are OR-ed in below, so they add to the existing mask.
