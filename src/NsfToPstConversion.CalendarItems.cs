@@ -30,7 +30,7 @@ namespace QUARENOR.MailMigration
 
             Redemption.RDOAppointmentItem objAppt = null;
             Redemption.RDORecurrencePattern objRecurPattern = null;
-            Redemption.RDOItems m_objDestFolderItems = null;
+            Redemption.RDOItems objDestFolderItems = null;
 
             int iDuration = 0;
 
@@ -46,8 +46,8 @@ namespace QUARENOR.MailMigration
             try
             {
 
-                m_objDestFolderItems = m_objDestFolder.Items;
-                objAppt = (Redemption.RDOAppointmentItem)(m_objDestFolderItems.Add(m_objDestFolder.DefaultItemType));
+                objDestFolderItems = m_objDestFolder.Items;
+                objAppt = (Redemption.RDOAppointmentItem)(objDestFolderItems.Add(m_objDestFolder.DefaultItemType));
 
                 //Copy messagebody to calendar item body field
                 if (p_objDataRow["Body"] != DBNull.Value)
@@ -672,9 +672,9 @@ namespace QUARENOR.MailMigration
                     ComObject.ReleaseComObject(objAppt);
                 objAppt = null;
 
-                if (m_objDestFolderItems != null)
-                    ComObject.ReleaseComObject(m_objDestFolderItems);
-                m_objDestFolderItems = null;
+                if (objDestFolderItems != null)
+                    ComObject.ReleaseComObject(objDestFolderItems);
+                objDestFolderItems = null;
 
             }
         }
@@ -738,7 +738,7 @@ namespace QUARENOR.MailMigration
         {
             Redemption.RDOAppointmentItem objAppt = null;
 
-            Redemption.RDOItems m_objDestFolderItems = null;
+            Redemption.RDOItems objDestFolderItems = null;
 
             // These casts run before the try. A DBNull in StartTime or EndTime throws to
             // setCustomReccurrance, which stops the remaining dates.
@@ -750,8 +750,8 @@ namespace QUARENOR.MailMigration
             try
             {
 
-                m_objDestFolderItems = m_objDestFolder.Items;
-                objAppt = (Redemption.RDOAppointmentItem)(m_objDestFolderItems.Add(m_objDestFolder.DefaultItemType));
+                objDestFolderItems = m_objDestFolder.Items;
+                objAppt = (Redemption.RDOAppointmentItem)(objDestFolderItems.Add(m_objDestFolder.DefaultItemType));
 
                 //Copy messagebody to calendar item body field
                 if (p_objDataRow["Body"] != DBNull.Value)
@@ -982,9 +982,9 @@ namespace QUARENOR.MailMigration
                     ComObject.ReleaseComObject(objAppt);
                 objAppt = null;
 
-                if (m_objDestFolderItems != null)
-                    ComObject.ReleaseComObject(m_objDestFolderItems);
-                m_objDestFolderItems = null;
+                if (objDestFolderItems != null)
+                    ComObject.ReleaseComObject(objDestFolderItems);
+                objDestFolderItems = null;
 
             }
         }

@@ -625,15 +625,15 @@ namespace QUARENOR.MailMigration
                 object[] vArr = _serverDatabase.Views as object[];
                 foreach (Object v in vArr)
                 {
-                    Domino.NotesView m_oView = null;
-                    m_oView = v as Domino.NotesView;
-                    if (m_oView != null)
+                    Domino.NotesView objView = null;
+                    objView = v as Domino.NotesView;
+                    if (objView != null)
                     {
-                        m_objLogFile.Debug("View Name -> : " + m_oView.Name.ToString());
+                        m_objLogFile.Debug("View Name -> : " + objView.Name.ToString());
                         // Only logged at debug level; no views or folders are changed here.
-                        if (m_oView.IsFolder)
+                        if (objView.IsFolder)
                         {
-                            m_objLogFile.Debug("Folder Name : " + m_oView.Name.ToString() + (" : Is Folder."));
+                            m_objLogFile.Debug("Folder Name : " + objView.Name.ToString() + (" : Is Folder."));
                         }
                     }
                 }

@@ -125,7 +125,7 @@ namespace QUARENOR.MailMigration
         #region CONVERT NSF TO PST
         public void convertNsfToPst(Domino.NotesSession _lotesNotesSession, string p_strSourceNsfPath, string p_strPathToSave, StatusReport p_objStatusReport, Boolean p_bIsUnicode, OptionsUsrCntrlDetails p_objOptionUsrCntrlDtls)
         {
-            long downloadKB = 0;
+            long elapsedMilliseconds = 0;
             long downloadTime = 0;
             Stopwatch sw = new Stopwatch();
             Stopwatch sw2 = new Stopwatch();
@@ -282,11 +282,10 @@ namespace QUARENOR.MailMigration
 
                 //calculation of downloadtime and download stime.
                 sw.Stop();
-                downloadKB = sw.ElapsedMilliseconds;
+                elapsedMilliseconds = sw.ElapsedMilliseconds;
                 // The elapsed milliseconds are converted to whole seconds by integer division, so
-                // 2500 ms gives 2. The result is reported as downloadTime even though the variable
-                // holding the milliseconds is named downloadKB.
-                downloadTime = Convert.ToInt64(downloadKB / 1000);
+                // 2500 ms gives 2.
+                downloadTime = Convert.ToInt64(elapsedMilliseconds / 1000);
 
                 //Update PST Changes
                 try
