@@ -577,11 +577,10 @@ namespace QUARENOR.MailMigration
                                         calculateTimeDuration(repeatInstStrtDate, repeatInstEndDate, out iDuration);
                                         objRecurPattern.Duration = iDuration;
 
-                                        DateTime patrernEndDatebefore = newEndDate.Date;
                                         // The pattern ends one day before the date of
                                         // RepeatInstEndDateTime. For example, an instance end of
                                         // 2014-06-10 gives a pattern end of 2014-06-09.
-                                        objRecurPattern.PatternEndDate = patrernEndDatebefore.AddDays(-1);
+                                        objRecurPattern.PatternEndDate = newEndDate.Date.AddDays(-1);
                                     }
 
 

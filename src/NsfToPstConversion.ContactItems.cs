@@ -55,7 +55,7 @@ namespace QUARENOR.MailMigration
                 foreach (string strSpl in str_dispRepeatDateList.Split(','))
                 {
                     //For getting DAYS Duration
-                    eDate = DateTime.Parse(strSpl.ToString());
+                    eDate = DateTime.Parse(strSpl);
                     // The codes "0" to "6" equal (int)DayOfWeek, with Sunday as 0. For example,
                     // dates falling on Monday, Friday and Monday give arrWeekDays {"1","5"}.
                     switch (eDate.DayOfWeek)

@@ -268,7 +268,7 @@ namespace QUARENOR.MailMigration
                     // cleared before each lookup; otherwise the folder from the previous segment
                     // would be taken as found.
                     m_objCurrFolder = null;
-                    String strCurrFolder = strFolderList[i].ToString();
+                    String strCurrFolder = strFolderList[i];
                     folderPath = folderPath + "\\" + strCurrFolder;
                     // Each segment is looked up by its full path from the root, so a same-named
                     // folder under another parent is not reused; a missing segment is created

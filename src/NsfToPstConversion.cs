@@ -128,7 +128,6 @@ namespace QUARENOR.MailMigration
             long elapsedMilliseconds = 0;
             long downloadTime = 0;
             Stopwatch sw = new Stopwatch();
-            Stopwatch sw2 = new Stopwatch();
             try
             {
                 m_strDestFoldPath = p_strPathToSave;
@@ -433,7 +432,7 @@ namespace QUARENOR.MailMigration
                 // Each entry is trimmed and upper-cased, so " Drafts , junk" becomes "DRAFTS" and
                 // "JUNK". Folder names must be compared in upper case to match. An empty string or
                 // a trailing comma adds an empty entry, and a null FolderNames throws.
-                excludedFolder = strfolder.Trim().ToString().ToUpper();
+                excludedFolder = strfolder.Trim().ToUpper();
                 arrFolders.Add(excludedFolder);
             }
             return arrFolders;
