@@ -210,12 +210,12 @@ namespace QUARENOR.MailMigration
                                     //continue processing the folder on basis of more child folders
                                     //will process the folder like Personal Folders/Drafts
 
-                                    bool b = checkChildOfExcludeFolder(folPath, p_arrExcludedFolders);
+                                    bool bIsChildOfExcluded = checkChildOfExcludeFolder(folPath, p_arrExcludedFolders);
 
                                     // The folder is skipped when any excluded entry occurs
                                     // anywhere in its upper-cased path, which also covers
                                     // descendants of an excluded folder.
-                                    if (b == false)
+                                    if (bIsChildOfExcluded == false)
                                     {
                                         // The destination folder is created before the emptiness
                                         // check, so empty source folders still appear in the PST.
@@ -229,12 +229,12 @@ namespace QUARENOR.MailMigration
 
                                             int iOtherCount = 0;
                                             int i = 0;
-                                            ArrayList al = null;
+                                            ArrayList arrNoteIDs = null;
                                             //To Check total count in View
                                             if (view.AllEntries.Count > 0)
                                             {
                                                 iOtherCount = view.AllEntries.Count;
-                                                al = new ArrayList();
+                                                arrNoteIDs = new ArrayList();
                                                 try
                                                 {
                                                     while (i < iOtherCount)
@@ -267,12 +267,12 @@ namespace QUARENOR.MailMigration
                                                                 if (dtCus1Date.Date > m_ExportFilter.Email_ReceivedOn_From.Date
                                                                     && dtCus1Date.Date < m_ExportFilter.Email_ReceivedOn_To.Date)
                                                                 {
-                                                                    al.Add(_FolderDoc.NoteID);
+                                                                    arrNoteIDs.Add(_FolderDoc.NoteID);
                                                                 }
                                                             }
                                                             else
                                                             {
-                                                                al.Add(_FolderDoc.NoteID);
+                                                                arrNoteIDs.Add(_FolderDoc.NoteID);
                                                             }
                                                         }
 
@@ -310,11 +310,11 @@ namespace QUARENOR.MailMigration
 
                                                 try
                                                 {
-                                                    for (int k = 0; k < al.Count; k++)
+                                                    for (int k = 0; k < arrNoteIDs.Count; k++)
                                                     {
                                                         // Second pass: each collected ID is reopened from
                                                         // the database rather than from the view.
-                                                        _FolderDoc = _serverDatabase.GetDocumentByID(al[k].ToString());
+                                                        _FolderDoc = _serverDatabase.GetDocumentByID(arrNoteIDs[k].ToString());
 
                                                         // A document that can no longer be found by its ID
                                                         // is counted in the contact counter.
@@ -386,7 +386,7 @@ namespace QUARENOR.MailMigration
                                                     m_objLogFile.Error("Stack Strace ::" + exp.StackTrace);
                                                 }
                                             }
-                                            al = null;
+                                            arrNoteIDs = null;
                                         }
                                     }
                                 }
@@ -477,13 +477,13 @@ namespace QUARENOR.MailMigration
                 strDbName = Path.GetFileName(p_strNSFName);
                 // The replacement is case-sensitive, so "Mail.NSF" keeps its extension inside the
                 // PST name.
-                string p_strPSTName = strDbName.Replace(".nsf", "");
+                string strPstName = strDbName.Replace(".nsf", "");
 
-                string strDestPSTPath = Path.Combine(p_strDestPstPath, p_strPSTName + ".pst");
+                string strDestPSTPath = Path.Combine(p_strDestPstPath, strPstName + ".pst");
                 if (((File.Exists(strDestPSTPath))))
                 {
-                    p_strPSTName = getNewPstName(p_strDestPstPath, p_strPSTName);
-                    strDestPSTPath = Path.Combine(p_strDestPstPath, p_strPSTName + ".pst");
+                    strPstName = getNewPstName(p_strDestPstPath, strPstName);
+                    strDestPSTPath = Path.Combine(p_strDestPstPath, strPstName + ".pst");
                 }
 
                 // The store format passed to Redemption is 2 for Unicode and 3 otherwise. The
@@ -498,7 +498,7 @@ namespace QUARENOR.MailMigration
                     pIsUnicode = 2;
                 }
 
-                m_objDestPstStore = m_objRDOSession.LogonPstStore(strDestPSTPath, pIsUnicode, p_strPSTName, null, null);
+                m_objDestPstStore = m_objRDOSession.LogonPstStore(strDestPSTPath, pIsUnicode, strPstName, null, null);
                 // Makes sure the standard folder tree exists before folders are created under
                 // IPMRootFolder.
                 ((RDOPstStore)m_objDestPstStore).ValidateIPMTree();
@@ -522,14 +522,14 @@ namespace QUARENOR.MailMigration
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string getNewPstName(string p_strDestPath, string p_strPstName)
         {
-            string p_strNewPstName = null;
+            string strNewPstName = null;
             try
             {
                 for (int i = 1; i < 100; i++)
                 {
-                    p_strNewPstName = null;
-                    p_strNewPstName = p_strPstName + "(" + i + ")";
-                    if ((File.Exists(Path.Combine(p_strDestPath, p_strNewPstName + ".pst"))) == false)
+                    strNewPstName = null;
+                    strNewPstName = p_strPstName + "(" + i + ")";
+                    if ((File.Exists(Path.Combine(p_strDestPath, strNewPstName + ".pst"))) == false)
                     {
                         break;
                     }
@@ -539,7 +539,7 @@ namespace QUARENOR.MailMigration
             {
                 m_objLogFile.Error("NsfToPstConversion class -> getNewPstName():  On " + exp.StackTrace + exp.Message);
             }
-            return p_strNewPstName;
+            return strNewPstName;
         }
         #endregion
 
@@ -556,11 +556,11 @@ namespace QUARENOR.MailMigration
             try
             {
                 //Destination Folder Creation
-                string p_strFolderName_1 = p_strFolderName;
+                string strFolderName = p_strFolderName;
 
-                if (p_strFolderName_1 == "Trash")
+                if (strFolderName == "Trash")
                 {
-                    p_strFolderName_1 = "Deleted Items";
+                    strFolderName = "Deleted Items";
                 }
 
                 // The field is cleared first, so the null check below always passes and the folder
@@ -572,13 +572,13 @@ namespace QUARENOR.MailMigration
                     //Checking For Sub-Folder
                     if (p_iParentId == 0)
                     {
-                        m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, p_strFolderName_1, (int)rdoDefaultFolders.olFolderInbox);
+                        m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, strFolderName, (int)rdoDefaultFolders.olFolderInbox);
 
                         if (m_objDestFolder == null)
                         {
                             // For a top-level folder, the folder is added directly under the IPM
                             // root only when createFolders returns null.
-                            m_objDestFolder = m_objDestPstStore.IPMRootFolder.Folders.Add(p_strFolderName_1, (int)rdoDefaultFolders.olFolderInbox);
+                            m_objDestFolder = m_objDestPstStore.IPMRootFolder.Folders.Add(strFolderName, (int)rdoDefaultFolders.olFolderInbox);
                         }
                     }
                     //Sub Folder
@@ -913,24 +913,24 @@ namespace QUARENOR.MailMigration
         {
             try
             {
-                string p_strFolderName_1 = p_strFolderName;
+                string strFolderName = p_strFolderName;
 
                 //Destination Folder Creation
-                if (p_strFolderName_1 == "ToDo")
+                if (strFolderName == "ToDo")
                 {
-                    p_strFolderName_1 = "Tasks";
+                    strFolderName = "Tasks";
                 }
 
                 // A nested folder is looked up, or created, by its full path, so it lands under its
                 // parent; a top-level folder by its name.
-                m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, p_iParentId > 0 ? p_strFolderPath : p_strFolderName_1, (int)rdoDefaultFolders.olFolderTasks);
+                m_objDestFolder = createFolders(m_objDestPstStore.IPMRootFolder, p_iParentId > 0 ? p_strFolderPath : strFolderName, (int)rdoDefaultFolders.olFolderTasks);
 
                 if (m_objDestFolder == null)
                 {
 
                     if (p_iParentId == 0)
                     {
-                        m_objDestFolder = m_objDestPstStore.IPMRootFolder.Folders.Add(p_strFolderName_1, (int)rdoDefaultFolders.olFolderTasks);
+                        m_objDestFolder = m_objDestPstStore.IPMRootFolder.Folders.Add(strFolderName, (int)rdoDefaultFolders.olFolderTasks);
                     }
                     //Sub Folder
                     else if (p_iParentId > 0)
