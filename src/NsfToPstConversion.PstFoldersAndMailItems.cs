@@ -249,23 +249,23 @@ namespace QUARENOR.MailMigration
                                                             // range.
                                                             if (m_ExportFilter.EmailDateFilter)
                                                             {
-                                                                DateTime dtCus1Date = DateTime.MinValue;
+                                                                DateTime dtDeliveredDate = DateTime.MinValue;
 
                                                                 if (!((object[])(_FolderDoc).GetItemValue("DeliveredDate"))[0].Equals(System.DBNull.Value))
                                                                 {
                                                                     if (!string.IsNullOrEmpty(((object[])(_FolderDoc).GetItemValue("DeliveredDate"))[0].ToString()))
                                                                     {
-                                                                        dtCus1Date = (DateTime)((object[])(_FolderDoc).GetItemValue("DeliveredDate"))[0];
+                                                                        dtDeliveredDate = (DateTime)((object[])(_FolderDoc).GetItemValue("DeliveredDate"))[0];
                                                                     }
                                                                     else
                                                                     {
-                                                                        dtCus1Date = DateTime.MinValue;
+                                                                        dtDeliveredDate = DateTime.MinValue;
                                                                     }
                                                                 }
 
 
-                                                                if (dtCus1Date.Date > m_ExportFilter.Email_ReceivedOn_From.Date
-                                                                    && dtCus1Date.Date < m_ExportFilter.Email_ReceivedOn_To.Date)
+                                                                if (dtDeliveredDate.Date > m_ExportFilter.Email_ReceivedOn_From.Date
+                                                                    && dtDeliveredDate.Date < m_ExportFilter.Email_ReceivedOn_To.Date)
                                                                 {
                                                                     arrNoteIDs.Add(_FolderDoc.NoteID);
                                                                 }
@@ -488,17 +488,17 @@ namespace QUARENOR.MailMigration
 
                 // The store format passed to Redemption is 2 for Unicode and 3 otherwise. The
                 // initial value 1 is always overwritten.
-                int pIsUnicode = 1;
+                int iPstFormat = 1;
                 if (!p_bIsUnicode)
                 {
-                    pIsUnicode = 3;
+                    iPstFormat = 3;
                 }
                 else
                 {
-                    pIsUnicode = 2;
+                    iPstFormat = 2;
                 }
 
-                m_objDestPstStore = m_objRDOSession.LogonPstStore(strDestPSTPath, pIsUnicode, strPstName, null, null);
+                m_objDestPstStore = m_objRDOSession.LogonPstStore(strDestPSTPath, iPstFormat, strPstName, null, null);
                 // Makes sure the standard folder tree exists before folders are created under
                 // IPMRootFolder.
                 ((RDOPstStore)m_objDestPstStore).ValidateIPMTree();
