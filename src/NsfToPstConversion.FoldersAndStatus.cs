@@ -614,7 +614,7 @@ namespace QUARENOR.MailMigration
         }
         #endregion
         
-        #region convert all items in nsf'file to pst'file
+        #region Log the views and folders of the NSF file
 
         private void iterateNsfViews()
         {
