@@ -1,4 +1,3 @@
-#region 
 #region USING DIRECTIVES
 
 using System;
@@ -16,8 +15,6 @@ using Microsoft.Win32;
 using System.Collections.Generic;
 
 #endregion
-
-#endregion 
 
 namespace QUARENOR.MailMigration
 {
