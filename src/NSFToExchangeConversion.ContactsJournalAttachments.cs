@@ -47,7 +47,7 @@ namespace QUARENOR.MailMigration
             {
 
 
-                object[] objArray = ((NotesDocument)docAttachment).Items as object[];
+                object[] objArray = docAttachment.Items as object[];
 
                 if (objArray == null) { return strNewSubject; }
                 if (objArray.Length > 0)
@@ -60,14 +60,14 @@ namespace QUARENOR.MailMigration
                         {
                             // Only the values of the item are iterated below. This local is not
                             // used afterwards.
-                            object fileName = ((object[])(object)it.Values)[0];
+                            object fileName = ((object[])it.Values)[0];
 
-                            foreach (object strFileName in (((object[])(object)it.Values)))
+                            foreach (object strFileName in (object[])it.Values)
                             {
                                 // A null value ends the scan of this $FILE item. Any names after
                                 // it are not extracted.
                                 if (strFileName == null) { break; }
-                                NotesEmbeddedObject ff = ((NotesDocument)docAttachment).GetAttachment(strFileName.ToString());
+                                NotesEmbeddedObject ff = docAttachment.GetAttachment(strFileName.ToString());
                                 if (ff != null)
                                 {
                                     string filePath = strFileName.ToString();
@@ -263,7 +263,7 @@ namespace QUARENOR.MailMigration
                                     _JournalDoc = _serverDatabase.GetDocumentByID(objAL[i].ToString());
                                     // Form is read as the first value of the item. Documents with
                                     // any other form are skipped, but they still count in iStart.
-                                    string formName = (((object[])(object)_JournalDoc.GetItemValue("Form")))[0] as string;
+                                    string formName = ((object[])_JournalDoc.GetItemValue("Form"))[0] as string;
 
                                     if (formName == "JournalEntry")
                                     {

@@ -570,7 +570,7 @@ namespace QUARENOR.MailMigration
                 // A Body that is not rich text makes this cast throw. The error is logged and the
                 // list is returned empty.
                 itm = (NotesRichTextItem)CurDocInbox.GetFirstItem("Body");
-                nav = (NotesRichTextNavigator)itm.CreateNavigator();
+                nav = itm.CreateNavigator();
                 bool docLinkSummary = nav.FindFirstElement(RT_ELEM.RTELEM_TYPE_DOCLINK);
 
                 if (docLinkSummary)
