@@ -458,7 +458,7 @@ namespace QUARENOR.MailMigration
                         for (Int32 attachmentCnt = 0; attachmentCnt < attachmentList.Length; attachmentCnt++)
                         {
                             // Attachment positions are 1-based.
-                            objAppt.Attachments.Add(attachmentList[attachmentCnt], 1, (attachmentCnt + 1), "");
+                            objAppt.Attachments.Add(attachmentList[attachmentCnt], rdoAttachmentType.olByValue, (attachmentCnt + 1), "");
                         }
                     }
                     // The counter rises only after Save returns, so failed entries are not

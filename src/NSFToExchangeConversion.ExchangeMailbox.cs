@@ -266,7 +266,7 @@ namespace QUARENOR.MailMigration
                         {
                             // Each attachment file is added at position index+1. A failed
                             // attachment is logged and skipped without stopping the item.
-                            objAttachments.Add(f_arrLstOfAttachments[currAttachment].ToString(), 1, (currAttachment + 1), "");
+                            objAttachments.Add(f_arrLstOfAttachments[currAttachment].ToString(), rdoAttachmentType.olByValue, (currAttachment + 1), "");
                         }
                         catch (Exception ex)
                         {
