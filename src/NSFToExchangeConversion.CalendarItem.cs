@@ -109,13 +109,11 @@ namespace QUARENOR.MailMigration
                         {
                             // Both branches store the absolute value, so an offset of -15 and an
                             // offset of 15 both give a reminder 15 minutes before the start.
-                            var iTemp = Math.Abs(iAlarmOffSet);
-                            objAppt.ReminderMinutesBeforeStart = iTemp;
+                            objAppt.ReminderMinutesBeforeStart = Math.Abs(iAlarmOffSet);
                         }
                         else
                         {
-                            var iTemp = Math.Abs(iAlarmOffSet);
-                            objAppt.ReminderMinutesBeforeStart = iTemp;
+                            objAppt.ReminderMinutesBeforeStart = Math.Abs(iAlarmOffSet);
                         }
                     }
                     else
@@ -220,7 +218,6 @@ namespace QUARENOR.MailMigration
 
                                                     if (strTemp.Length == 2)
                                                     {
-                                                        string strFstDayOfMonth = strTemp[0];
                                                         strDayOfMntFrmA = strTemp[1];
                                                         objRecurrencePattern.DayOfMonth = Convert.ToInt32(strDayOfMntFrmA);
 

@@ -80,7 +80,6 @@ namespace QUARENOR.MailMigration
 
         private void useSharedMailboxMethod(string p_strMailBoxUsrName, string legacyExchangeDN)
         {
-            RDOStore objStore = null;
             try
             {
                 if (m_objExchSession.LoggedOn)
@@ -91,8 +90,7 @@ namespace QUARENOR.MailMigration
                 //logon using Redemption
                 m_objExchSession.Logon();
 
-                objStore = (RDOStore)m_objExchSession.GetSharedMailbox(legacyExchangeDN);
-                m_objDestPstStore = objStore;
+                m_objDestPstStore = (RDOStore)m_objExchSession.GetSharedMailbox(legacyExchangeDN);
                 m_bExchLogon = true;
             }
             catch (Exception ex)

@@ -78,17 +78,13 @@ namespace QUARENOR.MailMigration
                 // file, beside the executable. The folder is deleted recursively at the end.
                 m_strAttachmentPath = Path.Combine(Application.StartupPath, m_strNSFName + "_" + Guid.NewGuid().ToString("N"));
 
-                String strUserName = null;
-                 
-                
                 m_strServerName = p_strServerName;
                 m_strDomainName = p_strDomainName;
                 m_objStatusReport = p_objStatusReport;
-                strUserName = p_strMailboxName;
                 m_strExchUserName = p_ExchUsrName;
                 m_strExchPassword = p_ExchPwd;
 
-                logOnToExchMailBox(strUserName, p_strUserOUPath);
+                logOnToExchMailBox(p_strMailboxName, p_strUserOUPath);
 
                 // Every export step below depends on logOnToExchMailBox having set this flag. When
                 // it is false, nothing is exported and the attachment folder is never created.
