@@ -247,7 +247,7 @@ namespace QUARENOR.MailMigration
                                                 }
                                                 string strDayOfWeek = null;
                                                 string[] strTemp = null;
-                                                string strFstDayOfMnth = null;
+                                                string strInstance = null;
                                                 string strDayOfWk = null;
 
                                                 strDayOfWeek = p_objDataRow["RepeatAdjust"].ToString();
@@ -257,12 +257,12 @@ namespace QUARENOR.MailMigration
                                                     // RepeatAdjust is expected as "instance.day". A
                                                     // value without a dot makes strTemp[1] throw. The
                                                     // outer catch logs it and the entry is not saved.
-                                                    strFstDayOfMnth = strTemp[0];
+                                                    strInstance = strTemp[0];
                                                     strDayOfWk = strTemp[1];
 
-                                                    if (!String.IsNullOrEmpty(strFstDayOfMnth))
+                                                    if (!String.IsNullOrEmpty(strInstance))
                                                     {
-                                                        objRecurrencePattern.Instance = Convert.ToInt32(strFstDayOfMnth);
+                                                        objRecurrencePattern.Instance = Convert.ToInt32(strInstance);
 
                                                     }
 
@@ -332,7 +332,7 @@ namespace QUARENOR.MailMigration
                         {
                             DateTime notesRecrPatrnFrmDate = DateTime.MinValue;
                             DateTime notesRecrPatrnToDate = DateTime.MinValue;
-                            DateTime Apt_New_Start_Date = DateTime.MinValue;
+                            DateTime firstOccurrenceEnd = DateTime.MinValue;
 
                             try
                             {
@@ -383,8 +383,8 @@ namespace QUARENOR.MailMigration
                                     // clock time, so the gap to the pattern start is the length of
                                     // one occurrence in minutes. For a 09:00 start and a 10:30 end
                                     // this gives 90.
-                                    Apt_New_Start_Date = new DateTime(notesRecrPatrnFrmDate.Year, notesRecrPatrnFrmDate.Month, notesRecrPatrnFrmDate.Day, currAppEndTime.Hour, currAppEndTime.Minute, currAppEndTime.Second);
-                                    calculateTimeDuration(notesRecrPatrnFrmDate, Apt_New_Start_Date, out Duration);
+                                    firstOccurrenceEnd = new DateTime(notesRecrPatrnFrmDate.Year, notesRecrPatrnFrmDate.Month, notesRecrPatrnFrmDate.Day, currAppEndTime.Hour, currAppEndTime.Minute, currAppEndTime.Second);
+                                    calculateTimeDuration(notesRecrPatrnFrmDate, firstOccurrenceEnd, out Duration);
 
                                     objRecurrencePattern.Duration = Duration;                                
                                     objRecurrencePattern.PatternEndDate = notesRecrPatrnToDate;
@@ -413,9 +413,9 @@ namespace QUARENOR.MailMigration
                                             currAppEndTime = (DateTime)p_objDataRow["EndTime"];
                                             notesRecrPatrnToDate = new DateTime(tempNotesToDt.Year, tempNotesToDt.Month, tempNotesToDt.Day, currAppEndTime.Hour, currAppEndTime.Minute, currAppEndTime.Second);
 
-                                            Apt_New_Start_Date = new DateTime(notesRecrPatrnFrmDate.Year, notesRecrPatrnFrmDate.Month, notesRecrPatrnFrmDate.Day, currAppEndTime.Hour, currAppEndTime.Minute, currAppEndTime.Second);
+                                            firstOccurrenceEnd = new DateTime(notesRecrPatrnFrmDate.Year, notesRecrPatrnFrmDate.Month, notesRecrPatrnFrmDate.Day, currAppEndTime.Hour, currAppEndTime.Minute, currAppEndTime.Second);
 
-                                            calculateTimeDuration(notesRecrPatrnFrmDate, Apt_New_Start_Date, out Duration);
+                                            calculateTimeDuration(notesRecrPatrnFrmDate, firstOccurrenceEnd, out Duration);
 
                                             objRecurrencePattern.Duration = Duration;
                                             objRecurrencePattern.PatternEndDate = notesRecrPatrnToDate;
@@ -427,9 +427,9 @@ namespace QUARENOR.MailMigration
                                         DateTime tempNotesToDt = (DateTime)p_objDataRow["LastDate"];
 
                                         notesRecrPatrnToDate = new DateTime(tempNotesToDt.Year, tempNotesToDt.Month, tempNotesToDt.Day, currAppEndTime.Hour, currAppEndTime.Minute, currAppEndTime.Second);
-                                        Apt_New_Start_Date = new DateTime(notesRecrPatrnFrmDate.Year, notesRecrPatrnFrmDate.Month, notesRecrPatrnFrmDate.Day, currAppEndTime.Hour, currAppEndTime.Minute, currAppEndTime.Second);
+                                        firstOccurrenceEnd = new DateTime(notesRecrPatrnFrmDate.Year, notesRecrPatrnFrmDate.Month, notesRecrPatrnFrmDate.Day, currAppEndTime.Hour, currAppEndTime.Minute, currAppEndTime.Second);
 
-                                        calculateTimeDuration(notesRecrPatrnFrmDate, Apt_New_Start_Date, out Duration);
+                                        calculateTimeDuration(notesRecrPatrnFrmDate, firstOccurrenceEnd, out Duration);
                                         objRecurrencePattern.Duration = Duration;
 
                                         objRecurrencePattern.PatternEndDate = notesRecrPatrnToDate;

@@ -40,8 +40,8 @@ namespace QUARENOR.MailMigration
         [MethodImpl(MethodImplOptions.NoInlining)]
         static string getAttachment(NotesDocument docAttachment, string FolderName, string p_strAttachmentPath)
         {
-            string strNewSubject = null;
-            string Total_Str = "";
+            string strAttachmentPaths = null;
+            string strJoinedPaths = "";
             string strAttachmentPathFileName = null;
             try
             {
@@ -49,7 +49,7 @@ namespace QUARENOR.MailMigration
 
                 object[] objArray = docAttachment.Items as object[];
 
-                if (objArray == null) { return strNewSubject; }
+                if (objArray == null) { return strAttachmentPaths; }
                 if (objArray.Length > 0)
                 {
                     string[] strParts2 = null;
@@ -67,8 +67,8 @@ namespace QUARENOR.MailMigration
                                 // A null value ends the scan of this $FILE item. Any names after
                                 // it are not extracted.
                                 if (strFileName == null) { break; }
-                                NotesEmbeddedObject ff = docAttachment.GetAttachment(strFileName.ToString());
-                                if (ff != null)
+                                NotesEmbeddedObject embeddedObj = docAttachment.GetAttachment(strFileName.ToString());
+                                if (embeddedObj != null)
                                 {
                                     string filePath = strFileName.ToString();
                                     if (filePath != null && filePath != "")
@@ -108,8 +108,8 @@ namespace QUARENOR.MailMigration
                                             try
                                             {
 
-                                                ff.ExtractFile(strAttachmentPathFileName);
-                                                Total_Str = Total_Str + strAttachmentPathFileName + ";";
+                                                embeddedObj.ExtractFile(strAttachmentPathFileName);
+                                                strJoinedPaths = strJoinedPaths + strAttachmentPathFileName + ";";
                                             }
                                             catch (Exception ex)
                                             {
@@ -128,9 +128,9 @@ namespace QUARENOR.MailMigration
 
                                             try
                                             {
-                                                ff.ExtractFile(strAttachmentPathFileName);
+                                                embeddedObj.ExtractFile(strAttachmentPathFileName);
 
-                                                Total_Str = Total_Str + strAttachmentPathFileName + ";";
+                                                strJoinedPaths = strJoinedPaths + strAttachmentPathFileName + ";";
                                             }
                                             catch (Exception ex)
                                             {
@@ -147,8 +147,8 @@ namespace QUARENOR.MailMigration
                                 // Each embedded object is released inside the loop, so a message
                                 // with many attachments does not hold all of them as live COM
                                 // references at once.
-                                if (ff != null) { ComObject.ReleaseComObject(ff); }
-                                ff = null;
+                                if (embeddedObj != null) { ComObject.ReleaseComObject(embeddedObj); }
+                                embeddedObj = null;
 
                             }
                         }
@@ -157,15 +157,15 @@ namespace QUARENOR.MailMigration
 
                     }
 
-                    if (Total_Str != null && Total_Str != "")
+                    if (strJoinedPaths != null && strJoinedPaths != "")
                     {
                         // Drops the trailing ';' so the result is a plain ';'-separated list, e.g.
                         // "C:\a\x.pdf;C:\a\Dup_3\x.pdf".
-                        strNewSubject = Total_Str.Remove(Total_Str.Length - 1);
+                        strAttachmentPaths = strJoinedPaths.Remove(strJoinedPaths.Length - 1);
                     }
                     else
                     {
-                        strNewSubject = null;
+                        strAttachmentPaths = null;
                     }
 
                 }
@@ -179,7 +179,7 @@ namespace QUARENOR.MailMigration
                 return null;
             }
 
-            return strNewSubject;
+            return strAttachmentPaths;
         }
 
         #endregion

@@ -222,7 +222,7 @@ namespace QUARENOR.MailMigration
                 }
                 string mailblindcopytoValue = null;
                 string BlindCopyTo = null;
-                string CcBlindCopyToArrayValue = null;
+                string BlindCopyToArrayValue = null;
                 int iBlindCopyToArrayCnt;
                 // Blind copies have no Internet fallback; when BlindCopyTo has no entries, the
                 // result is "".
@@ -235,12 +235,12 @@ namespace QUARENOR.MailMigration
                     {
                         for (iBlindCopyToArrayCnt = 0; iBlindCopyToArrayCnt < (CurDocInbox.GetItemValue("BlindCopyTo") as object[]).Length; iBlindCopyToArrayCnt++)
                         {
-                            CcBlindCopyToArrayValue = (CurDocInbox.GetItemValue("BlindCopyTo") as object[])[iBlindCopyToArrayCnt] as string;
-                            if (CcBlindCopyToArrayValue != null && CcBlindCopyToArrayValue != "" && CcBlindCopyToArrayValue != ".")
+                            BlindCopyToArrayValue = (CurDocInbox.GetItemValue("BlindCopyTo") as object[])[iBlindCopyToArrayCnt] as string;
+                            if (BlindCopyToArrayValue != null && BlindCopyToArrayValue != "" && BlindCopyToArrayValue != ".")
                             {
-                                mailblindcopytoValue = mailblindcopytoValue + CcBlindCopyToArrayValue + ";";
+                                mailblindcopytoValue = mailblindcopytoValue + BlindCopyToArrayValue + ";";
                             }
-                            CcBlindCopyToArrayValue = null;
+                            BlindCopyToArrayValue = null;
                         }
                         if (mailblindcopytoValue != null && mailblindcopytoValue != "")
                         {
@@ -571,9 +571,9 @@ namespace QUARENOR.MailMigration
                 // list is returned empty.
                 itm = (NotesRichTextItem)CurDocInbox.GetFirstItem("Body");
                 nav = itm.CreateNavigator();
-                bool docLinkSummary = nav.FindFirstElement(RT_ELEM.RTELEM_TYPE_DOCLINK);
+                bool hasDocLink = nav.FindFirstElement(RT_ELEM.RTELEM_TYPE_DOCLINK);
 
-                if (docLinkSummary)
+                if (hasDocLink)
                 {
                     dlink = (NotesRichTextDoclink)nav.GetFirstElement(RT_ELEM.RTELEM_TYPE_DOCLINK);
 
@@ -745,21 +745,21 @@ namespace QUARENOR.MailMigration
                                 NotesEmbeddedObject embeddedObj = docAttachment.GetAttachment(val.ToString()); 
                                 if (embeddedObj != null)
                                 {
-                                    string strtemp1 = embeddedObj.Name;
+                                    string strAttachName = embeddedObj.Name;
                                     // The check uses the raw attachment name, before it is cleaned
                                     // up. So the same name appearing under several $FILE items is
                                     // extracted only once per message.
-                                    if (!attachmentpathsname.Contains(strtemp1))
+                                    if (!attachmentpathsname.Contains(strAttachName))
                                     {
-                                        attachmentpathsname.Add(strtemp1);
-                                        if (strtemp1 != null && strtemp1 != "")
+                                        attachmentpathsname.Add(strAttachName);
+                                        if (strAttachName != null && strAttachName != "")
                                         {
                                             // For a comma-separated name, only the text after the
                                             // last comma is kept.
-                                            if (strtemp1.Contains(","))
+                                            if (strAttachName.Contains(","))
                                             {
-                                                holder = strtemp1.Split(',');
-                                                strtemp1 = holder[holder.Length - 1];
+                                                holder = strAttachName.Split(',');
+                                                strAttachName = holder[holder.Length - 1];
                                             }
                                            
                                              // Every character that Windows forbids in file names
@@ -768,10 +768,10 @@ namespace QUARENOR.MailMigration
                                              char[] Chars = Path.GetInvalidFileNameChars();
                                             foreach (char c in Chars)
                                             {
-                                                strtemp1 = strtemp1.Replace(c, '_');
+                                                strAttachName = strAttachName.Replace(c, '_');
                                             }
 
-                                            FileInfo fileinfo = new FileInfo(Path.Combine(p_strAttachmentPath, strtemp1));
+                                            FileInfo fileinfo = new FileInfo(Path.Combine(p_strAttachmentPath, strAttachName));
 
                                             /* If an attachment with the same name already exists in the attachment folder,
                                              * it is extracted into a separate Dup_ folder */
@@ -787,7 +787,7 @@ namespace QUARENOR.MailMigration
                                                 string strPath = Path.Combine(p_strAttachmentPath, "Dup_" + m_siAttachCnt);
                                                 Directory.CreateDirectory(strPath);
 
-                                                strPath = Path.Combine(strPath, strtemp1);
+                                                strPath = Path.Combine(strPath, strAttachName);
                                                 // A failed extraction is logged and left out of the
                                                 // list, so the mail never points at a file that was
                                                 // not written.
@@ -800,13 +800,13 @@ namespace QUARENOR.MailMigration
                                                 {
                                                     m_objLogFile.Error(" getAttachment()[f_objNotesEmbAttachfile.ExtractFile() in Dup Folder] :: " + ex.Message);
                                                     m_objLogFile.Error(" Folder Name     :: " + FolderName);
-                                                    m_objLogFile.Error(" Attachment Name :: " + strtemp1);
+                                                    m_objLogFile.Error(" Attachment Name :: " + strAttachName);
                                                     m_objLogFile.Error(" Subject Name : " + subjectName);
                                                 }
                                             }
                                             else
                                             {
-                                                attachpath = Path.Combine(p_strAttachmentPath, strtemp1);
+                                                attachpath = Path.Combine(p_strAttachmentPath, strAttachName);
                                                 try
                                                 {
                                                     embeddedObj.ExtractFile(attachpath);
@@ -816,13 +816,13 @@ namespace QUARENOR.MailMigration
                                                 {
                                                     m_objLogFile.Error(" getAttachment()[f_objNotesEmbAttachfile.ExtractFile()] :: " + ex.Message);
                                                     m_objLogFile.Error(" Folder Name     :: " + FolderName);
-                                                    m_objLogFile.Error(" Attachment Name :: " + strtemp1);
+                                                    m_objLogFile.Error(" Attachment Name :: " + strAttachName);
                                                     m_objLogFile.Error("Subject Name : " + subjectName);
                                                 }
                                             }
 
-                                        } /*if (strtemp1 != null && strtemp1 != "")*/
-                                    } /*if (!attachmentpathsname.Contains(strtemp1))*/
+                                        } /*if (strAttachName != null && strAttachName != "")*/
+                                    } /*if (!attachmentpathsname.Contains(strAttachName))*/
                                 }                               
                                 // Releases each attachment COM object right away, since one
                                 // document can hold many of them.
