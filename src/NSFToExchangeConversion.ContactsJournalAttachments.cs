@@ -70,16 +70,16 @@ namespace QUARENOR.MailMigration
                                 NotesEmbeddedObject embeddedObj = docAttachment.GetAttachment(strFileName.ToString());
                                 if (embeddedObj != null)
                                 {
-                                    string filePath = strFileName.ToString();
-                                    if (filePath != null && filePath != "")
+                                    string strAttachName = strFileName.ToString();
+                                    if (strAttachName != null && strAttachName != "")
                                     {
-                                        if (filePath.Contains(","))
+                                        if (strAttachName.Contains(","))
                                         {
                                             // Only the text after the last comma is kept as the
                                             // file name. For example, "a,b,report.doc" becomes
                                             // "report.doc".
-                                            strParts2 = filePath.Split(',');
-                                            filePath = strParts2[strParts2.Length - 1];
+                                            strParts2 = strAttachName.Split(',');
+                                            strAttachName = strParts2[strParts2.Length - 1];
 
                                         }
 
@@ -89,11 +89,11 @@ namespace QUARENOR.MailMigration
                                         char[] invalids = Path.GetInvalidFileNameChars();
                                         foreach (char ch in invalids)
                                         {
-                                            filePath = filePath.Replace(ch, '_');
+                                            strAttachName = strAttachName.Replace(ch, '_');
 
                                         }
 
-                                        System.IO.FileInfo fiAttach = new System.IO.FileInfo(Path.Combine(p_strAttachmentPath, filePath));
+                                        System.IO.FileInfo fiAttach = new System.IO.FileInfo(Path.Combine(p_strAttachmentPath, strAttachName));
                                         if (fiAttach.Exists == true)
                                         {
                                             // The counter is shared across calls, so each
@@ -104,7 +104,7 @@ namespace QUARENOR.MailMigration
                                             m_siAttachCnt += 1;
                                             string strPathName = Path.Combine(p_strAttachmentPath, "Dup_" + m_siAttachCnt);
                                             Directory.CreateDirectory(strPathName);
-                                            strAttachmentPathFileName = Path.Combine(strPathName, filePath);
+                                            strAttachmentPathFileName = Path.Combine(strPathName, strAttachName);
                                             try
                                             {
 
@@ -118,13 +118,13 @@ namespace QUARENOR.MailMigration
                                                 // not added to the returned list.
                                                 m_objLogFile.Error(" getAttachment()[f_objNotesEmbAttachfile.ExtractFile() in Dup Folder] :: " + ex.Message);
                                                 m_objLogFile.Error(" Folder Name     :: " + FolderName);
-                                                m_objLogFile.Error(" Attachment Name :: " + filePath);
+                                                m_objLogFile.Error(" Attachment Name :: " + strAttachName);
                                             }
                                         }
                                         else
                                         {
 
-                                            strAttachmentPathFileName = Path.Combine(p_strAttachmentPath, filePath);
+                                            strAttachmentPathFileName = Path.Combine(p_strAttachmentPath, strAttachName);
 
                                             try
                                             {
@@ -136,7 +136,7 @@ namespace QUARENOR.MailMigration
                                             {
                                                 m_objLogFile.Error(" getAttachment()[f_objNotesEmbAttachfile.ExtractFile()] :: " + ex.Message);
                                                 m_objLogFile.Error(" Folder Name     :: " + FolderName);
-                                                m_objLogFile.Error(" Attachment Name :: " + filePath);
+                                                m_objLogFile.Error(" Attachment Name :: " + strAttachName);
 
                                             }
                                         }
