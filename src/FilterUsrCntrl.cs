@@ -44,7 +44,7 @@ namespace QUARENOR.MailMigration
         bool m_bIsRestart = false;
         bool m_bIsUnicode = true;
         ThreadData m_objThreadData;
-        ThreadData m_objThreadData1;
+        ThreadData m_objDecryptThreadData;
         ManualResetEvent[] m_Events;
         public delegate void UpdateFinalProgressbar();
         private static int m_siNumBusy = 0;
@@ -59,7 +59,7 @@ namespace QUARENOR.MailMigration
         ExchangeInfoClass m_objExchInfo = null;
         RemoveEncryption m_objRemoveEncryption = null;
         CreateUserStatusForm m_objCreateUserStatus = null;
-        ListDictionary m_objListDictionary = null;
+        ListDictionary m_objCopiedNsfPaths = null;
         public ExportFilterOptions m_objFilterOptions;
         public delegate void AddPendingNsfFile();
         public delegate void AddInitialRowDelegate(string AddInitialRow, string NSFPath);
@@ -249,25 +249,25 @@ namespace QUARENOR.MailMigration
                     m_strLotusNotesVer = readRegistry();
                     loadDominoAssembly();
                     string strMailBox = null;
-                    ExchangeDtlsForm form1 = new ExchangeDtlsForm();
-                    form1.ShowDialog();
-                    if (form1.m_bIsSuccessfull == false)
+                    ExchangeDtlsForm objExchDtlsForm = new ExchangeDtlsForm();
+                    objExchDtlsForm.ShowDialog();
+                    if (objExchDtlsForm.m_bIsSuccessfull == false)
                     {
-                        form1.Close();
+                        objExchDtlsForm.Close();
                         return;
                     }
                     m_objExchInfo = new ExchangeInfoClass();
-                    m_objExchInfo.m_strServerName = form1.m_strServerName ;
-                    m_strExchServerName = form1.m_strServerName;
-                    m_objExchInfo.m_strDomainName = form1.m_strDomainName ;
-                    m_strExchDomainName = form1.m_strDomainName;
-                    m_objExchInfo.m_strMailStoreName = form1.m_strMailStoreName;
-                    m_objExchInfo.m_strHomeMDBPath =form1.m_strHomeMDBPath ;
-                    m_objExchInfo.m_strHomeMTAPath = form1.m_strHomeMTAPath;
-                    m_objExchInfo.m_strExchHomeServerName = form1.m_strExchHomeServerName;
-                    m_objExchInfo.m_strUserName = form1.m_strUserName;
-                    m_objExchInfo.m_strPassword = form1.m_strPwd;
-                    m_objExchInfo.m_strUserOUPath = form1.m_strOUPath;
+                    m_objExchInfo.m_strServerName = objExchDtlsForm.m_strServerName ;
+                    m_strExchServerName = objExchDtlsForm.m_strServerName;
+                    m_objExchInfo.m_strDomainName = objExchDtlsForm.m_strDomainName ;
+                    m_strExchDomainName = objExchDtlsForm.m_strDomainName;
+                    m_objExchInfo.m_strMailStoreName = objExchDtlsForm.m_strMailStoreName;
+                    m_objExchInfo.m_strHomeMDBPath =objExchDtlsForm.m_strHomeMDBPath ;
+                    m_objExchInfo.m_strHomeMTAPath = objExchDtlsForm.m_strHomeMTAPath;
+                    m_objExchInfo.m_strExchHomeServerName = objExchDtlsForm.m_strExchHomeServerName;
+                    m_objExchInfo.m_strUserName = objExchDtlsForm.m_strUserName;
+                    m_objExchInfo.m_strPassword = objExchDtlsForm.m_strPwd;
+                    m_objExchInfo.m_strUserOUPath = objExchDtlsForm.m_strOUPath;
                     m_objCreateUserStatus = new CreateUserStatusForm();
                     m_objCreateUserStatus.Show();
                     this.Enabled = false;
@@ -295,8 +295,8 @@ namespace QUARENOR.MailMigration
                     m_objCreateUserStatus.Close();
                     m_objStatusReport = new StatusReport(this.m_objMainForm);
                     m_objStatusReport.Show();
-                    Thread thread1 = new Thread(importToExchParentThread);
-                    thread1.Start();
+                    Thread thread = new Thread(importToExchParentThread);
+                    thread.Start();
                 }
                 else if (m_strOptionSelected == "DominoToPst")
                 {
@@ -321,25 +321,25 @@ namespace QUARENOR.MailMigration
                     convertXmlToNSFDataTable();
                     // Create User in Exchnage Server....
                     BulkNSFManager objBulkNsfMng;
-                    ExchangeDtlsForm form1 = new ExchangeDtlsForm();
-                    form1.ShowDialog();
-                    if (form1.m_bIsSuccessfull == false)
+                    ExchangeDtlsForm objExchDtlsForm = new ExchangeDtlsForm();
+                    objExchDtlsForm.ShowDialog();
+                    if (objExchDtlsForm.m_bIsSuccessfull == false)
                     {
-                        form1.Close();
+                        objExchDtlsForm.Close();
                         return;
                     }
                     m_objExchInfo = new ExchangeInfoClass();
-                    m_objExchInfo.m_strUserName = form1.m_strUserName ;
-                    m_objExchInfo.m_strPassword = form1.m_strPwd ;
-                    m_objExchInfo.m_strServerName = form1.m_strServerName;
-                    m_strExchServerName = form1.m_strServerName ;
-                    m_objExchInfo.m_strDomainName = form1.m_strDomainName ;
-                    m_strExchDomainName = form1.m_strDomainName;
-                    m_objExchInfo.m_strMailStoreName = form1.m_strMailStoreName;
-                    m_objExchInfo.m_strHomeMDBPath = form1.m_strHomeMDBPath ;
-                    m_objExchInfo.m_strHomeMTAPath = form1.m_strHomeMTAPath ;
-                    m_objExchInfo.m_strExchHomeServerName = form1.m_strExchHomeServerName ;
-                    m_objExchInfo.m_strUserOUPath = form1.m_strOUPath;
+                    m_objExchInfo.m_strUserName = objExchDtlsForm.m_strUserName ;
+                    m_objExchInfo.m_strPassword = objExchDtlsForm.m_strPwd ;
+                    m_objExchInfo.m_strServerName = objExchDtlsForm.m_strServerName;
+                    m_strExchServerName = objExchDtlsForm.m_strServerName ;
+                    m_objExchInfo.m_strDomainName = objExchDtlsForm.m_strDomainName ;
+                    m_strExchDomainName = objExchDtlsForm.m_strDomainName;
+                    m_objExchInfo.m_strMailStoreName = objExchDtlsForm.m_strMailStoreName;
+                    m_objExchInfo.m_strHomeMDBPath = objExchDtlsForm.m_strHomeMDBPath ;
+                    m_objExchInfo.m_strHomeMTAPath = objExchDtlsForm.m_strHomeMTAPath ;
+                    m_objExchInfo.m_strExchHomeServerName = objExchDtlsForm.m_strExchHomeServerName ;
+                    m_objExchInfo.m_strUserOUPath = objExchDtlsForm.m_strOUPath;
                     m_objCreateUserStatus = new CreateUserStatusForm();
                     m_objCreateUserStatus.Show();
                     this.Enabled = false;
@@ -397,7 +397,7 @@ namespace QUARENOR.MailMigration
                     CopyNsfFiles();
                     // Every file is exported from its copy, so a file that could not be copied
                     // (locked, for example) ends the export here, with the form enabled again.
-                    if (m_objListDictionary.Count < m_objSelNsfDataTable.Rows.Count)
+                    if (m_objCopiedNsfPaths.Count < m_objSelNsfDataTable.Rows.Count)
                     {
                         objConnet.Close();
                         this.Enabled = true;
@@ -407,7 +407,7 @@ namespace QUARENOR.MailMigration
 
                     // iterates over each copied encrypted nsf and removes the encryption....
                    
-                    iterateEncryptedNsfFiles(m_objListDictionary);
+                    iterateEncryptedNsfFiles(m_objCopiedNsfPaths);
                     objConnet.Close();
                 }
                 
@@ -444,10 +444,10 @@ namespace QUARENOR.MailMigration
         {
             try
             {
-                Stopwatch obj1WatchValue = new Stopwatch();
-                obj1WatchValue.Start();
+                Stopwatch objStopwatch = new Stopwatch();
+                objStopwatch.Start();
 
-                m_objLogFile.Debug(" ----------- Time Start : " + obj1WatchValue.ElapsedMilliseconds + "---------");
+                m_objLogFile.Debug(" ----------- Time Start : " + objStopwatch.ElapsedMilliseconds + "---------");
                 int iCount = 0;
                 // Both the worker count and the I/O completion count are capped at ThreadPoolLimit
                 // from the config file, which defaults to 1. A config value of 0 or less, or one
@@ -469,9 +469,9 @@ namespace QUARENOR.MailMigration
                     if (this.chkBoxRemoveEncryption.Checked)
                     {
                         // When encryption removal is on, the export reads the local copy.
-                        // CopyNsfFiles recorded each copy in m_objListDictionary, keyed by the
+                        // CopyNsfFiles recorded each copy in m_objCopiedNsfPaths, keyed by the
                         // original path.
-                        m_objThreadData.NSFPath = this.m_objListDictionary[row[0].ToString()].ToString();
+                        m_objThreadData.NSFPath = this.m_objCopiedNsfPaths[row[0].ToString()].ToString();
                     }
                     else
                     {                             
@@ -488,8 +488,8 @@ namespace QUARENOR.MailMigration
                     iCount++;
                 }
                 doneEvent.WaitOne();
-                obj1WatchValue.Stop();
-                m_objLogFile.Debug(" ----------- Time Stop : " + obj1WatchValue.ElapsedMilliseconds + "---------");
+                objStopwatch.Stop();
+                m_objLogFile.Debug(" ----------- Time Stop : " + objStopwatch.ElapsedMilliseconds + "---------");
 
                 // The working copies are removed once every file has finished. A failure to delete
                 // is logged and does not stop the report from being shown.
@@ -511,8 +511,8 @@ namespace QUARENOR.MailMigration
 
                 // The current grid still holds one row for each item that did not complete, so
                 // zero remaining rows is treated as full success.
-                int num = (int)m_objStatusReport.Invoke(new CheckDataGridStatus(checkDataGridStatus));
-                if (num == 0)
+                int iRemainingRows = (int)m_objStatusReport.Invoke(new CheckDataGridStatus(checkDataGridStatus));
+                if (iRemainingRows == 0)
                 {
                     Util.ShowAlert("QUARENOR", MessageClass.strAppTitle, "Exported NSF File(s) successfully!!", Choice.OK, IconType.Info);
                 }
@@ -563,8 +563,8 @@ namespace QUARENOR.MailMigration
                     // "<dest>\sales".
                     if (objThreadData.DestFileType == "Folder")
                     {
-                        FileInfo obj = new FileInfo(objThreadData.SourceNSFPath);
-                        strFolderName = obj.Directory.Name;
+                        FileInfo objSourceFile = new FileInfo(objThreadData.SourceNSFPath);
+                        strFolderName = objSourceFile.Directory.Name;
                         strExportPath = System.IO.Path.Combine(m_strPathToSave, strFolderName);
                         if (!Directory.Exists(strExportPath))
                         {
@@ -650,8 +650,8 @@ namespace QUARENOR.MailMigration
                     foreach (ManualResetEvent objEvent in resetEvents)
                         objEvent.WaitOne();
 
-                    int num = (int)m_objStatusReport.Invoke(new CheckDataGridStatus(checkDataGridStatus));
-                    if (num == 0)
+                    int iRemainingRows = (int)m_objStatusReport.Invoke(new CheckDataGridStatus(checkDataGridStatus));
+                    if (iRemainingRows == 0)
                     {
                         Util.ShowAlert("QUARENOR", MessageClass.strAppTitle, "Domino mailbox(s) to MS Outlook PST file(s) Exported Successfully!!", Choice.OK, IconType.Info);
                     }
@@ -836,8 +836,8 @@ namespace QUARENOR.MailMigration
                     objEvent.WaitOne();
 
 
-                int num = (int)m_objStatusReport.Invoke(new CheckDataGridStatus(checkDataGridStatus));
-                if (num == 0)
+                int iRemainingRows = (int)m_objStatusReport.Invoke(new CheckDataGridStatus(checkDataGridStatus));
+                if (iRemainingRows == 0)
                 {
                     Util.ShowAlert("QUARENOR", MessageClass.strAppTitle, "Exported the Domino mailbox(s) to Exchange mailbox(s) successfully!! ", Choice.OK, IconType.Info);
                 }
@@ -886,28 +886,28 @@ namespace QUARENOR.MailMigration
         {
             try
             {
-                m_objListDictionary = new ListDictionary();
+                m_objCopiedNsfPaths = new ListDictionary();
                 string strcopiedPath = null;
-                string strLocalTempPath = null;
+                string strSourcePath = null;
                 string strDestTempPath = null;
                 strDestTempPath = System.IO.Path.Combine(Application.StartupPath, "EncryptedNsf");
                 if (!Directory.Exists(strDestTempPath))
                 {
                     Directory.CreateDirectory(strDestTempPath);
                 }
-                string strSourceFile;
+                string strCopyFileName;
                 foreach (DataRow row in this.m_objSelNsfDataTable.Rows)
                 {
-                    strLocalTempPath = row[0].ToString();
+                    strSourcePath = row[0].ToString();
                     // A timestamp suffix and the number of copies made so far keep copies apart
                     // when two selected files share a name in different folders, even when both
                     // are copied within the same second.
-                    strSourceFile = System.IO.Path.GetFileNameWithoutExtension(strLocalTempPath) + "_" + getNextSequence() + "_" + m_objListDictionary.Count + ".nsf";
-                    strcopiedPath = System.IO.Path.Combine(strDestTempPath, strSourceFile);                    
-                    File.Copy(strLocalTempPath, strcopiedPath);
+                    strCopyFileName = System.IO.Path.GetFileNameWithoutExtension(strSourcePath) + "_" + getNextSequence() + "_" + m_objCopiedNsfPaths.Count + ".nsf";
+                    strcopiedPath = System.IO.Path.Combine(strDestTempPath, strCopyFileName);                    
+                    File.Copy(strSourcePath, strcopiedPath);
                     // The original path is the key, so a path listed twice throws here and ends
                     // the copy loop.
-                    m_objListDictionary.Add(strLocalTempPath, strcopiedPath);
+                    m_objCopiedNsfPaths.Add(strSourcePath, strcopiedPath);
                 }
             }
             catch (Exception ex)
@@ -961,10 +961,10 @@ namespace QUARENOR.MailMigration
                 while (obj_Enumrator.MoveNext())
                 {
                     string strSourceFile = obj_Enumrator.Value.ToString();
-                    m_objThreadData1 = new ThreadData();
-                    m_objThreadData1.NSFPath = strSourceFile;
-                    m_objThreadData1.NSFPassword = strNotesPwd;
-                    removeNSFEncrytion(m_objThreadData1);
+                    m_objDecryptThreadData = new ThreadData();
+                    m_objDecryptThreadData.NSFPath = strSourceFile;
+                    m_objDecryptThreadData.NSFPassword = strNotesPwd;
+                    removeNSFEncrytion(m_objDecryptThreadData);
                 }
             }
             catch (Exception ex)
@@ -1112,16 +1112,16 @@ namespace QUARENOR.MailMigration
         /// </summary>
         private int checkDataGridStatus()
         {
-            int gridval = 0;
+            int iRowCount = 0;
             try
             {
-                gridval = m_objStatusReport.grdvwCurrent.Rows.Count;
+                iRowCount = m_objStatusReport.grdvwCurrent.Rows.Count;
             }
             catch (Exception ex)
             {
                 m_objLogFile.Error("FilterUsrCntrl class -> checkDataGridStatus() : " + ex.Message);
             }
-            return gridval;
+            return iRowCount;
         }
         private void enableStatusOkBtn()
         {
@@ -1489,20 +1489,20 @@ namespace QUARENOR.MailMigration
 
         private void updateFinalProgressbar()
         {
-            float fMigration = 0;
-            int iMigration = 0;
+            float fPercentDone = 0;
+            int iPercentDone = 0;
             try
             {
                 // This is a percentage of files finished. For example, 3 of 8 gives 37.5, which is
                 // truncated to 37. It is clamped to 100 so the progress bar never gets a value it
                 // would reject.
-                fMigration = (float) m_iFileCounter / (float) m_objSelNsfDataTable.Rows.Count * 100;
-                iMigration = (int)fMigration;
-                if (iMigration <= 100)
+                fPercentDone = (float) m_iFileCounter / (float) m_objSelNsfDataTable.Rows.Count * 100;
+                iPercentDone = (int)fPercentDone;
+                if (iPercentDone <= 100)
                 {
-                    m_objStatusReport.prgBarFinalStatus.Value = iMigration;
+                    m_objStatusReport.prgBarFinalStatus.Value = iPercentDone;
                 }
-                else if (iMigration > 100)
+                else if (iPercentDone > 100)
                 {
                     m_objStatusReport.prgBarFinalStatus.Value = 100;
                 }
@@ -1658,8 +1658,8 @@ namespace QUARENOR.MailMigration
                 RegistryKey subKey = Registry.ClassesRoot.OpenSubKey(keyName);
                 if (subKey != null)
                 {
-                    string[] objOne = subKey.GetValueNames();
-                    foreach (string val in objOne)
+                    string[] arrValueNames = subKey.GetValueNames();
+                    foreach (string val in arrValueNames)
                     {
                         retval = subKey.GetValue(val).ToString();
                         break;
