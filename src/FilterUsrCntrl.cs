@@ -924,11 +924,9 @@ namespace QUARENOR.MailMigration
         string getNextSequence()
         {
             string strDate = null;
-            string strDate1 = null;
             try
             {
-                strDate1 = DateTime.Now.ToString();
-                strDate = strDate1.Replace(" ", "_");
+                strDate = DateTime.Now.ToString().Replace(" ", "_");
                 strDate = strDate.Replace(":", "-");
                 strDate = strDate.Replace("/", "-");
 
@@ -1496,7 +1494,7 @@ namespace QUARENOR.MailMigration
                 // This is a percentage of files finished. For example, 3 of 8 gives 37.5, which is
                 // truncated to 37. It is clamped to 100 so the progress bar never gets a value it
                 // would reject.
-                fPercentDone = (float) m_iFileCounter / (float) m_objSelNsfDataTable.Rows.Count * 100;
+                fPercentDone = (float) m_iFileCounter / m_objSelNsfDataTable.Rows.Count * 100;
                 iPercentDone = (int)fPercentDone;
                 if (iPercentDone <= 100)
                 {
@@ -1706,7 +1704,6 @@ namespace QUARENOR.MailMigration
 
                 Type[] oTypes = oAssembly.GetTypes();
                 Type oClassType = null;
-                string oPassword = m_strDominoPwd;
 
                 foreach (Type oType in oTypes)
                 {
@@ -1719,7 +1716,7 @@ namespace QUARENOR.MailMigration
                 // Looked up by type name inside the loaded assembly. If no NotesSessionClass is
                 // found, oClassType stays null, CreateInstance throws, and the error is logged.
                 _lotesNotesSession = (NotesSession)Activator.CreateInstance(oClassType);
-                _lotesNotesSession.Initialize(oPassword);
+                _lotesNotesSession.Initialize(m_strDominoPwd);
                 
              }
             catch (Exception ex)
