@@ -939,7 +939,7 @@ namespace QUARENOR.MailMigration
             return strDate;
 
         }
-        private void iterateEncryptedNsfFiles(ListDictionary obj_ListDictionary)
+        private void iterateEncryptedNsfFiles(ListDictionary p_objCopiedNsfPaths)
         {
             string strNotesPwd = null;
             try
@@ -955,7 +955,7 @@ namespace QUARENOR.MailMigration
                     strNotesPwd = m_strDominoPwd;
                 }
 
-                IDictionaryEnumerator obj_Enumrator = obj_ListDictionary.GetEnumerator();
+                IDictionaryEnumerator obj_Enumrator = p_objCopiedNsfPaths.GetEnumerator();
                 while (obj_Enumrator.MoveNext())
                 {
                     string strSourceFile = obj_Enumrator.Value.ToString();
