@@ -394,8 +394,7 @@ namespace QUARENOR.MailMigration
 
                         string strFilePath = arrstrFileEntries[iCnt].ToString();
                         string strFileName = System.IO.Path.GetFileName(strFilePath); // : AAA_CVR55981_19.msg
-                        string lFileName = strFileName;
-                        string[] arrstrFileName = lFileName.Split('_');
+                        string[] arrstrFileName = strFileName.Split('_');
                         // The folder name is the text before the first underscore. For example,
                         // "AAA_CVR55981_19.msg" gives "AAA". A name with no underscore gives the
                         // whole file name, extension included.
@@ -609,7 +608,6 @@ namespace QUARENOR.MailMigration
         {
             try
             {
-                string strFileName = p_strMsgPath;
                 // A result of 0 means the file is a structured storage. Any other file is skipped
                 // without a log line, and the member fields keep whatever importMSGFiles set
                 // before the call.
@@ -618,7 +616,7 @@ namespace QUARENOR.MailMigration
                     IStorage objStorage = null;
                     // Exclusive share mode means the open fails if another process holds the file
                     // open. In that case nothing is read for this message.
-                    if (StgOpenStorage(strFileName, null, STGM.SHARE_EXCLUSIVE, IntPtr.Zero, 0, out objStorage) == 0)
+                    if (StgOpenStorage(p_strMsgPath, null, STGM.SHARE_EXCLUSIVE, IntPtr.Zero, 0, out objStorage) == 0)
                     {
                         System.Runtime.InteropServices.ComTypes.STATSTG lSTATSTG;
                         objStorage.Stat(out lSTATSTG, 0);
