@@ -400,21 +400,21 @@ namespace QUARENOR.MailMigration
                         // whole file name, extension included.
                         string strFolderName = arrstrFileName[0]; // : after get AAA
 
-                        string objFolderPath = "\\"+strFolderName;
+                        string strFolderPath = "\\"+strFolderName;
                         // The last destination folder is reused while consecutive files share the
                         // same prefix, so the tree is searched only when the prefix changes. The
                         // name comparison here is case-sensitive, but the search is not, so "aaa"
                         // after "AAA" starts a new search that finds the same folder.
                         if (m_objDestFolder == null)
                         {
-                            getFolderInstance(m_objDstRdoPstStr.IPMRootFolder, strFolderName, objFolderPath);
+                            getFolderInstance(m_objDstRdoPstStr.IPMRootFolder, strFolderName, strFolderPath);
                         }
                         else
                         {
                             if (m_objDestFolder.Name != strFolderName)
                             {
                                 m_objDestFolder = null;
-                                getFolderInstance(m_objDstRdoPstStr.IPMRootFolder, strFolderName, objFolderPath);
+                                getFolderInstance(m_objDstRdoPstStr.IPMRootFolder, strFolderName, strFolderPath);
                             }
                         }
                         // No existing folder matched anywhere in the tree, so a new one is created
@@ -721,23 +721,23 @@ namespace QUARENOR.MailMigration
                 // The folder collection is indexed from 1.
                 for (int iCnt = 1; iCnt <= iMAXfolderCount; iCnt++)
                 {
-                    Redemption.RDOFolder2 objFolders = (Redemption.RDOFolder2)p_objFolder.Folders.get__Item(iCnt);
-                    string strFolderName = objFolders.FolderPath;
+                    Redemption.RDOFolder2 objFolder = (Redemption.RDOFolder2)p_objFolder.Folders.get__Item(iCnt);
+                    string strFolderPath = objFolder.FolderPath;
                     // This value is not read afterwards.
-                    strFolderName = strFolderName.Replace(m_objDstRdoPstStr.Name, "");
+                    strFolderPath = strFolderPath.Replace(m_objDstRdoPstStr.Name, "");
 
-                    if (objFolders.Name.Equals(f_strFolderToSearch, StringComparison.OrdinalIgnoreCase))
+                    if (objFolder.Name.Equals(f_strFolderToSearch, StringComparison.OrdinalIgnoreCase))
                     {
                         // The search is depth-first. The break only stops the current level; after
                         // a recursive call returns, the calling level keeps scanning its remaining
                         // folders. Every match sets m_objDestFolder, so the last match seen is the
                         // one kept.
-                        m_objDestFolder = (Redemption.RDOFolder)objFolders;
+                        m_objDestFolder = (Redemption.RDOFolder)objFolder;
                         break;
                     }
-                    else if (objFolders.Folders.Count > 0)
+                    else if (objFolder.Folders.Count > 0)
                     {
-                        getFolderInstance((Redemption.RDOFolder)objFolders, f_strFolderToSearch, f_strFolderPath);
+                        getFolderInstance((Redemption.RDOFolder)objFolder, f_strFolderToSearch, f_strFolderPath);
                     }
                 }
             }
@@ -759,7 +759,7 @@ namespace QUARENOR.MailMigration
         //************************************
         private void updateProgress(Int32 p_iMsgCount)
         {
-            float fRemain = 0;
+            float fPercent = 0;
             int iPerComplt = 0;
 
             try
@@ -770,8 +770,8 @@ namespace QUARENOR.MailMigration
                 lblCountOfMsg.Text = p_iMsgCount.ToString();
                 System.Windows.Forms.Application.DoEvents();
                 //***Calculate the percentage value***
-                fRemain = ((float)p_iMsgCount / (float)m_iTotalMsgCount) * 100;
-                iPerComplt = (int)fRemain;
+                fPercent = ((float)p_iMsgCount / (float)m_iTotalMsgCount) * 100;
+                iPerComplt = (int)fPercent;
                 //***set the value to the progress bar. Limit the progress bar value to 100 .***
                 if (iPerComplt <= 100)
                 {
