@@ -647,12 +647,12 @@ namespace QUARENOR.MailMigration
                                     {
                                         case 1: // STGTY_STORAGE:
                                             IStorage objIStorage;
-                                            objStorage.OpenStorage(lSTATSTG.pwcsName, null, 0x00000010, IntPtr.Zero, 0, out objIStorage);
+                                            objStorage.OpenStorage(lSTATSTG.pwcsName, null, (uint)STGM.SHARE_EXCLUSIVE, IntPtr.Zero, 0, out objIStorage);
                                             ComObject.ReleaseComObject(objIStorage);
                                             break;
                                         case 2: //STGTY_STREAM:
                                             System.Runtime.InteropServices.ComTypes.IStream objIStream;
-                                            objStorage.OpenStream(lSTATSTG.pwcsName, IntPtr.Zero, 0x00000010, 0, out objIStream);
+                                            objStorage.OpenStream(lSTATSTG.pwcsName, IntPtr.Zero, (uint)STGM.SHARE_EXCLUSIVE, 0, out objIStream);
                                             byte[] strBuffer;
                                             // The buffer is sized from the size reported by the
                                             // enumerator, so the whole stream is read in one call.
