@@ -627,7 +627,7 @@ namespace QUARENOR.MailMigration
                         UInt32 uResult;
 
                         uResult = lEnumSTATSTG.Next(1, leltArray, out lNumFetched);
-                        if (uResult == (uint)0)
+                        if (uResult == 0)
                         {
                             // The first pass examines the element just fetched.
                             lSTATSTG = leltArray[0];
@@ -770,7 +770,7 @@ namespace QUARENOR.MailMigration
                 lblCountOfMsg.Text = p_iMsgCount.ToString();
                 System.Windows.Forms.Application.DoEvents();
                 //***Calculate the percentage value***
-                fPercent = ((float)p_iMsgCount / (float)m_iTotalMsgCount) * 100;
+                fPercent = ((float)p_iMsgCount / m_iTotalMsgCount) * 100;
                 iPerComplt = (int)fPercent;
                 //***set the value to the progress bar. Limit the progress bar value to 100 .***
                 if (iPerComplt <= 100)
