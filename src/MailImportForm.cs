@@ -653,11 +653,11 @@ namespace QUARENOR.MailMigration
                                         case 2: //STGTY_STREAM:
                                             System.Runtime.InteropServices.ComTypes.IStream objIStream;
                                             objStorage.OpenStream(lSTATSTG.pwcsName, IntPtr.Zero, (uint)STGM.SHARE_EXCLUSIVE, 0, out objIStream);
-                                            byte[] strBuffer;
+                                            byte[] byteBuffer;
                                             // The buffer is sized from the size reported by the
                                             // enumerator, so the whole stream is read in one call.
-                                            strBuffer = new byte[lSTATSTG.cbSize];
-                                            objIStream.Read(strBuffer, strBuffer.Length, IntPtr.Zero);
+                                            byteBuffer = new byte[lSTATSTG.cbSize];
+                                            objIStream.Read(byteBuffer, byteBuffer.Length, IntPtr.Zero);
 
                                             switch (strName)
                                             {
@@ -665,16 +665,16 @@ namespace QUARENOR.MailMigration
                                                     // The text is decoded as ASCII, so any byte above
                                                     // 127 becomes '?' in the recipient, subject or body
                                                     // text.
-                                                    m_strCcValue = System.Text.Encoding.ASCII.GetString(strBuffer);
+                                                    m_strCcValue = System.Text.Encoding.ASCII.GetString(byteBuffer);
                                                     break;
                                                 case "__substg1.0_0E04001E":
-                                                    m_strToValue = System.Text.Encoding.ASCII.GetString(strBuffer);
+                                                    m_strToValue = System.Text.Encoding.ASCII.GetString(byteBuffer);
                                                     break;
                                                 case "__substg1.0_0E1D001E":
-                                                    m_strSubjectValue = System.Text.Encoding.ASCII.GetString(strBuffer);
+                                                    m_strSubjectValue = System.Text.Encoding.ASCII.GetString(byteBuffer);
                                                     break;
                                                 case "__substg1.0_1000001E":
-                                                    m_strBodyValue = System.Text.Encoding.ASCII.GetString(strBuffer);
+                                                    m_strBodyValue = System.Text.Encoding.ASCII.GetString(byteBuffer);
                                                     break;
                                             }
                                             ComObject.ReleaseComObject(objIStream);
