@@ -333,7 +333,7 @@ namespace QUARENOR.MailMigration
         {
             try
             {
-                Boolean blnFlag = false;
+                Boolean bFoundToday = false;
                 // Today's date with the time part dropped, so it compares equal to the midnight
                 // dates kept in the table.
                 DateTime dtCurr =  new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
@@ -345,7 +345,7 @@ namespace QUARENOR.MailMigration
                     if ((DateTime)drReport["Date"] == dtCurr)
                     {
 
-                        blnFlag = true;
+                        bFoundToday = true;
                         iFileCount = (int)drReport["FileCount"];
                         // Adds this run's file count to the count already stored for today. For
                         // example, a stored count of 5 and 3 rows in the current table give 8.
@@ -363,7 +363,7 @@ namespace QUARENOR.MailMigration
 
                 // If no row for today was found, a new day row is added, starting at this run's
                 // file count.
-                if (!blnFlag)
+                if (!bFoundToday)
                 {
                     this.m_objRetainDateTable.Rows.Add(dtCurr, this.m_objCurrReportTable.Rows.Count);
                 }
